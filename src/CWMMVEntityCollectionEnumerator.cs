@@ -1,0 +1,82 @@
+using System.Collections; 
+
+namespace IxveMex.syvoVex.Editors_v4
+{
+	/// <summary>
+	/// Typed view over the Hashtable enumerator. It becomes invalid if the collection changes
+	/// during enumeration.
+	/// </summary>
+	public class CWMMVEntityCollectionEnumerator : IDictionaryEnumerator
+	{
+		private IDictionaryEnumerator innerEnumerator;
+
+		internal CWMMVEntityCollectionEnumerator(CWMMVEntityCollection enumerable)
+		{
+			this.innerEnumerator = enumerable.InnerHash.GetEnumerator();
+		}
+
+		public string Key
+		{
+			get 
+			{
+				return (string)this.innerEnumerator.Key;
+			}
+		}
+		object IDictionaryEnumerator.Key
+		{
+			get 
+			{
+				return this.Key;
+			}
+		}
+
+		public CWMMVEntity Value
+		{
+			get 
+			{
+				// Throws InvalidCastException if a non-entity value was stored.
+				return (CWMMVEntity)this.innerEnumerator.Value;
+			}
+		}
+		object IDictionaryEnumerator.Value
+		{
+			get 
+			{
+				return this.Value;
+			}
+		}
+
+		public DictionaryEntry Entry
+		{
+			get 
+			{
+				return this.innerEnumerator.Entry;
+			}
+		}
+
+		#region IEnumerator Members
+		public void Reset()
+		{
+			this.innerEnumerator.Reset();
+		}
+
+		public bool MoveNext()
+		{
+			return this.innerEnumerator.MoveNext();
+		}
+
+		/// <summary>
+		/// Returns the boxed DictionaryEntry, not the entity.
+		/// </summary>
+		public object Current
+		{
+			get 
+			{
+				return this.innerEnumerator.Current;
+			}
+		}
+
+		#endregion
+	}
+
+}
