@@ -324,9 +324,9 @@ namespace IxveMex.syvoVex.Editors_v4
                 message = Constants.GetMessageFromLocalizedError(e.Message);
                 try
                 {
-                    // The literal text is "/n/n", not a newline escape. When there is no inner
-                    // exception, the null access throws and the catch leaves message unchanged.
-                    message += "/n/n" + e.InnerException.Message;
+                    // When there is no inner exception, the null access throws and the catch
+                    // leaves message unchanged.
+                    message += "\n\n" + e.InnerException.Message;
                 }
                 catch
                 {
@@ -796,9 +796,7 @@ namespace IxveMex.syvoVex.Editors_v4
             bool flag = false;
             try
             {
-                // This uses _lass directly, not the LASS property, so it throws while no LASS call
-                // has created the proxy. The catch then returns false.
-                flag = this._lass.isRbacFeatureOn();
+                flag = this.LASS.isRbacFeatureOn();
             }
             catch (System.Exception ee)
             {
@@ -812,9 +810,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			bool flag = false;
 			try
 			{
-				// Same as above: the proxy is used only after LASS has created it, otherwise the
-				// result is false.
-				flag = this._lass.isPritatroAEMS();
+				flag = this.LASS.isPritatroAEMS();
 			}
 			catch (System.Exception ee)
 			{

@@ -18,6 +18,13 @@ using IxveMex.syvoVex.Editors_v4.WebServices.WmMyProspectPage;
 using IxveMex.syvoVex.Editors_v4.WebServices.WmRemoteAutoDownload;
 using IxveMex.syvoVex.Editors_v4.WebServices.WmAgentActivity;
 using IxveMex.syvoVex.Editors_v4.WebServices.GroupLevelAccess;
+using WmReportDefinition = IxveMex.syvoVex.Editors_v4.WebServices.WmReportDefinition;
+using WmMyProspectPage = IxveMex.syvoVex.Editors_v4.WebServices.WmMyProspectPage;
+using WmRemoteAutoDownload = IxveMex.syvoVex.Editors_v4.WebServices.WmRemoteAutoDownload;
+using GroupLevelAccess = IxveMex.syvoVex.Editors_v4.WebServices.GroupLevelAccess;
+using EnterpriseUdcField = IxveMex.syvoVex.Editors_v4.WebServices.WmEnterpriseMapping.EnterpriseUdcField;
+using WmApiEntity = IxveMex.syvoVex.Editors_v4.WebServices.WmEnterpriseMapping.WmApiEntity;
+using ReportGroup = IxveMex.syvoVex.Editors_v4.WebServices.WmReportDefinition.ReportGroup;
 
 using IxveMex.syvoVex.Common;
 
@@ -117,8 +124,8 @@ namespace IxveMex.syvoVex.Editors_v4
         public CTransmitData(CEServer eServer)
         {
             _eServer = eServer;
-            _eServer.SecurityData.TransmitError     += new ADMIT.Security.CSecurity.TransmitErrorHandler(securityData_TransmitError);
-            _eServer.SecurityData.ProgressStatus    += new ADMIT.Security.CSecurity.ProgressStatusHandler(SecurityData_ProgressStatus);
+            _eServer.SecurityData.TransmitError     += new CSecurity.TransmitErrorHandler(securityData_TransmitError);
+            _eServer.SecurityData.ProgressStatus    += new CSecurity.ProgressStatusHandler(SecurityData_ProgressStatus);
         }
         #region Properties
         /// <summary>
@@ -4208,7 +4215,7 @@ namespace IxveMex.syvoVex.Editors_v4
         /// missing definitions, duplicates or LDAP validation are downgraded to warnings, since
         /// these are expected when importing into a populated server.
         /// </summary>
-        private void securityData_TransmitError(object sender, ADMIT.Security.CTransmitErrorEventArgs e)
+        private void securityData_TransmitError(object sender, CTransmitErrorEventArgs e)
         {
             string eMethod          = e.ErrorException.TargetSite == null ? "" : e.ErrorException.TargetSite.Name.Trim();
 

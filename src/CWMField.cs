@@ -2,7 +2,6 @@
 using System;
 using ewa_s=IxveMex.syvoVex.Common;
 using wme_s=IxveMex.syvoVex.Editors_v4.WebServices.WmEnterpriseMapping;
-using val_s=IxveMex.syvoVex.Editors_v4.WebServices.Validation;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;

@@ -1,11 +1,7 @@
 using System.Windows.Forms; 
 using System.ComponentModel;
 using IxveMex.syvoVex.Common; 
-using IxveMex.syvoVex.Common.Managers; 
 using IxveMex.syvoVex.Editors_v4.WebServices.WmEnterpriseMapping; 
-using IxveMex.syvoVex.Editors_v4.WebServices.MsgrEnterpriseMapping; 
-using IxveMex.syvoVex.Editors_v4.WebServices.ClientTaskMapping; 
-using IxveMex.syvoVex.Editors_v4.WebServices.WebSvcsEADInterface; 
 
 
 namespace IxveMex.syvoVex.Editors_v4

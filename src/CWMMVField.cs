@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 using IxveMex.syvoVex.Common;
 using IxveMex.syvoVex.Editors_v4.WebServices.WmEnterpriseMapping;
-using IxveMex.syvoVex.Editors_v4.WebServices.Validation;
 #endregion
 namespace IxveMex.syvoVex.Editors_v4
 {

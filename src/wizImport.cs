@@ -10,9 +10,6 @@ namespace IxveMex.syvoVex.Editors_v4
 	using TransmitBase = IxveMex.syvoVex.Common.TransmitBase;
 	using CTransform = IxveMex.syvoVex.Common.CTransform;
 	using CDiagnostics = IxveMex.syvoVex.Common.CDiagnostics;
-	using CDataFileHandler = IxveMex.syvoVex.Common.CDataFileHandler;
-	using CEpmTransmit	= IxveMex.syvoVex.Common.CEpmTransmit;
-	using CTransmitData	= IxveMex.syvoVex.Common.CTransmitData;
 	using IxveMex.syvoVex.Common;
 	using System.Collections;
 	/// <summary>

@@ -354,7 +354,7 @@ namespace IxveMex.syvoVex.Editors_v4.WebServices.WmEnterpriseMapping {
             this.EndInvoke(asyncResult);
         }
         
-        [System.Web.Services.Protocols.SoapRpcMethodAttribute("", RequestNamespace="http://soap.ixvemex.com/�ervice/mapping", ResponseNamespace="http://soap.ixvemex.com/service/mapping")]
+        [System.Web.Services.Protocols.SoapRpcMethodAttribute("", RequestNamespace="http://soap.ixvemex.com/service/mapping", ResponseNamespace="http://soap.ixvemex.com/service/mapping")]
         public void enableEnterpriseFields(WmApiField[] in0) {
             this.Invoke("enableEnterpriseFields", new object[] {
                         in0});
