@@ -315,7 +315,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			this.grpLog.Controls.Add(this.lvLog);
 			this.grpLog.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.grpLog.Name = "grpLog";
-			this.grpLog.Size = new System.Drawing.Size(820, 160);
+			this.grpLog.Height = 160;
 			this.grpLog.Text = "Log";
 			// 
 			// btnClose

@@ -401,13 +401,13 @@ namespace IxveMex.syvoVex.Editors_v4
 			// 
 			this.lblAvailable.Location = new System.Drawing.Point(8, 11);
 			this.lblAvailable.Name = "lblAvailable";
-			this.lblAvailable.Size = new System.Drawing.Size(130, 18);
+			this.lblAvailable.Size = new System.Drawing.Size(150, 18);
 			this.lblAvailable.Text = "Data source to configure:";
 			// 
 			// cboAvailable
 			// 
 			this.cboAvailable.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.cboAvailable.Location = new System.Drawing.Point(140, 8);
+			this.cboAvailable.Location = new System.Drawing.Point(160, 8);
 			this.cboAvailable.Name = "cboAvailable";
 			this.cboAvailable.Size = new System.Drawing.Size(160, 21);
 			// 

@@ -2,6 +2,7 @@
 // listener. `mono StubServer.exe <port> <seed.xml>` serves the services at
 // http://127.0.0.1:<port>/axis/services/<Service>.
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Runtime.InteropServices;
@@ -107,7 +108,28 @@ namespace StubServer
 		/// </summary>
 		private static string MakeSite()
 		{
-			string siteDir = Path.Combine(Path.GetTempPath(), "StubServer-" + Guid.NewGuid().ToString("N"));
+			// The site is named after this process; sites left by stand-ins that were killed are
+			// removed.
+			foreach (string oldSite in Directory.GetDirectories(Path.GetTempPath(), "StubServer-*"))
+			{
+				int pid;
+				if (int.TryParse(Path.GetFileName(oldSite).Substring("StubServer-".Length), out pid) && !Running(pid))
+				{
+					try
+					{
+						Directory.Delete(oldSite, true);
+					}
+					catch (IOException)
+					{
+					}
+					catch (UnauthorizedAccessException)
+					{
+					}
+				}
+			}
+			string siteDir = Path.Combine(Path.GetTempPath(), "StubServer-" + Process.GetCurrentProcess().Id);
+			if (Directory.Exists(siteDir))
+				Directory.Delete(siteDir, true);
 			string binDir = Path.Combine(siteDir, "bin");
 			Directory.CreateDirectory(binDir);
 			foreach (string service in Services)
@@ -119,6 +141,19 @@ namespace StubServer
 			string exe = typeof(Program).Assembly.Location;
 			File.Copy(exe, Path.Combine(binDir, "StubServer.dll"));
 			return siteDir;
+		}
+
+		private static bool Running(int pid)
+		{
+			try
+			{
+				Process.GetProcessById(pid).Dispose();
+				return true;
+			}
+			catch (ArgumentException)
+			{
+				return false;
+			}
 		}
 
 		/// <summary>
