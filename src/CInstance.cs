@@ -364,8 +364,8 @@ namespace IxveMex.syvoVex.Editors_v4
 				}
 				WmInstanceItem Item = _wmInstanceData.instanceItems[row];
 				int ColNum = e.Column.Table.Columns.IndexOf(e.Column);
-				// Track the current value
-				string oldValue = e.Row[e.Column].ToString();
+				// The value before this change: ColumnChanged comes after the change, inside the edit
+				string oldValue = e.Row[e.Column, DataRowVersion.Current].ToString();
 				try
 				{
 					CInstance.SetInstanceValue(Item, ColNum, e.ProposedValue.ToString());

@@ -1144,9 +1144,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
                                     if (_eServer.Data.LastServerCallError != null)
                                     {
-                                        // The error is read from Data but logged from
-                                        // DatasourceData, which can be null or a different error.
-                                        WriteLog(_eServer.DatasourceData.LastServerCallError);
+                                        WriteLog(_eServer.Data.LastServerCallError);
 
                                         _lStruct.Description = "UDCs for Module Version: (" + cmv.MVName + ") * could not be created.  Excluding from Import";
                                         WriteLog(_lStruct, CDiagnostics.DiagnosticLevel.Error);
@@ -2242,12 +2240,6 @@ namespace IxveMex.syvoVex.Editors_v4
                 return false;
             }
 
-            DoUserAccountsExport(xWriter);
-            if (callback.IsAborting)
-            {
-                return false;
-            }
-
             DoRolesExport(xWriter);
             if (callback.IsAborting)
             {
@@ -2255,6 +2247,12 @@ namespace IxveMex.syvoVex.Editors_v4
             }
 
             DoGroupsExport(xWriter);
+            if (callback.IsAborting)
+            {
+                return false;
+            }
+
+            DoUserAccountsExport(xWriter);
             if (callback.IsAborting)
             {
                 return false;

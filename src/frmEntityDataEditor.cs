@@ -216,6 +216,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		{
 			this.cboEntity.BeginUpdate();
 			this.cboEntity.Items.Clear();
+			_server.Data.LastServerCallError = null;
 			CWMEnterpriseEntityCollection entities = _server.Data.GetEntities();
 			lock(entities.SyncRoot)
 			{
@@ -230,7 +231,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			this.cboEntity.EndUpdate();
 			if(_server.Data.LastServerCallError != null)
 			{
-				ShowMessage(_server.Data.LastServerCallErrorMsg);
+				ShowMessage(Constants.GetMessageFromLocalizedError(_server.Data.LastServerCallError.Message));
 			}
 		}
 

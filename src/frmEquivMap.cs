@@ -729,7 +729,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				return false;
 			}
-			ShowMessage(_server.Data.LastServerCallErrorMsg);
+			ShowMessage(Constants.GetMessageFromLocalizedError(_server.Data.LastServerCallError.Message));
 			return true;
 		}
 
@@ -792,6 +792,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		/// </summary>
 		private void LoadEntityTree(string selectName)
 		{
+			_server.Data.LastServerCallError = null;
 			TreeView library = _server.Data.GetEntityTree();
 			ShowServerError();
 			this.tvEntities.BeginUpdate();
@@ -1282,6 +1283,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		/// </summary>
 		private void LoadGroups(string selectName)
 		{
+			_server.Data.LastServerCallError = null;
 			CModuleVersionCollection mvs = _server.Data.GetModuleVersions();
 			ShowServerError();
 			this.lstGroups.BeginUpdate();
@@ -1566,9 +1568,9 @@ namespace IxveMex.syvoVex.Editors_v4
 
 			string chosen = null;
 			frmDropDown dd = new frmDropDown(this.btnMapEntity.Text, tv, CModuleVersion.EntityDropDownSize);
-			if(dd.ShowDialog(this) == DialogResult.OK && tv.SelectedNode != null)
+			if(dd.ShowDialog(this) == DialogResult.OK)
 			{
-				chosen = tv.SelectedNode.Text;
+				chosen = dd.Chosen;
 			}
 			CModuleVersion.EntityDropDownSize = dd.Size;
 			dd.Dispose();
@@ -1622,9 +1624,9 @@ namespace IxveMex.syvoVex.Editors_v4
 
 			string chosen = null;
 			frmDropDown dd = new frmDropDown(this.btnMapField.Text, lv, CModuleVersion.FieldDropDownSize);
-			if(dd.ShowDialog(this) == DialogResult.OK && lv.SelectedItems.Count > 0)
+			if(dd.ShowDialog(this) == DialogResult.OK)
 			{
-				chosen = lv.SelectedItems[0].Text;
+				chosen = dd.Chosen;
 			}
 			CModuleVersion.FieldDropDownSize = dd.Size;
 			CModuleVersion.SaveFMDDColumnWidths(lv);
@@ -1656,13 +1658,14 @@ namespace IxveMex.syvoVex.Editors_v4
 
 		#region frmDropDown
 		/// <summary>
-		/// A sizable drop-down window around one list of choices: a double click or Enter takes
-		/// the selected choice, Escape closes it without one. Its size is what CModuleVersion
-		/// keeps as the drop-down size.
+		/// A sizable drop-down window around one list of choices (a TreeView or a ListView): a
+		/// double click or Enter takes the selected choice, Escape closes it without one. Its
+		/// size is what CModuleVersion keeps as the drop-down size.
 		/// </summary>
 		private class frmDropDown : Form
 		{
 			private Control _content;
+			private string _chosen = null;
 
 			public frmDropDown(string title, Control content, Size size)
 			{
@@ -1680,6 +1683,34 @@ namespace IxveMex.syvoVex.Editors_v4
 				content.DoubleClick += new EventHandler(content_DoubleClick);
 				this.Controls.Add(content);
 				this.KeyDown += new KeyEventHandler(frmDropDown_KeyDown);
+				this.Closing += new System.ComponentModel.CancelEventHandler(frmDropDown_Closing);
+			}
+
+			/// <summary>
+			/// The text of the choice taken (read while the window closes, before the list loses
+			/// its selection); null when none.
+			/// </summary>
+			public string Chosen
+			{
+				get { return _chosen; }
+			}
+
+			private void frmDropDown_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+			{
+				if(this.DialogResult != DialogResult.OK)
+				{
+					return;
+				}
+				TreeView tv = _content as TreeView;
+				ListView lv = _content as ListView;
+				if(tv != null && tv.SelectedNode != null)
+				{
+					_chosen = tv.SelectedNode.Text;
+				}
+				else if(lv != null && lv.SelectedItems.Count > 0)
+				{
+					_chosen = lv.SelectedItems[0].Text;
+				}
 			}
 
 			/// <summary>

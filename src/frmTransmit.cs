@@ -32,6 +32,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		private System.Windows.Forms.Panel pnlImport;
 		private System.Windows.Forms.Label lblImport;
 		private System.Windows.Forms.Button btnImportWizard;
+		private System.Windows.Forms.Panel pnlButtons;
 		private System.Windows.Forms.Button btnClose;
 		/// <summary>
 		/// Required designer variable.
@@ -96,9 +97,11 @@ namespace IxveMex.syvoVex.Editors_v4
 			this.pnlImport = new System.Windows.Forms.Panel();
 			this.lblImport = new System.Windows.Forms.Label();
 			this.btnImportWizard = new System.Windows.Forms.Button();
+			this.pnlButtons = new System.Windows.Forms.Panel();
 			this.btnClose = new System.Windows.Forms.Button();
 			this.pnlExport.SuspendLayout();
 			this.pnlImport.SuspendLayout();
+			this.pnlButtons.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// pnlExport
@@ -112,6 +115,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			this.pnlExport.Controls.Add(this.btnExport);
 			this.pnlExport.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.pnlExport.Name = "pnlExport";
+			this.pnlExport.Size = new System.Drawing.Size(456, 108);
 			this.pnlExport.TabIndex = 0;
 			// 
 			// lblXmlFile
@@ -183,6 +187,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			this.pnlImport.Controls.Add(this.btnImportWizard);
 			this.pnlImport.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.pnlImport.Name = "pnlImport";
+			this.pnlImport.Size = new System.Drawing.Size(456, 108);
 			this.pnlImport.TabIndex = 1;
 			// 
 			// lblImport
@@ -201,14 +206,22 @@ namespace IxveMex.syvoVex.Editors_v4
 			this.btnImportWizard.Text = "&Import wizard...";
 			this.btnImportWizard.Click += new System.EventHandler(this.btnImportWizard_Click);
 			// 
+			// pnlButtons
+			// 
+			this.pnlButtons.Controls.Add(this.btnClose);
+			this.pnlButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.pnlButtons.Name = "pnlButtons";
+			this.pnlButtons.Size = new System.Drawing.Size(456, 40);
+			this.pnlButtons.TabIndex = 2;
+			// 
 			// btnClose
 			// 
-			this.btnClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.btnClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnClose.Location = new System.Drawing.Point(360, 116);
+			this.btnClose.Location = new System.Drawing.Point(360, 8);
 			this.btnClose.Name = "btnClose";
 			this.btnClose.Size = new System.Drawing.Size(88, 24);
-			this.btnClose.TabIndex = 2;
+			this.btnClose.TabIndex = 0;
 			this.btnClose.Text = "&Close";
 			this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
 			// 
@@ -217,13 +230,14 @@ namespace IxveMex.syvoVex.Editors_v4
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.CancelButton = this.btnClose;
 			this.ClientSize = new System.Drawing.Size(456, 148);
-			this.Controls.Add(this.btnClose);
 			this.Controls.Add(this.pnlExport);
 			this.Controls.Add(this.pnlImport);
+			this.Controls.Add(this.pnlButtons);
 			this.MinimumSize = new System.Drawing.Size(400, 180);
 			this.Name = "frmTransmit";
 			this.pnlExport.ResumeLayout(false);
 			this.pnlImport.ResumeLayout(false);
+			this.pnlButtons.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
 		#endregion

@@ -329,6 +329,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		private void LoadModuleVersions()
 		{
 			Hashtable byName = new Hashtable();
+			_server.Data.LastServerCallError = null;
 			CModuleVersionCollection mvs = _server.Data.GetModuleVersions();
 			lock(mvs.SyncRoot)
 			{
@@ -348,10 +349,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				this.cboModuleVersion.Items.Add(new ModuleVersionItem(mv));
 			}
 			this.cboModuleVersion.EndUpdate();
-			if(_server.Data.LastServerCallError != null)
-			{
-				ShowMessage(_server.Data.LastServerCallErrorMsg);
-			}
+			ShowServerError();
 			if(this.cboModuleVersion.Items.Count > 0)
 			{
 				this.cboModuleVersion.SelectedIndex = 0;
@@ -438,10 +436,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			if(mv != null)
 			{
 				fields = _server.Data.GetPromotedUDCFields(mv);
-				if(_server.Data.LastServerCallError != null)
-				{
-					ShowMessage(_server.Data.LastServerCallErrorMsg);
-				}
+				ShowServerError();
 			}
 			FillList(this.lvNominated, fields);
 		}
@@ -457,10 +452,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			if(mv != null && mve != null)
 			{
 				fields = _server.Data.GetRemoteUDCFields(mv, mve);
-				if(_server.Data.LastServerCallError != null)
-				{
-					ShowMessage(_server.Data.LastServerCallErrorMsg);
-				}
+				ShowServerError();
 			}
 			FillList(this.lvRemote, fields);
 		}
@@ -534,7 +526,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				if(_server.Data.LastServerCallError != null)
 				{
 					Cursor.Current = Cursors.Default;
-					ShowMessage(_server.Data.LastServerCallErrorMsg);
+					ShowServerError();
 					return;
 				}
 				for(int i = 0; i < dependents.Count; i++)
@@ -551,10 +543,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				_server.Data.NominateUDCFields(mv, toNominate);
 			}
 			Cursor.Current = Cursors.Default;
-			if(_server.Data.LastServerCallError != null)
-			{
-				ShowMessage(_server.Data.LastServerCallErrorMsg);
-			}
+			ShowServerError();
 			LoadNominated();
 			LoadRemote();
 		}
@@ -585,7 +574,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				if(_server.Data.LastServerCallError != null)
 				{
 					Cursor.Current = Cursors.Default;
-					ShowMessage(_server.Data.LastServerCallErrorMsg);
+					ShowServerError();
 					break;
 				}
 			}
@@ -603,6 +592,19 @@ namespace IxveMex.syvoVex.Editors_v4
 		private void btnClose_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
+		}
+
+		/// <summary>
+		/// Shows the last refused server call, if any, and says whether there was one.
+		/// </summary>
+		private bool ShowServerError()
+		{
+			if(_server.Data.LastServerCallError == null)
+			{
+				return false;
+			}
+			ShowMessage(Constants.GetMessageFromLocalizedError(_server.Data.LastServerCallError.Message));
+			return true;
 		}
 
 		private void ShowMessage(string msg)

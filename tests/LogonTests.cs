@@ -31,6 +31,30 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		}
 
 		[Fact]
+		public void HostWindowOffersTheEditorsTheUserMayOpen()
+		{
+			// jsmith holds the view privileges of WebUserBasic only
+			using( StandIn standIn = StandIn.LogOn( null, "jsmith", "jsmith" ) )
+			using( AdminHost.frmHost host = new AdminHost.frmHost( standIn.CEServer ) )
+			{
+				host.Show();
+				Application.DoEvents();
+				Assert.True( Dialogs.Find<Button>( host, "btnMapping" ).Enabled );
+				Assert.True( Dialogs.Find<Button>( host, "btnAgentActivities" ).Enabled );
+				Assert.False( Dialogs.Find<Button>( host, "btnHolidays" ).Enabled );
+				Assert.False( Dialogs.Find<Button>( host, "btnExport" ).Enabled );
+
+				Button servers = Dialogs.Find<Button>( host, "btnServers" );
+				int before = Application.OpenForms.Count;
+				servers.PerformClick();
+				Form opened = Application.OpenForms[ Application.OpenForms.Count - 1 ];
+				Assert.Equal( before + 1, Application.OpenForms.Count );
+				Assert.IsType<frmSecurityServers>( opened );
+				opened.Close();
+			}
+		}
+
+		[Fact]
 		public void WrongPasswordAndUserWithoutPrivilegesAreRefused()
 		{
 			using( Launcher launcher = Launcher.Start( Seeds.Shipped ) )

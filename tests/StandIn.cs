@@ -5,6 +5,10 @@ using System.Xml;
 using System.Windows.Forms;
 using StubServer;
 
+// The tests share Application.OpenForms (Dialogs answers what is shown) and WinForms under Mono:
+// one test at a time.
+[assembly: Xunit.CollectionBehavior( DisableTestParallelization = true )]
+
 namespace IxveMex.syvoVex.Editors_v4.Tests
 {
 	/// <summary>

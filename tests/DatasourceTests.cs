@@ -1,0 +1,292 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using IxveMex.syvoVex.Common;
+using Xunit;
+
+namespace IxveMex.syvoVex.Editors_v4.Tests
+{
+	/// <summary>
+	/// J9: data sources, global and local, through frmDatasources and CDatasourceData.
+	/// </summary>
+	public class DatasourceTests
+	{
+		[Fact]
+		public void DatasourceAddedChangedAndDeletedInEachList()
+		{
+			using( StandIn s = StandIn.LogOn() )
+			using( new Dialogs( Answer( new List<string>() ) ) )
+			{
+				CEServer other = s.LogOnAgain();
+				CDatasourceData onServer = other.DatasourceData;
+
+				// global: a new data source with its own name, changed, then deleted from the system
+				using( frmDatasources form = Open( s.CEServer.frmDatasourcesGlobal ) )
+				{
+					Click( form, "btnNew" );
+					Dialogs.Find<TextBox>( form, "txtName" ).Text = "Branch3";
+					Dialogs.Find<TextBox>( form, "txtHostName" ).Text = "branchhost3";
+					Dialogs.Find<NumericUpDown>( form, "nudMaxFetchHours" ).Value = 6;
+					Click( form, "btnSave" );
+					var v = onServer.GetDatasourceGlobal( "Branch3" ).WmDSV;
+					Assert.Equal( "branchhost3", v.hostName );
+					Assert.Equal( 6, v.maxFetchHours );
+					Assert.False( v.configuredOnEnterpriseServer );
+
+					Dialogs.Find<TextBox>( form, "txtDescription" ).Text = "Third branch office";
+					Click( form, "btnSave" );
+					Assert.Equal( "Third branch office", onServer.GetDatasourceGlobal( "Branch3" ).WmDSV.description );
+
+					Click( form, "btnDelete" );
+					Assert.Null( onServer.GetDatasourceGlobal( "Branch3" ) );
+					Assert.Equal( "ObjectNotFound", Constants.GetMessageErrorKey( onServer.LastServerCallErrorMsg ) );
+				}
+
+				// local: the global Branch2 configured on this server, changed, then deleted here
+				using( frmDatasources form = Open( s.CEServer.frmDatasourcesLocal ) )
+				{
+					Assert.Equal( "Branch2", Dialogs.Find<ComboBox>( form, "cboAvailable" ).SelectedItem );
+					Click( form, "btnNew" );
+					Dialogs.Find<TextBox>( form, "txtDbUser" ).Text = "reader";
+					Click( form, "btnSave" );
+					var v = onServer.GetDatasourceLocal( "Branch2" ).WmDSV;
+					Assert.Equal( "reader", v.dbUser );
+					Assert.True( v.configuredOnEnterpriseServer );
+
+					Dialogs.Find<NumericUpDown>( form, "nudMaxFetchHours" ).Value = 48;
+					Click( form, "btnSave" );
+					Assert.Equal( 48, onServer.GetDatasourceLocal( "Branch2" ).WmDSV.maxFetchHours );
+
+					Click( form, "btnDelete" );
+					v = onServer.GetDatasourceLocal( "Branch2" ).WmDSV;
+					Assert.True( v.deleted );
+					Assert.NotNull( onServer.GetDatasourceGlobal( "Branch2" ) );
+				}
+				other.Disconnect();
+			}
+		}
+
+		[Fact]
+		public void DuplicateServersOwnAndUnprivilegedChangesAreRefused()
+		{
+			using( StandIn s = StandIn.LogOn() )
+			{
+				List<string> messages = new List<string>();
+				string serverError = Messages.GetString( "frmDatasources", "ServerError" ) + ": ";
+				using( new Dialogs( Answer( messages ) ) )
+				{
+					using( frmDatasources form = Open( s.CEServer.frmDatasourcesGlobal ) )
+					{
+						// a new data source with a name the system has: refused, the entered values stay
+						Click( form, "btnNew" );
+						Dialogs.Find<TextBox>( form, "txtName" ).Text = "Branch1";
+						Dialogs.Find<TextBox>( form, "txtDescription" ).Text = "A copy";
+						Click( form, "btnSave" );
+						Assert.StartsWith( serverError + Messages.GetString( "ServerErrors", "DuplicateObject" ) + " ", Last( messages ) );
+						Assert.Equal( "A copy", Dialogs.Find<TextBox>( form, "txtDescription" ).Text );
+						Assert.True( Dialogs.Find<Button>( form, "btnSave" ).Enabled );
+						Assert.Equal( "First branch office", s.CEServer.DatasourceData.GetDatasourceGlobal( "Branch1" ).WmDSV.description );
+
+						// the server's own data source cannot be deleted from the system
+						Select( form, "Central" );
+						Click( form, "btnDelete" );
+						Assert.StartsWith( serverError + Messages.GetString( "ServerErrors", "SystemDefined" ) + " ", Last( messages ) );
+						Assert.NotNull( s.CEServer.DatasourceData.GetDatasourceGlobal( "Central" ) );
+					}
+
+					// nor from this server
+					using( frmDatasources form = Open( s.CEServer.frmDatasourcesLocal ) )
+					{
+						Select( form, "Central" );
+						Click( form, "btnDelete" );
+						Assert.StartsWith( serverError + Messages.GetString( "ServerErrors", "SystemDefined" ) + " ", Last( messages ) );
+						Assert.False( s.CEServer.DatasourceData.GetDatasourceLocal( "Central" ).WmDSV.deleted );
+					}
+				}
+
+				// a user without DatasourceEdit sees the data sources but cannot change them
+				CEServer user = s.LogOnAgain( "jsmith", "jsmith" );
+				using( frmDatasources form = Open( user.frmDatasourcesGlobal ) )
+				{
+					Select( form, "Branch1" );
+					Assert.Equal( "Branch1", Dialogs.Find<TextBox>( form, "txtName" ).Text );
+					Assert.False( Dialogs.Find<Button>( form, "btnNew" ).Enabled );
+					Assert.False( Dialogs.Find<Button>( form, "btnSave" ).Enabled );
+					Assert.False( Dialogs.Find<Button>( form, "btnDelete" ).Enabled );
+				}
+				user.Disconnect();
+			}
+		}
+
+		[Fact]
+		public void ListsFollowTheConfiguredAndDeletedFlags()
+		{
+			// Branch1 was taken off this server
+			string seed = Seeds.Edit( delegate( XmlDocument doc )
+			{
+				XmlNode branch1 = doc.SelectSingleNode( "//DataSourceState/dataSources/WmDataSourceValue[name='Branch1']" );
+				branch1["deleted"].InnerText = "true";
+				branch1["active"].InnerText = "false";
+			} );
+			using( StandIn s = StandIn.LogOn( seed ) )
+			using( new Dialogs( Answer( new List<string>() ) ) )
+			{
+				// the global list: every data source, with whether it is configured here
+				using( frmDatasources form = Open( s.CEServer.frmDatasourcesGlobal ) )
+					Assert.Equal( new string[] { "Branch1 " + YesNo( true ), "Branch2 " + YesNo( false ), "Central " + YesNo( true ) }, Rows( form ) );
+
+				// the local list: those configured here, with whether they were deleted here; those
+				// not configured here or deleted here can be configured
+				using( frmDatasources form = Open( s.CEServer.frmDatasourcesLocal ) )
+				{
+					Assert.Equal( new string[] { "Branch1 " + YesNo( true ), "Central " + YesNo( false ) }, Rows( form ) );
+					ComboBox available = Dialogs.Find<ComboBox>( form, "cboAvailable" );
+					Assert.Equal( new object[] { "Branch1", "Branch2" }, Items( available ) );
+
+					available.SelectedItem = "Branch1";
+					Click( form, "btnNew" );
+					Dialogs.Find<CheckBox>( form, "chkActive" ).Checked = true;
+					Click( form, "btnSave" );
+					var v = s.CEServer.DatasourceData.GetDatasourceLocal( "Branch1" ).WmDSV;
+					Assert.False( v.deleted );
+					Assert.True( v.active );
+					Assert.Equal( new object[] { "Branch2" }, Items( available ) );
+				}
+
+				// a data source not configured here has no local record
+				Assert.Null( s.CEServer.DatasourceData.GetDatasourceLocal( "Branch2" ) );
+				Assert.Equal( "ObjectNotFound", Constants.GetMessageErrorKey( s.CEServer.DatasourceData.LastServerCallErrorMsg ) );
+			}
+		}
+
+		[Fact]
+		public void RefreshPicksUpChangesOfAnotherClient()
+		{
+			using( StandIn s = StandIn.LogOn() )
+			{
+				// a cache of its own, started as CEServer starts the one it holds
+				CDatasourceData data = new CDatasourceData( s.CEServer );
+				CDatasource branch1 = data.Datasouces["Branch1"];
+				CDatasource central = data.Datasouces["Central"];
+
+				CEServer other = s.LogOnAgain();
+				CDatasourceData otherData = other.DatasourceData;
+				var changed = otherData.GetDatasourceGlobal( "Branch1" ).WmDSV;
+				changed.description = "Changed elsewhere";
+				otherData.ModifyDatasourceGlobal( new CDatasource( changed ) );
+				// (the data classes are in the stand-in's assembly too, so they go unnamed here)
+				var added = otherData.GetDatasourceGlobal( "Branch2" ).WmDSV;
+				added.name = "Branch3";
+				otherData.CreateDatasourceGlobal( added );
+				otherData.DeleteDatasourceGlobal( otherData.Datasouces["Branch2"] );
+				Assert.Null( otherData.LastServerCallError );
+
+				// the cache is read from the server only while it is empty
+				Assert.Equal( "First branch office", data.Datasouces["Branch1"].WmDSV.description );
+
+				// the refresh merges the server's list into the cache, keeping the entries' objects
+				data.RefreshPeriod = TimeSpan.FromMilliseconds( 50 );
+				data.SetRefresh( 1 );
+				for( int i = 0; i < 100 && data.AutoRefresh; i++ )
+					Thread.Sleep( 100 );
+				Assert.False( data.AutoRefresh );
+				Assert.Same( branch1, data.Datasouces["Branch1"] );
+				Assert.Equal( "Changed elsewhere", branch1.WmDSV.description );
+				Assert.NotNull( data.Datasouces["branch3"] );
+				Assert.Null( data.Datasouces["Branch2"] );
+
+				// an entry under EditLock keeps the values being edited until it is released
+				central.EditLock = true;
+				changed = otherData.GetDatasourceGlobal( "Central" ).WmDSV;
+				changed.description = "Renamed elsewhere";
+				otherData.ModifyDatasourceGlobal( new CDatasource( changed ) );
+				data.GetDatasources();
+				Assert.Equal( "The enterprise server", central.WmDSV.description );
+				central.EditLock = false;
+				data.GetDatasources();
+				Assert.Equal( "Renamed elsewhere", central.WmDSV.description );
+
+				data.Dispose();
+				other.Disconnect();
+			}
+		}
+
+		#region Helpers
+
+		/// <summary>
+		/// Opens an editor as the host does.
+		/// </summary>
+		private static frmDatasources Open( frmEditor editor )
+		{
+			frmDatasources form = (frmDatasources)editor;
+			form.Show();
+			Application.DoEvents();
+			return form;
+		}
+
+		private static void Click( Form form, string button )
+		{
+			Dialogs.Find<Button>( form, button ).PerformClick();
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// Selects the data source of that name in the list, as a click on it does.
+		/// </summary>
+		private static void Select( Form form, string name )
+		{
+			foreach( ListViewItem item in Dialogs.Find<ListView>( form, "lvDatasources" ).Items )
+				item.Selected = item.Text == name;
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// Each listed data source as its name and its last column (configured or deleted).
+		/// </summary>
+		private static string[] Rows( Form form )
+		{
+			List<string> rows = new List<string>();
+			foreach( ListViewItem item in Dialogs.Find<ListView>( form, "lvDatasources" ).Items )
+				rows.Add( item.Text + " " + item.SubItems[4].Text );
+			return rows.ToArray();
+		}
+
+		private static object[] Items( ComboBox box )
+		{
+			object[] items = new object[box.Items.Count];
+			box.Items.CopyTo( items, 0 );
+			return items;
+		}
+
+		private static string YesNo( bool value )
+		{
+			return Messages.GetString( "frmDatasources", value ? "Yes" : "No" );
+		}
+
+		/// <summary>
+		/// Answers every message box with Yes (a confirmation) or OK, keeping "title: text" of each.
+		/// </summary>
+		private static Func<Form, bool> Answer( List<string> messages )
+		{
+			return delegate( Form form )
+			{
+				if( form.GetType().Name != "MessageBoxForm" )
+					return false;
+				// Mono's message box keeps its text in this field, not in a child control
+				FieldInfo text = form.GetType().GetField( "msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance );
+				messages.Add( form.Text + ": " + ( text == null ? "" : (string)text.GetValue( form ) ) );
+				return Dialogs.Click( form, "Yes" ) || Dialogs.Click( form, "OK" );
+			};
+		}
+
+		private static string Last( List<string> messages )
+		{
+			return messages.Count == 0 ? "" : messages[messages.Count - 1];
+		}
+
+		#endregion
+	}
+}

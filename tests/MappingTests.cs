@@ -1,0 +1,498 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Design;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using System.Xml;
+using IxveMex.syvoVex.Common;
+using IxveMex.syvoVex.Editors_v4.WebServices.WmEnterpriseMapping;
+using Xunit;
+
+namespace IxveMex.syvoVex.Editors_v4.Tests
+{
+	/// <summary>
+	/// J4 and J5: enterprise entities and fields, module-version groups and mapping, through the
+	/// mapping editor (frmEquivMap) as the host opens it.
+	/// </summary>
+	public class MappingTests
+	{
+		#region J4 entities and fields
+		[Fact]
+		public void EntityAndFieldAddedEditedAndDeletedInTheEditorAreSoOnTheServer()
+		{
+			using( StandIn standIn = StandIn.LogOn() )
+			{
+				frmEquivMap form = Open( standIn.CEServer );
+				TreeView tree = Dialogs.Find<TreeView>( form, "tvEntities" );
+				PropertyGrid grid = Dialogs.Find<PropertyGrid>( form, "pgProperties" );
+				// the seed's entities, each under its parent
+				Assert.Equal( "Router", Node( tree, "Interface" ).Parent.Text );
+				Assert.Equal( "Site", Node( tree, "Router" ).Parent.Text );
+				Assert.Null( Node( tree, "Site" ).Parent );
+				Assert.Null( Node( tree, "Link" ).Parent );
+
+				List<string> messages = new List<string>();
+				using( Answer( messages, "Switch", "ports" ) )
+				{
+					Click( form, "btnAddEntity" );
+					Assert.Equal( "Switch", tree.SelectedNode.Text );
+					Edit( grid, "DataRetention", 45 );
+					Edit( grid, "DataFrequency", Pick( grid, "DataFrequency", CFrequencyData.FromSeconds( 86400 ).ToString() ) );
+					Dialogs.Find<CheckBox>( form, "chkDefined" ).Checked = true;
+
+					Click( form, "btnAddField" );
+					Assert.Equal( "ports", Dialogs.Find<ListView>( form, "lvFields" ).SelectedItems[0].Text );
+					Edit( grid, "Heading1", "Ports" );
+					Edit( grid, "DataType", Pick( grid, "DataType", "FLOAT" ) );
+					Edit( grid, "Aggregation", Pick( grid, "Aggregation", "AVG" ) );
+					Dialogs.Find<CheckBox>( form, "chkFieldEnabled" ).Checked = false;
+				}
+				Assert.Empty( messages );
+
+				CEServer other = standIn.LogOnAgain();
+				CWMEnterpriseEntity entity = other.Data.GetEntityByName( "Switch" );
+				Assert.Equal( 45, entity.DataRetention );
+				Assert.Equal( 86400, entity.WmEE.dataFrequency );
+				Assert.True( entity.IsDefined );
+				CWMEnterpriseField field = other.Data.GetFieldByName( "Switch", "ports" );
+				Assert.Equal( "Ports", field.Heading1 );
+				Assert.Equal( "FLOAT", field.DataType );
+				Assert.Equal( "AVG", field.Aggregation );
+				Assert.True( field.IsDimension );
+				Assert.False( field.IsEnabled );
+				other.Disconnect();
+
+				WmEnterpriseMappingSessionService proxy = Proxy( standIn );
+				Click( form, "btnDeleteField" );
+				Assert.Empty( proxy.getEnterpriseFields( entity.WmEE ) );
+				Click( form, "btnDeleteEntity" );
+				Assert.DoesNotContain( proxy.getEnterpriseEntities(), e => e.entityName == "Switch" );
+				Assert.Null( Node( tree, "Switch" ) );
+				form.Close();
+			}
+		}
+
+		/// <summary>
+		/// A rename to a name in use (entity and field), a move under the entity's own descendant
+		/// and an add of a name in use: each shows its message, and the entity or field keeps
+		/// what it had, here and on the server.
+		/// </summary>
+		[Fact]
+		public void RefusedChangesShowTheirMessageAndRollBack()
+		{
+			using( StandIn standIn = StandIn.LogOn() )
+			{
+				frmEquivMap form = Open( standIn.CEServer );
+				TreeView tree = Dialogs.Find<TreeView>( form, "tvEntities" );
+				List<string> messages = new List<string>();
+				using( Answer( messages, "Site", "routerName", "Link" ) )
+				{
+					tree.SelectedNode = Node( tree, "Router" );
+					Click( form, "btnRenameEntity" );
+					Assert.Equal( "Router", tree.SelectedNode.Text );
+
+					Select( Dialogs.Find<ListView>( form, "lvFields" ), "vendor" );
+					Click( form, "btnRenameField" );
+					Assert.Equal( "vendor", Dialogs.Find<ListView>( form, "lvFields" ).SelectedItems[0].Text );
+
+					tree.SelectedNode = Node( tree, "Site" );
+					ComboBox parent = Dialogs.Find<ComboBox>( form, "cboParent" );
+					parent.SelectedItem = "Interface";
+					typeof( ComboBox ).GetMethod( "OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( parent, new object[]{ EventArgs.Empty } );
+					Assert.Null( Node( tree, "Site" ).Parent );
+					Assert.Null( standIn.CEServer.Data.GetEntities()["Site"].Parent );
+
+					Click( form, "btnAddEntity" );
+				}
+				Assert.Equal( new string[]{
+					"DuplicateObject: Entity Site already exists.",
+					"DuplicateObject: Field Router.routerName already exists.",
+					Constants.GetMessageFromLocalizedError( "InvalidValue: Entity Site cannot be its own ancestor." ),
+					Messages.GetString( "EnterpriseData", "EntityExists" ) }, messages );
+
+				WmEnterpriseMappingSessionService proxy = Proxy( standIn );
+				Assert.Contains( proxy.getEnterpriseFields( standIn.CEServer.Data.GetEntities()["Router"].WmEE ), f => f.fieldName == "vendor" );
+				Assert.Equal( "", proxy.getEnterpriseEntity( standIn.CEServer.Data.GetEntities()["Site"].WmEE ).parentEntityName ?? "" );
+				form.Close();
+			}
+		}
+
+		/// <summary>
+		/// Another client adds and removes entities and changes and removes fields: the editor's
+		/// Refresh (RefreshEntities) and the refresh pass (run by GetEntityByName) bring them in.
+		/// </summary>
+		[Fact]
+		public void RefreshPicksUpWhatAnotherClientChanged()
+		{
+			using( StandIn standIn = StandIn.LogOn() )
+			{
+				frmEquivMap form = Open( standIn.CEServer );
+				TreeView tree = Dialogs.Find<TreeView>( form, "tvEntities" );
+				tree.SelectedNode = Node( tree, "Router" );
+				CEServer other = standIn.LogOnAgain();
+
+				XmlDocument switchEntity = new XmlDocument();
+				switchEntity.LoadXml( "<WmEnterpriseEntity><entityName>Switch</entityName><enabled>true</enabled></WmEnterpriseEntity>" );
+				other.Data.GetEntities();
+				other.Data.Entity_Add( new CWMEnterpriseEntity( switchEntity.DocumentElement ) );
+				Assert.True( other.Data.Entity_Delete( "Link" ) );
+				Click( form, "btnRefresh" );
+				Assert.NotNull( Node( tree, "Switch" ) );
+				Assert.Null( Node( tree, "Link" ) );
+				Assert.Equal( "Router", tree.SelectedNode.Text );
+
+				CWMEnterpriseFieldCollection fields = standIn.CEServer.Data.GetFields( "Router" );
+				other.Data.GetFieldByName( "Router", "vendor" ).Heading1 = "Maker";
+				Assert.True( other.Data.Field_Delete( "Router", "owner" ) );
+				other.Data.Entity_Delete( "Switch" );
+				standIn.CEServer.Data.GetEntityByName( "Router" );
+				Assert.Equal( "Maker", fields["vendor"].Heading1 );
+				Assert.False( fields.Contains( "owner" ) );
+				Assert.False( standIn.CEServer.Data.GetEntities().Contains( "Switch" ) );
+				other.Disconnect();
+				form.Close();
+			}
+		}
+
+		/// <summary>
+		/// A key ordinal set on one field goes through ModifyEnterpriseEntityKeys; the server
+		/// moves the entity's other key fields, and -1 takes a field out of the key.
+		/// </summary>
+		[Fact]
+		public void KeyOrdinalOfOneFieldMovesTheOtherKeyFields()
+		{
+			using( StandIn standIn = StandIn.LogOn() )
+			{
+				frmEquivMap form = Open( standIn.CEServer );
+				TreeView tree = Dialogs.Find<TreeView>( form, "tvEntities" );
+				ListView fields = Dialogs.Find<ListView>( form, "lvFields" );
+				NumericUpDown ordinal = Dialogs.Find<NumericUpDown>( form, "nudKeyOrdinal" );
+				tree.SelectedNode = Node( tree, "Router" );
+
+				Select( fields, "vendor" );
+				ordinal.Value = 1;
+				Click( form, "btnSetKey" );
+				Assert.Equal( "2", Item( fields, "routerName" ).SubItems[1].Text );
+				Select( fields, "siteName" );
+				ordinal.Value = -1;
+				Click( form, "btnSetKey" );
+
+				Dictionary<string, int> keys = Proxy( standIn ).getEnterpriseFields( standIn.CEServer.Data.GetEntities()["Router"].WmEE ).ToDictionary( f => f.fieldName, f => f.keyOrdinal );
+				Assert.Equal( -1, keys["siteName"] );
+				Assert.Equal( 0, keys["vendor"] );
+				Assert.Equal( 1, keys["routerName"] );
+				Assert.Equal( "0", Item( fields, "vendor" ).SubItems[1].Text );
+				form.Close();
+			}
+		}
+		#endregion
+
+		#region J5 module versions and mapping
+		/// <summary>
+		/// An entity and a field mapped in a group through the editor's drop-downs show again in
+		/// a reopened editor of another client; the drop-down sizes and column widths set meanwhile
+		/// come back from the preferences after a restart.
+		/// </summary>
+		[Fact]
+		public void MappingSetForAGroupShowsAgainAfterTheEditorIsReopened()
+		{
+			string preferences = Path.Combine( Environment.GetFolderPath( Environment.SpecialFolder.UserProfile ), ".ixvemex", "preferences.xml" );
+			string saved = File.Exists( preferences ) ? File.ReadAllText( preferences ) : null;
+			try
+			{
+				using( StandIn standIn = StandIn.LogOn() )
+				{
+					frmEquivMap form = Open( standIn.CEServer );
+					ShowGroup( form, "RouterPack:3.1:Backbone" );
+					ListView entities = Dialogs.Find<ListView>( form, "lvEntityMap" );
+					Select( entities, "Interface" );
+					Assert.Equal( "", entities.SelectedItems[0].SubItems[1].Text );
+					using( new Dialogs( dropDown => Choose( dropDown, "Port", new Size( 345, 234 ), 0 ) ) )
+						Click( form, "btnMapEntity" );
+					Select( Dialogs.Find<ListView>( form, "lvFieldMap" ), "ifName" );
+					File.AppendAllText( "/tmp/mapdbg.txt", "j5 ent sel " + string.Join( ",", entities.SelectedItems.Cast<ListViewItem>().Select( i => i.Text + "=" + i.SubItems[1].Text ) ) + " fields " + string.Join( ",", Dialogs.Find<ListView>( form, "lvFieldMap" ).Items.Cast<ListViewItem>().Select( i => i.Text + ( i.Selected ? "*" : "" ) ) ) + " fsel " + Dialogs.Find<ListView>( form, "lvFieldMap" ).SelectedItems.Count + " btn " + Dialogs.Find<Button>( form, "btnMapField" ).Enabled + "\n" );
+					using( new Dialogs( dropDown => Choose( dropDown, "portName", new Size( 456, 321 ), 123 ) ) )
+						Click( form, "btnMapField" );
+					File.AppendAllText( "/tmp/mapdbg.txt", "after field " + CModuleVersion.FieldDropDownSize + "\n" );
+					form.Close();
+
+					// a restart: the sizes are read from the preferences again
+					CModuleVersion.MappingLVColumnWidths.Clear();
+					CModuleVersion.EntityDropDownSize = Size.Empty;
+					CModuleVersion.FieldDropDownSize = Size.Empty;
+
+					CEServer other = standIn.LogOnAgain();
+					frmEquivMap again = Open( other );
+					Assert.Equal( new Size( 345, 234 ), CModuleVersion.EntityDropDownSize );
+					Assert.Equal( new Size( 456, 321 ), CModuleVersion.FieldDropDownSize );
+					Assert.Equal( 123, ( (Rectangle)CModuleVersion.MappingLVColumnWidths["Heading 1"] ).Width );
+
+					ShowGroup( again, "RouterPack:3.1:Backbone" );
+					ListView mapped = Dialogs.Find<ListView>( again, "lvEntityMap" );
+					Select( mapped, "Interface" );
+					Assert.Equal( "Port", mapped.SelectedItems[0].SubItems[1].Text );
+					ListViewItem field = Item( Dialogs.Find<ListView>( again, "lvFieldMap" ), "ifName" );
+					Assert.Equal( "Port", field.SubItems[1].Text );
+					Assert.Equal( "portName", field.SubItems[2].Text );
+					again.Close();
+					other.Disconnect();
+				}
+			}
+			finally
+			{
+				if( saved == null )
+					File.Delete( preferences );
+				else
+					File.WriteAllText( preferences, saved );
+			}
+		}
+
+		/// <summary>
+		/// Mapping a mapped entity to another module entity updates the mapping; a blank name
+		/// (Clear) removes a field mapping, and an entity mapping with its field mappings.
+		/// </summary>
+		[Fact]
+		public void RemappingUpdatesAndABlankNameRemovesTheMapping()
+		{
+			using( StandIn standIn = StandIn.LogOn() )
+			{
+				frmEquivMap form = Open( standIn.CEServer );
+				ShowGroup( form, "RouterPack:3.1:Default" );
+				ListView entities = Dialogs.Find<ListView>( form, "lvEntityMap" );
+				ListView fields = Dialogs.Find<ListView>( form, "lvFieldMap" );
+
+				Select( entities, "Router" );
+				Select( fields, "vendor" );
+				Click( form, "btnClearFieldMap" );
+				Assert.Equal( "", Item( fields, "vendor" ).SubItems[2].Text );
+
+				Select( entities, "Interface" );
+				File.AppendAllText( "/tmp/mapdbg.txt", "remap sel " + string.Join( ",", entities.SelectedItems.Cast<ListViewItem>().Select( i => i.Text ) ) + "\n" );
+				using( new Dialogs( dropDown => Choose( dropDown, "Device", Size.Empty, 0 ) ) )
+					Click( form, "btnMapEntity" );
+				Assert.Equal( "Device", Item( entities, "Interface" ).SubItems[1].Text );
+
+				Select( entities, "Router" );
+				Click( form, "btnClearEntityMap" );
+				Assert.Equal( "", Item( entities, "Router" ).SubItems[1].Text );
+				Assert.False( Dialogs.Find<Button>( form, "btnMapField" ).Enabled );
+
+				CModuleVersion group = standIn.CEServer.Data.GetModuleVersions()["RouterPack:3.1:Default"];
+				WmEnterpriseMappingSessionService proxy = Proxy( standIn );
+				var entityMappings = proxy.getEntityMapping( group.WMMV, group.WMMVG );
+				Assert.DoesNotContain( entityMappings, m => m.enterpriseEntityName == "Router" );
+				Assert.Equal( "Device", entityMappings.Single( m => m.enterpriseEntityName == "Interface" ).moduleVersionEntityName );
+				Assert.DoesNotContain( proxy.getFieldMapping( group.WMMV, group.WMMVG ), m => m.enterpriseEntityName == "Router" );
+				form.Close();
+			}
+		}
+		#endregion
+
+		#region Helpers
+		/// <summary>
+		/// The mapping editor as the host opens it, shown.
+		/// </summary>
+		private static frmEquivMap Open( CEServer server )
+		{
+			frmEquivMap form = (frmEquivMap)server.frmEquivMap;
+			form.Show();
+			Application.DoEvents();
+			return form;
+		}
+
+		private static void Click( Form form, string button )
+		{
+			Dialogs.Find<Button>( form, button ).PerformClick();
+		}
+
+		/// <summary>
+		/// Shows the mapping page and selects the module-version group.
+		/// </summary>
+		private static void ShowGroup( Form form, string group )
+		{
+			TabControl tabs = Dialogs.Find<TabControl>( form, "tabMain" );
+			tabs.SelectedTab = Dialogs.Find<TabPage>( form, "tpgMapping" );
+			Application.DoEvents();
+			Dialogs.Find<ListBox>( form, "lstGroups" ).SelectedItem = group;
+		}
+
+		/// <summary>
+		/// Answers the name dialogs with the names in turn and the message boxes with OK,
+		/// keeping each message box's text.
+		/// </summary>
+		private static Dialogs Answer( List<string> messages, params string[] names )
+		{
+			Queue<string> queue = new Queue<string>( names );
+			return new Dialogs( delegate( Form form )
+			{
+				if( form is wizInputBox )
+				{
+					Dialogs.Find<TextBox>( form, "txtInput" ).Text = queue.Dequeue();
+					return Dialogs.Click( form, "OK" );
+				}
+				if( form.GetType().Name == "MessageBoxForm" )
+				{
+					messages.Add( (string)form.GetType().GetField( "msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( form ) );
+					return Dialogs.Click( form, "OK" );
+				}
+				return false;
+			} );
+		}
+
+		/// <summary>
+		/// Takes the choice in the editor's drop-down window (a tree of module entities or, once
+		/// loaded, a list of module fields) after sizing it and, when given, the list's second
+		/// column, as the user would.
+		/// </summary>
+		private static bool Choose( Form dropDown, string choice, Size size, int columnWidth )
+		{
+			if( dropDown.GetType().Name != "frmDropDown" )
+				return false;
+			TreeView tree = dropDown.Controls[0] as TreeView;
+			ListView list = dropDown.Controls[0] as ListView;
+			if( tree != null )
+				tree.SelectedNode = Node( tree, choice );
+			else if( list.Items.Count == 0 )
+				return false;
+			else
+				Item( list, choice ).Selected = true;
+			if( columnWidth > 0 )
+				list.Columns[1].Width = columnWidth;
+			if( !size.IsEmpty )
+				dropDown.Size = size;
+			File.AppendAllText( "/tmp/mapdbg.txt", "choose " + choice + " size " + dropDown.Size + " tree " + ( tree == null ? "-" : tree.SelectedNode.Text ) + "\n" );
+			dropDown.DialogResult = DialogResult.OK;
+			return true;
+		}
+
+		private static TreeNode Node( TreeView tree, string text )
+		{
+			return Node( tree.Nodes, text );
+		}
+
+		private static TreeNode Node( TreeNodeCollection nodes, string text )
+		{
+			foreach( TreeNode node in nodes )
+			{
+				if( node.Text == text )
+					return node;
+				TreeNode found = Node( node.Nodes, text );
+				if( found != null )
+					return found;
+			}
+			return null;
+		}
+
+		private static ListViewItem Item( ListView list, string text )
+		{
+			return list.Items.Cast<ListViewItem>().FirstOrDefault( item => item.Text == text );
+		}
+
+		private static void Select( ListView list, string text )
+		{
+			foreach( ListViewItem item in list.Items )
+				item.Selected = item.Text == text;
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// Sets a property of the object in the property grid through the descriptor the grid
+		/// edits it with, which the grid offers for editing.
+		/// </summary>
+		private static void Edit( PropertyGrid grid, string property, object value )
+		{
+			PropertyDescriptor descriptor = TypeDescriptor.GetProperties( grid.SelectedObject )[property];
+			Assert.False( descriptor.IsReadOnly, property );
+			descriptor.SetValue( grid.SelectedObject, value );
+		}
+
+		/// <summary>
+		/// The value a property's drop-down editor returns when the user picks the choice with
+		/// that text.
+		/// </summary>
+		private static object Pick( PropertyGrid grid, string property, string choice )
+		{
+			PropertyDescriptor descriptor = TypeDescriptor.GetProperties( grid.SelectedObject )[property];
+			UITypeEditor editor = (UITypeEditor)descriptor.GetEditor( typeof( UITypeEditor ) );
+			Picker picker = new Picker( grid.SelectedObject, descriptor, choice );
+			object value = editor.EditValue( picker, picker, descriptor.GetValue( grid.SelectedObject ) );
+			Assert.True( picker.Shown, property );
+			return value;
+		}
+
+		/// <summary>
+		/// The grid's side of a drop-down editor: it shows the editor's list and selects the
+		/// choice in it.
+		/// </summary>
+		private sealed class Picker : ITypeDescriptorContext, IWindowsFormsEditorService
+		{
+			private object _instance;
+			private PropertyDescriptor _descriptor;
+			private string _choice;
+			public bool Shown;
+
+			public Picker( object instance, PropertyDescriptor descriptor, string choice )
+			{
+				_instance = instance;
+				_descriptor = descriptor;
+				_choice = choice;
+			}
+
+			public void DropDownControl( Control control )
+			{
+				ListBox list = (ListBox)control;
+				list.SelectedItem = list.Items.Cast<object>().First( item => item.ToString() == _choice );
+				Shown = true;
+			}
+
+			public void CloseDropDown()
+			{
+			}
+
+			public DialogResult ShowDialog( Form dialog )
+			{
+				throw new NotSupportedException();
+			}
+
+			public object GetService( Type serviceType )
+			{
+				return serviceType == typeof( IWindowsFormsEditorService ) ? this : null;
+			}
+
+			public IContainer Container
+			{
+				get { return null; }
+			}
+
+			public object Instance
+			{
+				get { return _instance; }
+			}
+
+			public PropertyDescriptor PropertyDescriptor
+			{
+				get { return _descriptor; }
+			}
+
+			public bool OnComponentChanging()
+			{
+				return true;
+			}
+
+			public void OnComponentChanged()
+			{
+			}
+		}
+
+		private static WmEnterpriseMappingSessionService Proxy( StandIn standIn )
+		{
+			return new WmEnterpriseMappingSessionService { Url = standIn.CEServer.EntDataServiceURL, Credentials = standIn.CEServer.NetworkCredentials };
+		}
+		#endregion
+	}
+}

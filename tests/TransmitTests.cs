@@ -1,0 +1,358 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Web.Services.Protocols;
+using System.Windows.Forms;
+using System.Xml;
+using IxveMex.syvoVex.Common;
+using Xunit;
+
+namespace IxveMex.syvoVex.Editors_v4.Tests
+{
+	/// <summary>
+	/// J17 to J19: export of the configuration to a file, its import into another server through
+	/// the import wizard, and the prospect pages, through frmTransmit, wizImport and CTransmitData
+	/// as the host opens them.
+	/// </summary>
+	public class TransmitTests : IClassFixture<TransmitTests.SeedExport>
+	{
+		/// <summary>
+		/// A stand-in seed with none of the configuration an export brings: its admin user, its own
+		/// data source and the module versions its data sources offer.
+		/// </summary>
+		private const string Fresh = "seeds/fresh.xml";
+
+		private SeedExport _seedExport;
+
+		public TransmitTests( SeedExport seedExport )
+		{
+			_seedExport = seedExport;
+		}
+
+		/// <summary>
+		/// The shipped seed's configuration exported once, as frmTransmit has CTransmitData export it.
+		/// </summary>
+		public sealed class SeedExport : IDisposable
+		{
+			public readonly string XmlFile = TempFile( ".xml" );
+
+			public SeedExport()
+			{
+				using( StandIn source = StandIn.LogOn() )
+					Assert.True( Export( source.CEServer, XmlFile ) );
+			}
+
+			public void Dispose()
+			{
+				File.Delete( XmlFile );
+			}
+		}
+
+		#region Helpers
+		private static string TempFile( string extension )
+		{
+			return Path.Combine( Path.GetTempPath(), "transmit-" + Guid.NewGuid().ToString( "N" ) + extension );
+		}
+
+		/// <summary>
+		/// Answers the import's and export's message boxes as a user would: goes on waiting when the
+		/// wait for the server's agents runs long, else OK or Yes; the progress window is left to
+		/// the code.
+		/// </summary>
+		private static bool Answer( Form form )
+		{
+			if( form.GetType().Name != "MessageBoxForm" )
+				return false;
+			if( form.Text == "Import Wizard" )
+				return Dialogs.Click( form, "No" );
+			return Dialogs.Click( form, "OK" ) || Dialogs.Click( form, "Yes" );
+		}
+
+		private static bool Export( CEServer server, string xmlFile )
+		{
+			using( new Dialogs( Answer ) )
+				return new CTransmitData( server ).StartExport( xmlFile + ".log", xmlFile );
+		}
+
+		private static XmlDocument Load( string xmlFile )
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.Load( xmlFile );
+			return doc;
+		}
+
+		private static int Count( XmlDocument doc, string xpath )
+		{
+			return doc.SelectNodes( xpath ).Count;
+		}
+
+		/// <summary>
+		/// Everything import options can hold, for every data source of the file.
+		/// </summary>
+		private static CTransmitData.TransmitStruct AllOf( CTransmitData transmit, string xmlFile )
+		{
+			CTransmitData.TransmitStruct options = new CTransmitData.TransmitStruct();
+			CDatasources sources = transmit.GetImportDataSources( xmlFile );
+			options.SelectedDS = new CDatasource[sources.Count];
+			sources.Values.CopyTo( options.SelectedDS, 0 );
+			options.IncludeUserAccounts = options.IncludeDataSources = options.IncludeFolders = true;
+			options.IncludeEntities = options.IncludeFields = options.IncludeEquivalencies = options.IncludeUDCs = true;
+			options.IncludeEntityRelationships = options.IncludeEnterpriseUdcFields = options.IncludeEntityData = true;
+			options.IncludeRptDefinitions = options.IncludeReportGroups = options.IncludeSchedules = true;
+			options.IncludeRemoteAutoDownload = true;
+			return options;
+		}
+
+		/// <summary>
+		/// The texts of a file section, each with the path of its element inside the section:
+		/// two sections hold the same records when these agree, in whatever order the records
+		/// come. Left out: what the target server sets itself (a data source's modification
+		/// time, whether a group is system defined) and the instances' remote values, which the
+		/// target's agents collect.
+		/// </summary>
+		private static List<string> Leaves( XmlNode section )
+		{
+			List<string> leaves = new List<string>();
+			foreach( XmlNode text in section.SelectNodes( ".//text()" ) )
+			{
+				string path = "";
+				for( XmlNode node = text.ParentNode; node != section; node = node.ParentNode )
+					path = node.Name + "/" + path;
+				if( !Regex.IsMatch( path, "^(WmDataSourceValue/modifyTime|WmGroup/systemDefined|WmInstanceData/instanceItems/WmInstanceItem/remoteData)/" ) )
+					leaves.Add( path + text.Value );
+			}
+			return leaves;
+		}
+		#endregion
+
+		[Fact]
+		public void ExportWritesTheServersConfiguration()
+		{
+			string xmlFile = TempFile( ".xml" );
+			string logFile = TempFile( ".log" );
+			using( StandIn source = StandIn.LogOn() )
+			{
+				frmTransmit form = (frmTransmit)source.CEServer.frmExport;
+				form.Show();
+				Application.DoEvents();
+				Dialogs.Find<TextBox>( form, "txtXmlFile" ).Text = xmlFile;
+				Dialogs.Find<TextBox>( form, "txtLogFile" ).Text = logFile;
+				using( new Dialogs( Answer ) )
+					Dialogs.Find<Button>( form, "btnExport" ).PerformClick();
+				form.Close();
+			}
+
+			XmlDocument file = Load( xmlFile );
+			List<string> sections = new List<string>();
+			foreach( XmlNode section in file.DocumentElement.ChildNodes )
+				sections.Add( section.Name );
+			// roles and groups come before the users who hold them, so that an import finds them
+			Assert.Equal( new string[] { "Datasources", "Roles", "Groups", "Servers", "Users", "GroupLevelAccess", "Folders",
+				"Entities", "EntityRelationships", "EnterpriseUDCFields", "NominatedUDCs", "Mapping", "RemoteAutoDownload",
+				"ReportDefinitions", "ReportGroups", "Schedules", "Instances" }, sections );
+
+			// each section holds what the server holds: the seed's records
+			XmlDocument seed = Load( Seeds.Shipped );
+			string[] pairs = {
+				"//dataSources/WmDataSourceValue[configuredOnEnterpriseServer='true']", "/*/Datasources/WmDataSourceValue",
+				"//LdapState/roles/LdapRole", "/*/Roles/Role/WmRoleHierarchy",
+				"//LdapState/groups/WmGroup", "/*/Groups/WmGroup",
+				"//LdapState/userServers/LdapUserServer", "/*/Users/User/UserServerData/WmUserData",
+				"//GroupLevelAccessState/selections/GroupLevelAccess", "/*/GroupLevelAccess/*/GroupLevelAccess",
+				"//ReportState/folders/Folder", "/*/Folders/*/Folder",
+				"//MappingState/fields/WmEnterpriseField", "/*/Entities/Entity/Fields/WmEnterpriseField",
+				"//MappingState/relationships/EntityRelationship", "/*/EntityRelationships/*/EntityRelationship",
+				"//MappingState/enterpriseUdcFields/EnterpriseUdcField", "/*/EnterpriseUDCFields/*/EnterpriseUdcField",
+				"//nominatedUdcFields/WmApiField", "/*/NominatedUDCs/ModuleVersion/UDCFields/WmModuleVersionUdcField",
+				"//MappingGroup/fieldMappings/WmFieldMapping", "/*/Mapping/ModuleVersion/EntityMapping/Entity/FieldMapping/WmFieldMapping",
+				"//AutoDownloadState/settings/RemoteAutoDownload", "/*/RemoteAutoDownload/*/RemoteAutoDownload",
+				"//ReportState/reportDefs/WmReportDefValue", "/*/ReportDefinitions/*/WmReportDefValue",
+				"//ReportState/reportGroups/ReportGroup", "/*/ReportGroups/*/ReportGroup",
+				"//ReportState/schedules/WmScheduleValue", "/*/Schedules/*/WmScheduleValue",
+				"//MappingState/instances/MappingInstance", "/*/Instances/WmInstanceData/instanceItems/WmInstanceItem" };
+			for( int i = 0; i < pairs.Length; i += 2 )
+				Assert.True( Count( seed, pairs[i] ) == Count( file, pairs[i + 1] ), pairs[i + 1] );
+			Assert.Equal( "**********ADMIN TOOL**********", File.ReadAllLines( logFile )[0] );
+			File.Delete( xmlFile );
+		}
+
+		[Fact]
+		public void ImportThroughTheWizardBringsBackEverySection()
+		{
+			XmlDocument again;
+			string[] logsBefore = Directory.GetFiles( TransmitBase.ImportLogPath, "ImportLog_*.log" );
+			using( StandIn target = StandIn.LogOn( Fresh ) )
+			{
+				frmTransmit form = (frmTransmit)target.CEServer.frmImport;
+				form.Show();
+				Application.DoEvents();
+				using( new Dialogs( delegate( Form dialog )
+				{
+					wizImport wizard = dialog as wizImport;
+					if( wizard == null )
+						return Answer( dialog );
+					// the file, every category, every data source, then Import and Finish
+					wizard.BeginInvoke( (MethodInvoker)delegate
+					{
+						Dialogs.Find<TextBox>( wizard, "txtFileName" ).Text = _seedExport.XmlFile;
+						Dialogs.Click( wizard, "Next >" );
+						Dialogs.Click( wizard, "Select All" );
+						Dialogs.Click( wizard, "Next >" );
+						foreach( ListViewItem item in Dialogs.Find<ListView>( wizard, "lvRemoteServers" ).Items )
+							item.Checked = true;
+						Dialogs.Click( wizard, "Import" );
+						Dialogs.Click( wizard, "Next >" );
+						Dialogs.Click( wizard, "Finish" );
+					} );
+					return true;
+				} ) )
+				{
+					Dialogs.Find<Button>( form, "btnImportWizard" ).PerformClick();
+				}
+				form.Close();
+
+				string reexport = TempFile( ".xml" );
+				Assert.True( Export( target.LogOnAgain(), reexport ) );
+				again = Load( reexport );
+				File.Delete( reexport );
+			}
+
+			XmlDocument file = Load( _seedExport.XmlFile );
+			// the import takes the auto-download settings of the data sources it loads only
+			Seeds.Remove( file, "/*/RemoteAutoDownload/*/RemoteAutoDownload[not(datasource = /*/Datasources/WmDataSourceValue/name)]" );
+			foreach( XmlNode section in file.DocumentElement.ChildNodes )
+			{
+				List<string> lost = Leaves( section );
+				foreach( string leaf in Leaves( again.DocumentElement[section.Name] ) )
+					lost.Remove( leaf );
+				Assert.True( lost.Count == 0, section.Name + " lost " + String.Join( ", ", lost ) );
+			}
+
+			List<string> logs = new List<string>( Directory.GetFiles( TransmitBase.ImportLogPath, "ImportLog_*.log" ) );
+			logs.RemoveAll( log => Array.IndexOf( logsBefore, log ) >= 0 );
+			Assert.Single( logs );
+			Assert.Contains( "Import Process Completed", File.ReadAllText( logs[0] ) );
+		}
+
+		[Fact]
+		public void WizardImportsTheChosenCategoriesForTheChosenDataSources()
+		{
+			bool[] auto = null;
+			bool localKept = false;
+			using( StandIn target = StandIn.LogOn( Fresh ) )
+			{
+				frmTransmit form = (frmTransmit)target.CEServer.frmImport;
+				form.Show();
+				Application.DoEvents();
+				using( new Dialogs( delegate( Form dialog )
+				{
+					wizImport wizard = dialog as wizImport;
+						File.AppendAllText( "/tmp/transmit/trace.txt", "step 1\n" );
+					File.AppendAllText( "/tmp/transmit/trace.txt", "form " + dialog.GetType().Name + " " + dialog.Text + " " + Dialogs.TextOf( dialog ).Substring( 0, Math.Min( 80, Dialogs.TextOf( dialog ).Length ) ) + "\n" );
+					if( wizard == null )
+						return Answer( dialog );
+					wizard.BeginInvoke( (MethodInvoker)delegate
+					{
+						Dialogs.Find<TextBox>( wizard, "txtFileName" ).Text = _seedExport.XmlFile;
+						File.AppendAllText( "/tmp/transmit/trace.txt", "step 2\n" );
+						Dialogs.Click( wizard, "Next >" );
+						File.AppendAllText( "/tmp/transmit/trace.txt", "step 3\n" );
+						// report groups need report definitions, folders, accounts and data sources
+						Dialogs.Find<CheckBox>( wizard, "chkRptGrps" ).Checked = true;
+						File.AppendAllText( "/tmp/transmit/trace.txt", "step 4\n" );
+						auto = new bool[] { Dialogs.Find<CheckBox>( wizard, "chkRptDefs" ).Checked, Dialogs.Find<CheckBox>( wizard, "chkFolders" ).Checked,
+							Dialogs.Find<CheckBox>( wizard, "chkUserAccts" ).Checked, Dialogs.Find<CheckBox>( wizard, "chkDS" ).Checked,
+							Dialogs.Find<CheckBox>( wizard, "chkEntities" ).Checked, Dialogs.Find<CheckBox>( wizard, "chkSchedules" ).Checked };
+						File.AppendAllText( "/tmp/transmit/trace.txt", "step 5\n" );
+						Dialogs.Click( wizard, "Next >" );
+						File.AppendAllText( "/tmp/transmit/trace.txt", "step 6\n" );
+						// the server's own data source stays chosen; Branch1 is left out
+						ListViewItem local = Dialogs.Find<ListView>( wizard, "lvRemoteServers" ).Items[0];
+						File.AppendAllText( "/tmp/transmit/trace.txt", "step 7\n" );
+						local.Checked = false;
+						localKept = local.Text == "Central" && local.Checked;
+						Dialogs.Click( wizard, "Import" );
+						File.AppendAllText( "/tmp/transmit/trace.txt", "step 8\n" );
+						Dialogs.Click( wizard, "Next >" );
+						File.AppendAllText( "/tmp/transmit/trace.txt", "step 9\n" );
+						Dialogs.Click( wizard, "Finish" );
+						File.AppendAllText( "/tmp/transmit/trace.txt", "step 10\n" );
+					} );
+					return true;
+				} ) )
+				{
+					Dialogs.Find<Button>( form, "btnImportWizard" ).PerformClick();
+				}
+				form.Close();
+				Assert.Equal( new bool[] { true, true, true, true, false, false }, auto );
+				Assert.True( localKept );
+
+				CTransmitData again = new CTransmitData( target.LogOnAgain() );
+				// only the definition of no data source (the enterprise's) arrives, Branch1's does not
+				var definitions = again.ExportReportDefinitions();
+				Assert.Equal( "Router CPU", Assert.Single( definitions ).name );
+				Assert.Equal( 3, again.ExportFolders().Length );
+				Assert.Empty( again.EMSS.getEnterpriseEntities() );
+				Assert.Empty( again.ExportSchedules() );
+			}
+		}
+
+		[Fact]
+		public void ProspectPagesGoFromOneServerToAnother()
+		{
+			string pages;
+			using( StandIn source = StandIn.LogOn() )
+				pages = new CTransmitData( source.CEServer ).ExportProspectPages();
+			Assert.Contains( "Network Overview", pages );
+			Assert.Contains( "Branch Health", pages );
+
+			using( StandIn target = StandIn.LogOn( Fresh ) )
+			{
+				CTransmitData transmit = new CTransmitData( target.CEServer );
+				Assert.True( transmit.ImportProspectPages( pages ) );
+				// (the page type is in the stand-in's assembly too: var keeps it unnamed)
+				var arrived = new CTransmitData( target.LogOnAgain() ).PPSS.getAllPages();
+				Assert.Equal( 2, arrived.Length );
+				Assert.Contains( arrived, page => page.name == "Branch Health" && page.content.Contains( "Port Utilisation" ) );
+
+				// the pages are there now: the server refuses them again, and the caller learns why
+				SoapException refused = Assert.Throws<SoapException>( () => transmit.ImportProspectPages( pages ) );
+				Assert.True( Constants.MessageIsDuplicateObject( Constants.GetMessageErrorKey( refused.Message ) ) );
+			}
+		}
+
+		[Fact]
+		public void CancelledExportRemovesTheFile()
+		{
+			string xmlFile = TempFile( ".xml" );
+			bool exported;
+			using( StandIn source = StandIn.LogOn() )
+			using( new Dialogs( form => form is ProgressWindow && Dialogs.Click( form, "Cancel" ) ) )
+				exported = new CTransmitData( source.CEServer ).StartExport( xmlFile + ".log", xmlFile );
+			Assert.False( exported );
+			Assert.False( File.Exists( xmlFile ) );
+			Assert.Contains( "Cancelled", File.ReadAllText( xmlFile + ".log" ) );
+		}
+
+		[Fact]
+		public void ImportIntoAServerThatHoldsItAllLogsRefusalsAsWarnings()
+		{
+			string logFile = TempFile( ".log" );
+			using( StandIn target = StandIn.LogOn() )
+			using( new Dialogs( Answer ) )
+			{
+				CTransmitData transmit = new CTransmitData( target.CEServer );
+				Assert.True( transmit.StartImport( logFile, _seedExport.XmlFile, AllOf( transmit, _seedExport.XmlFile ) ) );
+			}
+			string[] log = File.ReadAllLines( logFile );
+			Assert.Contains( log, line => line.Contains( "[Warning]" ) && line.Contains( "DuplicateObject: group Analysts" ) );
+			Assert.Contains( log, line => line.Contains( "[Warning]" ) && line.Contains( "SystemDefined: role AllPrivileges" ) );
+			// errors only where a section reports a refused batch itself: report definitions and
+			// UDC nominations
+			foreach( string line in log )
+				if( line.Contains( "[Error]" ) )
+					Assert.Matches( "DoReportDefImport .*Error in CreateAllRepDefs|DoUDCImport .*UDCs for Module Version: \\(RouterPack", line );
+		}
+	}
+}
