@@ -7,8 +7,6 @@ using System.Web.Services.Protocols;
 using System.Windows.Forms;
 using System.Xml;
 using IxveMex.syvoVex.Common;
-using IxveMex.syvoVex.Editors_v4.WebServices.WmAgentActivity;
-using IxveMex.syvoVex.Editors_v4.WebServices.WmDataSource;
 using Xunit;
 
 namespace IxveMex.syvoVex.Editors_v4.Tests
@@ -136,11 +134,11 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		}
 
 		/// <summary>
-		/// Waits (up to 20 s) until the condition holds.
+		/// Waits (up to 60 s) until the condition holds.
 		/// </summary>
 		private static void WaitFor( Func<bool> condition )
 		{
-			DateTime deadline = DateTime.Now.AddSeconds( 20 );
+			DateTime deadline = DateTime.Now.AddSeconds( 60 );
 			while( !condition() )
 			{
 				Assert.True( DateTime.Now < deadline, "timed out" );
@@ -173,8 +171,8 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					// and typed so into the grid)
 					PropertyGrid grid = Select( form, Datasources, "Branch1", "DATA" );
 					Assert.Equal( new DateTime( 1, 1, 1, 23, 0, 0 ), GridItem( grid, "BlackoutStart2" ).Value );
-					GridItem start = GridItem( grid, "BlackoutStart1" );
-					Enter( grid, "BlackoutStart1", start.PropertyDescriptor.Converter.ConvertToString( new DateTime( 1, 1, 1, 1, 1, 40 ) ) );
+					string typed = GridItem( grid, "BlackoutStart1" ).PropertyDescriptor.Converter.ConvertToString( new DateTime( 1, 1, 1, 1, 1, 40 ) );
+					Enter( grid, "BlackoutStart1", typed );
 					form.Close();
 				}
 

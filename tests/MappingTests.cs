@@ -110,8 +110,8 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					Click( form, "btnAddEntity" );
 				}
 				Assert.Equal( new string[]{
-					"DuplicateObject: Entity Site already exists.",
-					"DuplicateObject: Field Router.routerName already exists.",
+					Constants.GetMessageFromLocalizedError( "DuplicateObject: Entity Site already exists." ),
+					Constants.GetMessageFromLocalizedError( "DuplicateObject: Field Router.routerName already exists." ),
 					Constants.GetMessageFromLocalizedError( "InvalidValue: Entity Site cannot be its own ancestor." ),
 					Messages.GetString( "EnterpriseData", "EntityExists" ) }, messages );
 
@@ -215,10 +215,8 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					using( new Dialogs( dropDown => Choose( dropDown, "Port", new Size( 345, 234 ), 0 ) ) )
 						Click( form, "btnMapEntity" );
 					Select( Dialogs.Find<ListView>( form, "lvFieldMap" ), "ifName" );
-					File.AppendAllText( "/tmp/mapdbg.txt", "j5 ent sel " + string.Join( ",", entities.SelectedItems.Cast<ListViewItem>().Select( i => i.Text + "=" + i.SubItems[1].Text ) ) + " fields " + string.Join( ",", Dialogs.Find<ListView>( form, "lvFieldMap" ).Items.Cast<ListViewItem>().Select( i => i.Text + ( i.Selected ? "*" : "" ) ) ) + " fsel " + Dialogs.Find<ListView>( form, "lvFieldMap" ).SelectedItems.Count + " btn " + Dialogs.Find<Button>( form, "btnMapField" ).Enabled + "\n" );
 					using( new Dialogs( dropDown => Choose( dropDown, "portName", new Size( 456, 321 ), 123 ) ) )
 						Click( form, "btnMapField" );
-					File.AppendAllText( "/tmp/mapdbg.txt", "after field " + CModuleVersion.FieldDropDownSize + "\n" );
 					form.Close();
 
 					// a restart: the sizes are read from the preferences again
@@ -272,7 +270,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.Equal( "", Item( fields, "vendor" ).SubItems[2].Text );
 
 				Select( entities, "Interface" );
-				File.AppendAllText( "/tmp/mapdbg.txt", "remap sel " + string.Join( ",", entities.SelectedItems.Cast<ListViewItem>().Select( i => i.Text ) ) + "\n" );
 				using( new Dialogs( dropDown => Choose( dropDown, "Device", Size.Empty, 0 ) ) )
 					Click( form, "btnMapEntity" );
 				Assert.Equal( "Device", Item( entities, "Interface" ).SubItems[1].Text );
@@ -365,7 +362,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				list.Columns[1].Width = columnWidth;
 			if( !size.IsEmpty )
 				dropDown.Size = size;
-			File.AppendAllText( "/tmp/mapdbg.txt", "choose " + choice + " size " + dropDown.Size + " tree " + ( tree == null ? "-" : tree.SelectedNode.Text ) + "\n" );
 			dropDown.DialogResult = DialogResult.OK;
 			return true;
 		}

@@ -46,6 +46,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			public void Dispose()
 			{
 				File.Delete( XmlFile );
+				File.Delete( XmlFile + ".log" );
 			}
 		}
 
@@ -102,6 +103,49 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			options.IncludeRptDefinitions = options.IncludeReportGroups = options.IncludeSchedules = true;
 			options.IncludeRemoteAutoDownload = true;
 			return options;
+		}
+
+		/// <summary>
+		/// Opens the import window on the target as the host does and runs the import wizard from
+		/// it, taking the wizard's steps as a user would; should the steps fail or leave the wizard
+		/// open, it is closed and the test fails.
+		/// </summary>
+		private static void RunWizard( StandIn target, Action<wizImport> steps )
+		{
+			Exception failure = null;
+			frmTransmit form = (frmTransmit)target.CEServer.frmImport;
+			form.Show();
+			Application.DoEvents();
+			using( new Dialogs( delegate( Form dialog )
+			{
+				wizImport wizard = dialog as wizImport;
+				if( wizard == null )
+					return Answer( dialog );
+				// posted, so that the boxes the steps show are answered meanwhile
+				wizard.BeginInvoke( (MethodInvoker)delegate
+				{
+					try
+					{
+						steps( wizard );
+					}
+					catch( Exception e )
+					{
+						failure = e;
+					}
+					if( wizard.DialogResult == DialogResult.None )
+					{
+						failure = failure ?? new InvalidOperationException( "the wizard was left open" );
+						wizard.DialogResult = DialogResult.Cancel;
+					}
+				} );
+				return true;
+			} ) )
+			{
+				Dialogs.Find<Button>( form, "btnImportWizard" ).PerformClick();
+			}
+			form.Close();
+			if( failure != null )
+				throw failure;
 		}
 
 		/// <summary>
@@ -175,6 +219,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.True( Count( seed, pairs[i] ) == Count( file, pairs[i + 1] ), pairs[i + 1] );
 			Assert.Equal( "**********ADMIN TOOL**********", File.ReadAllLines( logFile )[0] );
 			File.Delete( xmlFile );
+			File.Delete( logFile );
 		}
 
 		[Fact]
@@ -184,38 +229,25 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			string[] logsBefore = Directory.GetFiles( TransmitBase.ImportLogPath, "ImportLog_*.log" );
 			using( StandIn target = StandIn.LogOn( Fresh ) )
 			{
-				frmTransmit form = (frmTransmit)target.CEServer.frmImport;
-				form.Show();
-				Application.DoEvents();
-				using( new Dialogs( delegate( Form dialog )
+				// the file, every category, every data source, then Import and Finish
+				RunWizard( target, delegate( wizImport wizard )
 				{
-					wizImport wizard = dialog as wizImport;
-					if( wizard == null )
-						return Answer( dialog );
-					// the file, every category, every data source, then Import and Finish
-					wizard.BeginInvoke( (MethodInvoker)delegate
-					{
-						Dialogs.Find<TextBox>( wizard, "txtFileName" ).Text = _seedExport.XmlFile;
-						Dialogs.Click( wizard, "Next >" );
-						Dialogs.Click( wizard, "Select All" );
-						Dialogs.Click( wizard, "Next >" );
-						foreach( ListViewItem item in Dialogs.Find<ListView>( wizard, "lvRemoteServers" ).Items )
-							item.Checked = true;
-						Dialogs.Click( wizard, "Import" );
-						Dialogs.Click( wizard, "Next >" );
-						Dialogs.Click( wizard, "Finish" );
-					} );
-					return true;
-				} ) )
-				{
-					Dialogs.Find<Button>( form, "btnImportWizard" ).PerformClick();
-				}
-				form.Close();
+					Dialogs.Find<TextBox>( wizard, "txtFileName" ).Text = _seedExport.XmlFile;
+					Dialogs.Click( wizard, "Next >" );
+					Dialogs.Click( wizard, "Select All" );
+					Dialogs.Click( wizard, "Next >" );
+					foreach( ListViewItem item in Dialogs.Find<ListView>( wizard, "lvRemoteServers" ).Items )
+						item.Checked = true;
+					Dialogs.Click( wizard, "Import" );
+					Dialogs.Click( wizard, "Next >" );
+					Dialogs.Click( wizard, "Finish" );
+				} );
 
 				string reexport = TempFile( ".xml" );
 				Assert.True( Export( target.LogOnAgain(), reexport ) );
 				again = Load( reexport );
 				File.Delete( reexport );
+				File.Delete( reexport + ".log" );
 			}
 
 			XmlDocument file = Load( _seedExport.XmlFile );
@@ -242,49 +274,22 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			bool localKept = false;
 			using( StandIn target = StandIn.LogOn( Fresh ) )
 			{
-				frmTransmit form = (frmTransmit)target.CEServer.frmImport;
-				form.Show();
-				Application.DoEvents();
-				using( new Dialogs( delegate( Form dialog )
+				RunWizard( target, delegate( wizImport wizard )
 				{
-					wizImport wizard = dialog as wizImport;
-						File.AppendAllText( "/tmp/transmit/trace.txt", "step 1\n" );
-					File.AppendAllText( "/tmp/transmit/trace.txt", "form " + dialog.GetType().Name + " " + dialog.Text + " " + Dialogs.TextOf( dialog ).Substring( 0, Math.Min( 80, Dialogs.TextOf( dialog ).Length ) ) + "\n" );
-					if( wizard == null )
-						return Answer( dialog );
-					wizard.BeginInvoke( (MethodInvoker)delegate
-					{
-						Dialogs.Find<TextBox>( wizard, "txtFileName" ).Text = _seedExport.XmlFile;
-						File.AppendAllText( "/tmp/transmit/trace.txt", "step 2\n" );
-						Dialogs.Click( wizard, "Next >" );
-						File.AppendAllText( "/tmp/transmit/trace.txt", "step 3\n" );
-						// report groups need report definitions, folders, accounts and data sources
-						Dialogs.Find<CheckBox>( wizard, "chkRptGrps" ).Checked = true;
-						File.AppendAllText( "/tmp/transmit/trace.txt", "step 4\n" );
-						auto = new bool[] { Dialogs.Find<CheckBox>( wizard, "chkRptDefs" ).Checked, Dialogs.Find<CheckBox>( wizard, "chkFolders" ).Checked,
-							Dialogs.Find<CheckBox>( wizard, "chkUserAccts" ).Checked, Dialogs.Find<CheckBox>( wizard, "chkDS" ).Checked,
-							Dialogs.Find<CheckBox>( wizard, "chkEntities" ).Checked, Dialogs.Find<CheckBox>( wizard, "chkSchedules" ).Checked };
-						File.AppendAllText( "/tmp/transmit/trace.txt", "step 5\n" );
-						Dialogs.Click( wizard, "Next >" );
-						File.AppendAllText( "/tmp/transmit/trace.txt", "step 6\n" );
-						// the server's own data source stays chosen; Branch1 is left out
-						ListViewItem local = Dialogs.Find<ListView>( wizard, "lvRemoteServers" ).Items[0];
-						File.AppendAllText( "/tmp/transmit/trace.txt", "step 7\n" );
-						local.Checked = false;
-						localKept = local.Text == "Central" && local.Checked;
-						Dialogs.Click( wizard, "Import" );
-						File.AppendAllText( "/tmp/transmit/trace.txt", "step 8\n" );
-						Dialogs.Click( wizard, "Next >" );
-						File.AppendAllText( "/tmp/transmit/trace.txt", "step 9\n" );
-						Dialogs.Click( wizard, "Finish" );
-						File.AppendAllText( "/tmp/transmit/trace.txt", "step 10\n" );
-					} );
-					return true;
-				} ) )
-				{
-					Dialogs.Find<Button>( form, "btnImportWizard" ).PerformClick();
-				}
-				form.Close();
+					Dialogs.Find<TextBox>( wizard, "txtFileName" ).Text = _seedExport.XmlFile;
+					Dialogs.Click( wizard, "Next >" );
+					// report groups need report definitions, folders, accounts and data sources
+					Dialogs.Find<CheckBox>( wizard, "chkRptGrps" ).Checked = true;
+					auto = new bool[] { Dialogs.Find<CheckBox>( wizard, "chkRptDefs" ).Checked, Dialogs.Find<CheckBox>( wizard, "chkFolders" ).Checked,
+						Dialogs.Find<CheckBox>( wizard, "chkUserAccts" ).Checked, Dialogs.Find<CheckBox>( wizard, "chkDS" ).Checked,
+						Dialogs.Find<CheckBox>( wizard, "chkEntities" ).Checked, Dialogs.Find<CheckBox>( wizard, "chkSchedules" ).Checked };
+					Dialogs.Click( wizard, "Next >" );
+					// the server's own data source comes chosen; Branch1 is left out
+					localKept = Dialogs.Find<ListView>( wizard, "lvRemoteServers" ).FindItemWithText( "Central" ).Checked;
+					Dialogs.Click( wizard, "Import" );
+					Dialogs.Click( wizard, "Next >" );
+					Dialogs.Click( wizard, "Finish" );
+				} );
 				Assert.Equal( new bool[] { true, true, true, true, false, false }, auto );
 				Assert.True( localKept );
 
@@ -333,6 +338,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			Assert.False( exported );
 			Assert.False( File.Exists( xmlFile ) );
 			Assert.Contains( "Cancelled", File.ReadAllText( xmlFile + ".log" ) );
+			File.Delete( xmlFile + ".log" );
 		}
 
 		[Fact]
@@ -346,6 +352,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.True( transmit.StartImport( logFile, _seedExport.XmlFile, AllOf( transmit, _seedExport.XmlFile ) ) );
 			}
 			string[] log = File.ReadAllLines( logFile );
+			File.Delete( logFile );
 			Assert.Contains( log, line => line.Contains( "[Warning]" ) && line.Contains( "DuplicateObject: group Analysts" ) );
 			Assert.Contains( log, line => line.Contains( "[Warning]" ) && line.Contains( "SystemDefined: role AllPrivileges" ) );
 			// errors only where a section reports a refused batch itself: report definitions and
