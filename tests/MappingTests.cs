@@ -214,7 +214,9 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					Assert.Equal( "", entities.SelectedItems[0].SubItems[1].Text );
 					using( new Dialogs( dropDown => Choose( dropDown, "Port", new Size( 345, 234 ), 0 ) ) )
 						Click( form, "btnMapEntity" );
+					Assert.Equal( "Port", entities.SelectedItems[0].SubItems[1].Text );
 					Select( Dialogs.Find<ListView>( form, "lvFieldMap" ), "ifName" );
+					Assert.True( Dialogs.Find<Button>( form, "btnMapField" ).Enabled );
 					using( new Dialogs( dropDown => Choose( dropDown, "portName", new Size( 456, 321 ), 123 ) ) )
 						Click( form, "btnMapField" );
 					form.Close();
@@ -251,6 +253,41 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		}
 
 		/// <summary>
+		/// A group made for a module version, renamed and removed is so on the server; the
+		/// default group cannot be removed, and the refusal is shown.
+		/// </summary>
+		[Fact]
+		public void GroupsAreCreatedRenamedAndRemovedButNotTheDefault()
+		{
+			using( StandIn standIn = StandIn.LogOn() )
+			{
+				frmEquivMap form = Open( standIn.CEServer );
+				ShowGroup( form, "LinkPack:1.0:Default" );
+				ListBox groups = Dialogs.Find<ListBox>( form, "lstGroups" );
+				CModuleVersion linkPack = standIn.CEServer.Data.GetModuleVersions()["LinkPack:1.0:Default"];
+				WmEnterpriseMappingSessionService proxy = Proxy( standIn );
+				List<string> messages = new List<string>();
+				using( Answer( messages, "Spare", "Reserve" ) )
+				{
+					Click( form, "btnNewGroup" );
+					Assert.Equal( "LinkPack:1.0:Spare", groups.SelectedItem );
+					Click( form, "btnRenameGroup" );
+					Assert.Equal( "LinkPack:1.0:Reserve", groups.SelectedItem );
+					Assert.Equal( new string[]{ "Default", "Reserve" }, proxy.getModuleVersionGroups( linkPack.WMMV ).Select( g => g.groupName ).ToArray() );
+
+					Click( form, "btnRemoveGroup" );
+					groups.SelectedItem = "LinkPack:1.0:Default";
+					Click( form, "btnRemoveGroup" );
+				}
+				Assert.Equal( new string[]{ Constants.GetMessageFromLocalizedError( "SystemDefined: Group Default is the default group of module version LinkPack:1.0." ) }, messages );
+				Assert.Equal( new string[]{ "Default" }, proxy.getModuleVersionGroups( linkPack.WMMV ).Select( g => g.groupName ).ToArray() );
+				Assert.Contains( "LinkPack:1.0:Default", groups.Items.Cast<string>() );
+				Assert.DoesNotContain( "LinkPack:1.0:Reserve", groups.Items.Cast<string>() );
+				form.Close();
+			}
+		}
+
+		/// <summary>
 		/// Mapping a mapped entity to another module entity updates the mapping; a blank name
 		/// (Clear) removes a field mapping, and an entity mapping with its field mappings.
 		/// </summary>
@@ -270,6 +307,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.Equal( "", Item( fields, "vendor" ).SubItems[2].Text );
 
 				Select( entities, "Interface" );
+				Assert.Equal( "Port", entities.SelectedItems[0].SubItems[1].Text );
 				using( new Dialogs( dropDown => Choose( dropDown, "Device", Size.Empty, 0 ) ) )
 					Click( form, "btnMapEntity" );
 				Assert.Equal( "Device", Item( entities, "Interface" ).SubItems[1].Text );
