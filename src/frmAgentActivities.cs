@@ -499,16 +499,6 @@ namespace IxveMex.syvoVex.Editors_v4
 				ShowServerError(error);
 		}
 
-		private void ShowServerError(Exception ex)
-		{
-			MessageBox.Show(this, Constants.GetMessageFromLocalizedError(ex.Message), Messages.GetString(_className, "ServerError"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-		}
-
-		private void ShowHint(string key)
-		{
-			MessageBox.Show(this, Messages.GetString(_className, key), Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
-		}
-
 		#endregion
 
 		#region Event Handlers

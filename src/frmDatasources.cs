@@ -706,11 +706,6 @@ namespace IxveMex.syvoVex.Editors_v4
 			return value ? Messages.GetString(_className, "Yes") : Messages.GetString(_className, "No");
 		}
 
-		private void ShowServerError(Exception ex)
-		{
-			MessageBox.Show(this, Constants.GetMessageFromLocalizedError(ex.Message), Messages.GetString(_className, "ServerError"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-		}
-
 		#endregion
 
 		#region Event Handlers

@@ -372,11 +372,6 @@ namespace IxveMex.syvoVex.Editors_v4
 			btnSave.Enabled = _canEdit && cboDatasource.SelectedItem != null && cboGroup.SelectedItem != null && cboEntity.SelectedItem != null;
 		}
 
-		private void ShowServerError(Exception ex)
-		{
-			MessageBox.Show(this, Constants.GetMessageFromLocalizedError(ex.Message), Messages.GetString(_className, "ServerError"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-		}
-
 		#endregion
 
 		#region Event Handlers

@@ -312,11 +312,6 @@ namespace IxveMex.syvoVex.Editors_v4
 			pgUser.Enabled = editable;
 		}
 
-		private void ShowServerError(Exception ex)
-		{
-			MessageBox.Show(this, Constants.GetMessageFromLocalizedError(ex.Message), Messages.GetString(_className, "ServerError"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-		}
-
 		#endregion
 
 		#region Event Handlers

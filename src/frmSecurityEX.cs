@@ -709,16 +709,6 @@ namespace IxveMex.syvoVex.Editors_v4
 			pgUser.Enabled = _canEdit;
 		}
 
-		private void ShowServerError(Exception ex)
-		{
-			MessageBox.Show(this, Constants.GetMessageFromLocalizedError(ex.Message), Messages.GetString(_className, "ServerError"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-		}
-
-		private void ShowHint(string key)
-		{
-			MessageBox.Show(this, Messages.GetString(_className, key), Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
-		}
-
 		#endregion
 
 		#region Event Handlers

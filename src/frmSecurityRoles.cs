@@ -596,16 +596,6 @@ namespace IxveMex.syvoVex.Editors_v4
 			return al;
 		}
 
-		private void ShowServerError(Exception ex)
-		{
-			MessageBox.Show(this, Constants.GetMessageFromLocalizedError(ex.Message), Messages.GetString(_className, "ServerError"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-		}
-
-		private void ShowHint(string key)
-		{
-			MessageBox.Show(this, Messages.GetString(_className, key), Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
-		}
-
 		private bool Confirm(string key, string name)
 		{
 			string question = string.Format(Messages.GetString(_className, key), name);
