@@ -81,6 +81,7 @@ namespace IxveMex.syvoVex.Editors_v4
 							ThreadStart ts = new ThreadStart(RefreshCache);
 							_autoRefreshThread = new Thread(ts);
 							_autoRefreshThread.Name = GetType().Name;
+							_autoRefreshThread.IsBackground = true;	// the process ends when the host closes
 							_autoRefreshThread.Priority = ThreadPriority.BelowNormal;	// SLOW IT DOWN!
 							_autoRefreshThread.Start();
 						}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.ComponentModel;
 using System.Windows.Forms;
 
 using IxveMex.syvoVex.Common;
@@ -79,7 +80,6 @@ namespace IxveMex.syvoVex.Editors_v4
 			this.pgAgent.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.pgAgent.Name = "pgAgent";
 			this.pgAgent.ToolbarVisible = false;
-			this.pgAgent.PropertyValueChanged += new System.Windows.Forms.PropertyValueChangedEventHandler(this.pgAgent_PropertyValueChanged);
 			// 
 			// btnRefresh
 			// 
@@ -136,6 +136,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			CAgentData agentData = _server.AgentData;
 
 			Cursor.Current = Cursors.WaitCursor;
+			WatchAgent(false);
 			pgAgent.SelectedObject = null;
 			tvAgents.BeginUpdate();
 			tvAgents.Nodes.Clear();
@@ -191,21 +192,42 @@ namespace IxveMex.syvoVex.Editors_v4
 				ShowServerError(error);
 		}
 
+		/// <summary>
+		/// Follows (or stops following) the edits of the agent in the grid. Every value the grid
+		/// hands to a setter is saved: Mono's grid raises PropertyValueChanged only when the value
+		/// reads back as set, which a blackout time typed alone does not.
+		/// </summary>
+		private void WatchAgent(bool watch)
+		{
+			CAgentType agent = pgAgent.SelectedObject as CAgentType;
+			if (agent == null)
+				return;
+			foreach (PropertyDescriptor pd in TypeDescriptor.GetProperties(agent, true))
+			{
+				if (watch)
+					pd.AddValueChanged(agent, new EventHandler(agent_ValueChanged));
+				else
+					pd.RemoveValueChanged(agent, new EventHandler(agent_ValueChanged));
+			}
+		}
+
 		#endregion
 
 		#region Event Handlers
 
 		private void tvAgents_AfterSelect(object sender, TreeViewEventArgs e)
 		{
+			WatchAgent(false);
 			// Group nodes (the two roots and the data sources) carry no agent and show nothing.
 			pgAgent.SelectedObject = e.Node == null ? null : e.Node.Tag as CAgentType;
+			WatchAgent(true);
 		}
 
 		/// <summary>
 		/// Saves the changed agent. When the server refuses, the message is shown and the caches
 		/// are read again, so the form shows what the server has.
 		/// </summary>
-		private void pgAgent_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
+		private void agent_ValueChanged(object s, EventArgs e)
 		{
 			CAgentData agentData = _server.AgentData;
 			CAgentType agent = pgAgent.SelectedObject as CAgentType;
@@ -240,6 +262,12 @@ namespace IxveMex.syvoVex.Editors_v4
 		private void btnClose_Click(object sender, EventArgs e)
 		{
 			Close();
+		}
+
+		protected override void OnClosed(EventArgs e)
+		{
+			WatchAgent(false);
+			base.OnClosed(e);
 		}
 
 		#endregion

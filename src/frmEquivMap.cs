@@ -218,6 +218,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			this.tabMain.Name = "tabMain";
 			this.tabMain.SelectedIndex = 0;
 			this.tabMain.TabIndex = 0;
+			this.tabMain.SelectedIndexChanged += new System.EventHandler(this.tabMain_SelectedIndexChanged);
 			// 
 			// tpgEntities
 			// 
@@ -696,6 +697,18 @@ namespace IxveMex.syvoVex.Editors_v4
 			CModuleVersion.SaveDropDownSizes();
 		}
 
+		/// <summary>
+		/// The mapping page lists the entities as they are now, as the other page may have
+		/// changed them.
+		/// </summary>
+		private void tabMain_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			if(this.tabMain.SelectedTab == this.tpgMapping)
+			{
+				LoadEntityMapping(SelectedMapEntity);
+			}
+		}
+
 		private void btnClose_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
@@ -1127,6 +1140,8 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				this.pgProperties.SelectedObject = SelectedEntity;
 			}
+			// The same object may be shown again after an edit: its values are read anew.
+			this.pgProperties.Refresh();
 			UpdateFieldControls();
 		}
 

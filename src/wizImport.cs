@@ -1975,6 +1975,9 @@ namespace IxveMex.syvoVex.Editors_v4
 					System.Windows.Forms.MessageBox.Show(Messages.GetString(_className, "SelectDataSource.Msg"), 
 						"Select Datasource(s)", MessageBoxButtons.OK, MessageBoxIcon.Information);
 					e.NewValue = CheckState.Checked;
+					// Mono's ListView does not honour NewValue: the item is checked again afterwards.
+					ListViewItem item = lvRemoteServers.Items[e.Index];
+					this.BeginInvoke(new MethodInvoker(delegate { item.Checked = true; }));
 				}
 			}
 			this.wizardControl.EnableFinishButton = Crownwood.DotNetMagic.Controls.Status.No;

@@ -90,14 +90,15 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 
 		/// <summary>
 		/// Enters a value in the grid as the user does: through the grid entry's SetValue, which
-		/// the grid's own editor calls and which raises PropertyValueChanged (Mono's grid).
+		/// the grid's own editor calls (Mono's grid); the value must convert.
 		/// </summary>
 		private static void Enter( PropertyGrid grid, string property, object value )
 		{
 			GridItem item = GridItem( grid, property );
 			MethodInfo setValue = item.GetType().GetMethod( "SetValue", new Type[] { typeof( object ), typeof( string ).MakeByRefType() } );
 			object[] args = { value, null };
-			Assert.True( (bool)setValue.Invoke( item, args ), property + ": " + args[1] );
+			setValue.Invoke( item, args );
+			Assert.True( args[1] == null, property + ": " + args[1] );
 			Application.DoEvents();
 		}
 
@@ -171,8 +172,9 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					// and typed so into the grid)
 					PropertyGrid grid = Select( form, Datasources, "Branch1", "DATA" );
 					Assert.Equal( new DateTime( 1, 1, 1, 23, 0, 0 ), GridItem( grid, "BlackoutStart2" ).Value );
-					string typed = GridItem( grid, "BlackoutStart1" ).PropertyDescriptor.Converter.ConvertToString( new DateTime( 1, 1, 1, 1, 1, 40 ) );
-					Enter( grid, "BlackoutStart1", typed );
+					// typed as times alone, which read back on 1 Jan 0001
+					Enter( grid, "BlackoutStart1", "04:30" );
+					Enter( grid, "BlackoutEnd1", "05:15" );
 					form.Close();
 				}
 
@@ -180,8 +182,8 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				{
 					Assert.Equal( 6, ( (CEntityAgentType)Node( form, AgentTypes, "INSTANCE" ).Tag ).MaxPoolSize );
 					CDSAgent agent = (CDSAgent)Node( form, Datasources, "Branch1", "DATA" ).Tag;
-					Assert.Equal( 3700, agent.WmADS.blackOut1Start );
-					Assert.Equal( new DateTime( 1, 1, 1, 1, 1, 40 ), agent.BlackoutStart1 );
+					Assert.Equal( 16200, agent.WmADS.blackOut1Start );
+					Assert.Equal( new DateTime( 1, 1, 1, 5, 15, 0 ), agent.BlackoutEnd1 );
 					Assert.Equal( 82800, agent.WmADS.blackOut2Start );
 					form.Close();
 				}

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using System.Xml;
 using IxveMex.syvoVex.Common;
 using IxveMex.syvoVex.Editors_v4.WebServices.WmEnterpriseMapping;
 using Xunit;
@@ -13,7 +12,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 	/// <summary>
 	/// J7: instance data, through frmEntityDataEditor as the host opens it and EnterpriseData and
 	/// CInstance as the form uses them. The seed's Router instances: keys siteName and routerName,
-	/// local owner and location, remote vendor and model, unimplemented osVersion.
+	/// local owner, location and rackUnit, remote vendor and model, unimplemented osVersion.
 	/// </summary>
 	public class InstanceDataTests
 	{
@@ -38,20 +37,9 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		[Fact]
 		public void KeyAndLocalColumnsAreEditableAndTyped()
 		{
-			// Router gets a local field of type Integer, with a value for RouterA
-			string seed = Seeds.Edit( delegate( XmlDocument doc )
-			{
-				XmlNode owner = doc.SelectSingleNode( "//MappingState/fields/WmEnterpriseField[entityName='Router' and fieldName='owner']" );
-				XmlNode rack = owner.CloneNode( true );
-				rack["fieldName"].InnerText = "rackUnit";
-				rack["dataType"].InnerText = "Integer";
-				owner.ParentNode.AppendChild( rack );
-				XmlElement value = doc.CreateElement( "value" );
-				value.SetAttribute( "field", "rackUnit" );
-				value.InnerText = "4";
-				doc.SelectSingleNode( "//MappingInstance[value[@field='routerName']='RouterA']" ).AppendChild( value );
-			} );
-			using( StandIn standIn = StandIn.LogOn( seed ) )
+			// the seed's Router has the local field rackUnit of type Integer
+			using( StandIn standIn = StandIn.LogOn() )
+			using( Dialogs dialogs = AnswerMessageBoxes() )
 			{
 				DataTable table = standIn.CEServer.Data.GetInstances( "Router" ).GetTable;
 				Assert.Equal( new[] { "siteName", "routerName", "owner", "location", "rackUnit", "vendor", "model", "osVersion" },
@@ -61,9 +49,18 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.Equal( typeof( int ), table.Columns["rackUnit"].DataType );
 
 				DataRow routerA = table.Select( "routerName = 'RouterA'" )[0];
-				Assert.Equal( 4, routerA["rackUnit"] );
+				Assert.Equal( 1, routerA["rackUnit"] );
 				Assert.Equal( "Bolt", routerA["vendor"] );
 				Assert.Equal( DBNull.Value, routerA["osVersion"] );
+
+				// the grid refuses text in the typed column, and takes a number
+				frmEntityDataEditor form = Open( standIn );
+				Edit( form, "RouterA", "rackUnit", "abc" );
+				Assert.Single( dialogs.Seen );
+				Assert.Equal( "1", OnServer( standIn, "RouterA", "rackUnit" ) );
+				Edit( form, "RouterA", "rackUnit", "3" );
+				Assert.Equal( "3", OnServer( standIn, "RouterA", "rackUnit" ) );
+				form.Close();
 			}
 		}
 

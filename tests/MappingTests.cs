@@ -48,11 +48,16 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					Click( form, "btnAddField" );
 					Assert.Equal( "ports", Dialogs.Find<ListView>( form, "lvFields" ).SelectedItems[0].Text );
 					Edit( grid, "Heading1", "Ports" );
-					Edit( grid, "DataType", Pick( grid, "DataType", "FLOAT" ) );
+					Edit( grid, "DataType", Pick( grid, "DataType", "Float" ) );
 					Edit( grid, "Aggregation", Pick( grid, "Aggregation", "AVG" ) );
 					Dialogs.Find<CheckBox>( form, "chkFieldEnabled" ).Checked = false;
 				}
 				Assert.Empty( messages );
+				// the mapping page, once shown, lists the entity added on the other page
+				TabControl tabs = Dialogs.Find<TabControl>( form, "tabMain" );
+				tabs.SelectedTab = Dialogs.Find<TabPage>( form, "tpgMapping" );
+				Assert.NotNull( Item( Dialogs.Find<ListView>( form, "lvEntityMap" ), "Switch" ) );
+				tabs.SelectedIndex = 0;
 
 				CEServer other = standIn.LogOnAgain();
 				CWMEnterpriseEntity entity = other.Data.GetEntityByName( "Switch" );
@@ -61,7 +66,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.True( entity.IsDefined );
 				CWMEnterpriseField field = other.Data.GetFieldByName( "Switch", "ports" );
 				Assert.Equal( "Ports", field.Heading1 );
-				Assert.Equal( "FLOAT", field.DataType );
+				Assert.Equal( "Float", field.DataType );
 				Assert.Equal( "AVG", field.Aggregation );
 				Assert.True( field.IsDimension );
 				Assert.False( field.IsEnabled );

@@ -284,8 +284,11 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 						Dialogs.Find<CheckBox>( wizard, "chkUserAccts" ).Checked, Dialogs.Find<CheckBox>( wizard, "chkDS" ).Checked,
 						Dialogs.Find<CheckBox>( wizard, "chkEntities" ).Checked, Dialogs.Find<CheckBox>( wizard, "chkSchedules" ).Checked };
 					Dialogs.Click( wizard, "Next >" );
-					// the server's own data source comes chosen; Branch1 is left out
-					localKept = Dialogs.Find<ListView>( wizard, "lvRemoteServers" ).FindItemWithText( "Central" ).Checked;
+					// the server's own data source comes chosen and cannot be left out; Branch1 is
+					ListViewItem central = Dialogs.Find<ListView>( wizard, "lvRemoteServers" ).FindItemWithText( "Central" );
+					central.Checked = false;
+					Application.DoEvents();
+					localKept = central.Checked;
 					Dialogs.Click( wizard, "Import" );
 					Dialogs.Click( wizard, "Next >" );
 					Dialogs.Click( wizard, "Finish" );
@@ -293,6 +296,8 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.Equal( new bool[] { true, true, true, true, false, false }, auto );
 				Assert.True( localKept );
 
+				// jsmith, whose server data is on Central only, logs on with his roles
+				target.LogOnAgain( "jsmith", "jsmith" ).Disconnect();
 				CTransmitData again = new CTransmitData( target.LogOnAgain() );
 				// only the definition of no data source (the enterprise's) arrives, Branch1's does not
 				var definitions = again.ExportReportDefinitions();
