@@ -58,6 +58,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Edit( form, "RouterA", "rackUnit", "abc" );
 				Assert.Single( dialogs.Seen );
 				Assert.Equal( "1", OnServer( standIn, "RouterA", "rackUnit" ) );
+				Dialogs.Find<DataGridView>( form, "grdInstances" ).CancelEdit();
 				Edit( form, "RouterA", "rackUnit", "3" );
 				Assert.Equal( "3", OnServer( standIn, "RouterA", "rackUnit" ) );
 				form.Close();
