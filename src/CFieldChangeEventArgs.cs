@@ -1,5 +1,3 @@
-using System;
-
 namespace IxveMex.syvoVex.Editors_v4
 {
 	/// <summary>

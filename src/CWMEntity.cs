@@ -1,5 +1,4 @@
 #region Using directives
-using System;
 using System.ComponentModel;
 using IxveMex.syvoVex.Common;
 using IxveMex.syvoVex.Editors_v4.WebServices.WmEnterpriseMapping;
@@ -147,17 +146,6 @@ namespace IxveMex.syvoVex.Editors_v4
 		public bool IsEnterpriseEntity()
 		{
 			return (_wme as WmEnterpriseEntity != null);
-		}
-
-		/// <summary>
-		/// Provides a way to determine if an entity is a module version entity without resorting to
-		/// is statements.
-		/// </summary>
-		/// <returns>true if the wrapped entity is a WmModuleVersionEntity</returns>
-		[Browsable(false)]
-		public bool IsMVEntity()
-		{
-			return (_wme as WmModuleVersionEntity != null);
 		}
 	}
 }

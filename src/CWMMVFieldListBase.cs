@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 
 namespace IxveMex.syvoVex.Editors_v4

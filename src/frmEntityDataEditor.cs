@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Windows.Forms;
 
 using IxveMex.syvoVex.Common;
@@ -231,7 +230,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			this.cboEntity.EndUpdate();
 			if(_server.Data.LastServerCallError != null)
 			{
-				ShowMessage(Constants.GetMessageFromLocalizedError(_server.Data.LastServerCallError.Message));
+				ShowServerError(_server.Data.LastServerCallError);
 			}
 		}
 
@@ -268,7 +267,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			catch(Exception ex)
 			{
 				_instance = null;
-				ShowMessage(Constants.GetMessageFromLocalizedError(ex.Message));
+				ShowServerError(ex);
 			}
 			if(_instance != null)
 			{
@@ -327,7 +326,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		{
 			string msg = Constants.GetMessageFromLocalizedError(e.ErrorException.Message);
 			CDiagnostics.WriteLine(_className, msg, CDiagnostics.DiagnosticLevel.Error);
-			ShowMessage(msg);
+			ShowServerError(e.ErrorException);
 			if(_instance != null && _instance.AutoSave && !_reloadPending)
 			{
 				_reloadPending = true;

@@ -742,14 +742,8 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				return false;
 			}
-			ShowMessage(Constants.GetMessageFromLocalizedError(_server.Data.LastServerCallError.Message));
+			ShowServerError(_server.Data.LastServerCallError);
 			return true;
-		}
-
-		private void ShowMessage(string msg)
-		{
-			CDiagnostics.WriteLine(_className, msg, CDiagnostics.DiagnosticLevel.Error);
-			MessageBox.Show(this, msg, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 		/// <summary>
@@ -946,7 +940,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			}
 			catch(Exception ex)
 			{
-				ShowMessage(Constants.GetMessageFromLocalizedError(ex.Message));
+				ShowServerError(ex);
 				return;
 			}
 			LoadEntityTree(name);
@@ -1043,7 +1037,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			}
 			catch(Exception ex)
 			{
-				ShowMessage(Constants.GetMessageFromLocalizedError(ex.Message));
+				ShowServerError(ex);
 			}
 			LoadEntityTree(entity.Name);
 		}
@@ -1189,7 +1183,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			}
 			catch(Exception ex)
 			{
-				ShowMessage(Constants.GetMessageFromLocalizedError(ex.Message));
+				ShowServerError(ex);
 				return;
 			}
 			LoadFields(name);
@@ -1268,7 +1262,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			catch(Exception ex)
 			{
 				field.WMEF.keyOrdinal = oldOrdinal;
-				ShowMessage(Constants.GetMessageFromLocalizedError(ex.Message));
+				ShowServerError(ex);
 			}
 			_server.Data.ClearFieldsCache();
 			LoadFields(field.Name);

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.Windows.Forms;
 
 using IxveMex.syvoVex.Common;
 
@@ -17,7 +16,6 @@ namespace IxveMex.syvoVex.Editors_v4
 		#region Fields
 		private CEServer _server;
 		private CHolidays _holidays;
-		private string _className;
 
 		private System.Windows.Forms.ListBox lstHolidays;
 		private System.Windows.Forms.DateTimePicker dtpHoliday;
@@ -36,7 +34,6 @@ namespace IxveMex.syvoVex.Editors_v4
 		public frmHollidays(CEServer server)
 		{
 			InitializeComponent();
-			_className = GetType().Name;
 			_server = server;
 			_holidays = new CHolidays(_server);
 
@@ -192,19 +189,9 @@ namespace IxveMex.syvoVex.Editors_v4
 			}
 			catch(Exception ex)
 			{
-				ShowServerError("LoadHolidays", ex);
+				ShowServerError(ex);
 			}
 			this.lstHolidays.EndUpdate();
-		}
-
-		/// <summary>
-		/// Logs a refused call and shows its message.
-		/// </summary>
-		private void ShowServerError(string source, Exception ex)
-		{
-			string msg = Constants.GetMessageFromLocalizedError(ex.Message);
-			CDiagnostics.WriteLine(_className + "." + source, msg, CDiagnostics.DiagnosticLevel.Error);
-			MessageBox.Show(this, msg, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 		private void frmHollidays_Load(object sender, System.EventArgs e)
@@ -224,7 +211,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			}
 			catch(Exception ex)
 			{
-				ShowServerError("AddHolidays", ex);
+				ShowServerError(ex);
 			}
 			LoadHolidays();
 		}
@@ -246,7 +233,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			}
 			catch(Exception ex)
 			{
-				ShowServerError("RemoveHolidays", ex);
+				ShowServerError(ex);
 			}
 			LoadHolidays();
 		}

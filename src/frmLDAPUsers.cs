@@ -336,7 +336,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			string uid = txtNewUserID.Text.Trim();
 			if (uid.Length == 0)
 			{
-				MessageBox.Show(this, Messages.GetString(_className, "EnterUserID"), Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				ShowHint("EnterUserID");
 				return;
 			}
 

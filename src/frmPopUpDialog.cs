@@ -18,10 +18,6 @@ namespace IxveMex.syvoVex.Editors_v4
 		private System.ComponentModel.IContainer components = null;
 		private WmDataSourceSessionService _dsService = null;
 		private string _className;
-		/// <summary>
-		/// The error of the last failed upgrade, as shown to the user; empty after a success.
-		/// </summary>
-		private string _lastEMSS_Error = "";
 		#endregion
 
 		#region Construction
@@ -107,7 +103,6 @@ namespace IxveMex.syvoVex.Editors_v4
 		public bool ProcessUpgrade()
 		{
 			bool retVal = false;
-			_lastEMSS_Error = "";
 			Cursor.Current = Cursors.WaitCursor;
 			// Let the modeless dialog paint before the call blocks this thread.
 			Application.DoEvents();
@@ -120,10 +115,10 @@ namespace IxveMex.syvoVex.Editors_v4
 			}
 			catch (Exception e)
 			{
-				_lastEMSS_Error = Constants.GetMessageFromLocalizedError(e.Message);
-				CDiagnostics.WriteLine(_className, _lastEMSS_Error, CDiagnostics.DiagnosticLevel.minimal);
+				string message = Constants.GetMessageFromLocalizedError(e.Message);
+				CDiagnostics.WriteLine(_className, message, CDiagnostics.DiagnosticLevel.minimal);
 				Cursor.Current = Cursors.Default;
-				MessageBox.Show(this, _lastEMSS_Error, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(this, message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 
 			Cursor.Current = Cursors.Default;

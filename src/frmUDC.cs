@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Windows.Forms;
 
@@ -19,7 +18,6 @@ namespace IxveMex.syvoVex.Editors_v4
 	{
 		#region Fields
 		private CEServer _server;
-		private string _className;
 		private bool _canEdit;
 
 		private System.Windows.Forms.Panel pnlTop;
@@ -51,7 +49,6 @@ namespace IxveMex.syvoVex.Editors_v4
 		public frmUDC(CEServer server)
 		{
 			InitializeComponent();
-			_className = GetType().Name;
 			_server = server;
 
 			_canEdit = _server.SecurityData.UserHasPrivilege("UDCsEdit");
@@ -349,7 +346,10 @@ namespace IxveMex.syvoVex.Editors_v4
 				this.cboModuleVersion.Items.Add(new ModuleVersionItem(mv));
 			}
 			this.cboModuleVersion.EndUpdate();
-			ShowServerError();
+			if(_server.Data.LastServerCallError != null)
+			{
+				ShowServerError(_server.Data.LastServerCallError);
+			}
 			if(this.cboModuleVersion.Items.Count > 0)
 			{
 				this.cboModuleVersion.SelectedIndex = 0;
@@ -436,7 +436,10 @@ namespace IxveMex.syvoVex.Editors_v4
 			if(mv != null)
 			{
 				fields = _server.Data.GetPromotedUDCFields(mv);
-				ShowServerError();
+				if(_server.Data.LastServerCallError != null)
+				{
+					ShowServerError(_server.Data.LastServerCallError);
+				}
 			}
 			FillList(this.lvNominated, fields);
 		}
@@ -452,7 +455,10 @@ namespace IxveMex.syvoVex.Editors_v4
 			if(mv != null && mve != null)
 			{
 				fields = _server.Data.GetRemoteUDCFields(mv, mve);
-				ShowServerError();
+				if(_server.Data.LastServerCallError != null)
+				{
+					ShowServerError(_server.Data.LastServerCallError);
+				}
 			}
 			FillList(this.lvRemote, fields);
 		}
@@ -526,7 +532,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				if(_server.Data.LastServerCallError != null)
 				{
 					Cursor.Current = Cursors.Default;
-					ShowServerError();
+					ShowServerError(_server.Data.LastServerCallError);
 					return;
 				}
 				for(int i = 0; i < dependents.Count; i++)
@@ -543,7 +549,10 @@ namespace IxveMex.syvoVex.Editors_v4
 				_server.Data.NominateUDCFields(mv, toNominate);
 			}
 			Cursor.Current = Cursors.Default;
-			ShowServerError();
+			if(_server.Data.LastServerCallError != null)
+			{
+				ShowServerError(_server.Data.LastServerCallError);
+			}
 			LoadNominated();
 			LoadRemote();
 		}
@@ -574,7 +583,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				if(_server.Data.LastServerCallError != null)
 				{
 					Cursor.Current = Cursors.Default;
-					ShowServerError();
+					ShowServerError(_server.Data.LastServerCallError);
 					break;
 				}
 			}
@@ -592,25 +601,6 @@ namespace IxveMex.syvoVex.Editors_v4
 		private void btnClose_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
-		}
-
-		/// <summary>
-		/// Shows the last refused server call, if any, and says whether there was one.
-		/// </summary>
-		private bool ShowServerError()
-		{
-			if(_server.Data.LastServerCallError == null)
-			{
-				return false;
-			}
-			ShowMessage(Constants.GetMessageFromLocalizedError(_server.Data.LastServerCallError.Message));
-			return true;
-		}
-
-		private void ShowMessage(string msg)
-		{
-			CDiagnostics.WriteLine(_className, msg, CDiagnostics.DiagnosticLevel.Error);
-			MessageBox.Show(this, msg, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 		#endregion
 

@@ -1,8 +1,6 @@
 namespace IxveMex.syvoVex.Editors_v4
 {
-	using System;
 	using System.Collections;
-	using System.Windows.Forms;
 
 	/// <summary>
 	/// First-time set-up of a server that is not configured yet: the name and description of its

@@ -19,9 +19,6 @@ namespace StubServer
 		/// <summary>The service root, e.g. http://127.0.0.1:40123/axis/services/ .</summary>
 		public string Root { get; private set; }
 
-		/// <summary>The loopback port the stand-in listens on.</summary>
-		public int Port { get; private set; }
-
 		private Launcher()
 		{
 		}
@@ -34,24 +31,24 @@ namespace StubServer
 		{
 			string exe = Path.Combine(Path.GetDirectoryName(typeof(Launcher).Assembly.Location), "StubServer.exe");
 			Launcher launcher = new Launcher();
-			launcher.Port = FreePort();
-			launcher.Root = "http://127.0.0.1:" + launcher.Port + "/axis/services/";
+			int port = FreePort();
+			launcher.Root = "http://127.0.0.1:" + port + "/axis/services/";
 
-			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" " + launcher.Port + " \"" + Path.GetFullPath(seedPath) + "\"");
+			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" " + port + " \"" + Path.GetFullPath(seedPath) + "\"");
 			start.UseShellExecute = false;
 			// Stdin is a pipe: the stand-in ends when this process goes away.
 			start.RedirectStandardInput = true;
 			launcher._process = Process.Start(start);
 
 			DateTime deadline = DateTime.Now.AddSeconds(60);
-			while (!Answers(launcher.Port))
+			while (!Answers(port))
 			{
 				if (launcher._process.HasExited)
 					throw new InvalidOperationException("the stand-in server stopped at its start (exit code " + launcher._process.ExitCode + ")");
 				if (DateTime.Now > deadline)
 				{
 					launcher.Stop();
-					throw new TimeoutException("the stand-in server did not answer on port " + launcher.Port);
+					throw new TimeoutException("the stand-in server did not answer on port " + port);
 				}
 				Thread.Sleep(100);
 			}

@@ -34,15 +34,6 @@ namespace StubServer
 		[DllImport("libc")]
 		private static extern int readlink(string path, byte[] buffer, int size);
 
-		[DllImport("libc")]
-		private static extern int isatty(int fd);
-
-		[DllImport("libc")]
-		private static extern int tcgetpgrp(int fd);
-
-		[DllImport("libc")]
-		private static extern int getpgrp();
-
 		public static int Main(string[] args)
 		{
 			if (args.Length != 2)
@@ -67,11 +58,10 @@ namespace StubServer
 			Console.WriteLine("http://127.0.0.1:" + port + ServicePath);
 			Console.Out.Flush();
 
-			// Enter (or the end of stdin) stops the server when stdin is a pipe (the parent that
-			// started it has gone when the pipe ends) or the terminal it runs in the foreground
-			// of; started in the background (stdin /dev/null or a terminal it may not read) it
-			// runs until killed.
-			if (StdinIsPipe() || (isatty(0) == 1 && tcgetpgrp(0) == getpgrp()))
+			// A line or the end of stdin stops the server when stdin is a pipe (the parent that
+			// started it, as Launcher does, has gone when the pipe ends); otherwise (a terminal,
+			// or /dev/null in the background) it runs until killed.
+			if (StdinIsPipe())
 				new StreamReader(Console.OpenStandardInput()).ReadLine();
 			else
 				Thread.Sleep(Timeout.Infinite);

@@ -2,13 +2,10 @@
 // ASP.NET application domain. The listener in the default domain hands it each SOAP request; it
 // runs the request through HttpRuntime and hands back status, content type and body.
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using System.Threading;
 using System.Web;
 using System.Web.Hosting;
-using IxveMex.syvoVex.Editors_v4.WebServices.WmLdapApi;
 
 namespace StubServer
 {

@@ -1,5 +1,3 @@
-using System.Xml.Serialization;
-
 namespace IxveMex.syvoVex.Editors_v4.WebServices.WmLdapApi {
     /// <summary>
     /// The directory entry of a user: name, mail address, password and the administrator flag.

@@ -1,5 +1,3 @@
-using System.Xml.Serialization;
-
 namespace IxveMex.syvoVex.Editors_v4.WebServices.WmLdapApi {
     /// <summary>
     /// A role. Its name is the key; displayName is the text shown to the user.

@@ -1,5 +1,3 @@
-using System.Xml.Serialization;
-
 namespace IxveMex.syvoVex.Editors_v4.WebServices.WmLdapApi {
     /// <summary>
     /// A role with its child roles and the privileges it grants.

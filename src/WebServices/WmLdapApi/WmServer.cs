@@ -1,5 +1,3 @@
-using System.Xml.Serialization;
-
 namespace IxveMex.syvoVex.Editors_v4.WebServices.WmLdapApi {
     /// <summary>
     /// A server known to the directory, with the system it runs on and the data source it serves.

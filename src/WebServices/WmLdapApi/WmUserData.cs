@@ -1,5 +1,3 @@
-using System.Xml.Serialization;
-
 namespace IxveMex.syvoVex.Editors_v4.WebServices.WmLdapApi {
     /// <summary>
     /// What one user holds on one server: the default group and the names of the user's

@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Xml.Serialization;
 using System;
 using System.Web.Services.Protocols;

@@ -1,5 +1,4 @@
 namespace IxveMex.syvoVex.Editors_v4.WebServices.WmMyProspectPage {
-    using System.Diagnostics;
     using System.Xml.Serialization;
     using System;
     using System.Web.Services.Protocols;

@@ -1,6 +1,5 @@
 // Stand-in for the product's enterprise server (not the real server): the group-level access
 // service (the instances of an entity on a data source, and which of them each group may see).
-using System;
 using System.Collections.Generic;
 using System.Web.Services;
 using System.Web.Services.Protocols;

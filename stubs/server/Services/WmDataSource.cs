@@ -219,21 +219,6 @@ namespace StubServer
 				return FindLocal(state, Name(in0));
 		}
 
-		[WebMethod]
-		[SoapRpcMethod("", RequestNamespace = Ns, ResponseNamespace = Ns)]
-		[return: SoapElement("getEnterpriseDataSourceReturn")]
-		public WmDataSourceValue getEnterpriseDataSource()
-		{
-			DataSourceState state = Store.Section<DataSourceState>();
-			lock (state)
-			{
-				WmDataSourceValue found = state.dataSources.Find(d => d.enterpriseServer);
-				if (found == null)
-					throw Store.Fault("ObjectNotFound", "there is no enterprise data source");
-				return found;
-			}
-		}
-
 		/// <summary>
 		/// Adds a data source to the directory (not yet configured on this server), with its
 		/// server.

@@ -2,7 +2,6 @@
 // enterprise entities and fields, module versions and their groups, UDC nomination, entity and
 // field mappings, instance data, entity relationships and enterprise UDC fields. Every operation
 // works on MappingState (MappingState.cs).
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Services;
@@ -30,16 +29,6 @@ namespace StubServer
 			MappingState state = Store.Section<MappingState>();
 			lock (state)
 				return state.entities.ToArray();
-		}
-
-		[WebMethod]
-		[SoapRpcMethod("", RequestNamespace = Ns, ResponseNamespace = Ns)]
-		[return: SoapElement("getEnterpriseEntityReturn")]
-		public WmEnterpriseEntity getEnterpriseEntity(WmApiEntity in0)
-		{
-			MappingState state = Store.Section<MappingState>();
-			lock (state)
-				return state.Entity(in0.entityName);
 		}
 
 		/// <summary>

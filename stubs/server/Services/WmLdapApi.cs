@@ -1,6 +1,5 @@
 // Stand-in for the product's enterprise server (not the real server): the LDAP security service
 // (directory users, enterprise users, servers, systems, groups, roles and privileges).
-using System;
 using System.Collections.Generic;
 using System.Web.Services;
 using System.Web.Services.Protocols;

@@ -1,6 +1,5 @@
 // Stand-in for the product's enterprise server (not the real server): the metadata service (the
 // value lists and the edition and product facts of the server).
-using System;
 using System.Collections.Generic;
 using System.Web.Services;
 using System.Web.Services.Protocols;

@@ -1,7 +1,6 @@
 // Stand-in for the product's enterprise server (not the real server): the remote auto-download
 // service - the auto-download settings of the schedules, per data source. Its state is
 // AutoDownloadState, read from the seed's <AutoDownloadState> element.
-using System;
 using System.Collections.Generic;
 using System.Web.Services;
 using System.Web.Services.Protocols;
