@@ -16,10 +16,12 @@ namespace IxveMex.syvoVex.Common
 
 		/// <summary>
 		/// Shows a server error in the user's words, titled by the "ServerError" text of the
-		/// editor's own table.
+		/// editor's own table; no error shows nothing.
 		/// </summary>
 		protected void ShowServerError( Exception ex )
 		{
+			if( ex == null )
+				return;
 			MessageBox.Show( this, Constants.GetMessageFromLocalizedError( ex.Message ), Messages.GetString( GetType().Name, "ServerError" ), MessageBoxButtons.OK, MessageBoxIcon.Error );
 		}
 

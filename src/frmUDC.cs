@@ -346,10 +346,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				this.cboModuleVersion.Items.Add(new ModuleVersionItem(mv));
 			}
 			this.cboModuleVersion.EndUpdate();
-			if(_server.Data.LastServerCallError != null)
-			{
-				ShowServerError(_server.Data.LastServerCallError);
-			}
+			ShowServerError(_server.Data.LastServerCallError);
 			if(this.cboModuleVersion.Items.Count > 0)
 			{
 				this.cboModuleVersion.SelectedIndex = 0;
@@ -436,10 +433,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			if(mv != null)
 			{
 				fields = _server.Data.GetPromotedUDCFields(mv);
-				if(_server.Data.LastServerCallError != null)
-				{
-					ShowServerError(_server.Data.LastServerCallError);
-				}
+				ShowServerError(_server.Data.LastServerCallError);
 			}
 			FillList(this.lvNominated, fields);
 		}
@@ -455,10 +449,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			if(mv != null && mve != null)
 			{
 				fields = _server.Data.GetRemoteUDCFields(mv, mve);
-				if(_server.Data.LastServerCallError != null)
-				{
-					ShowServerError(_server.Data.LastServerCallError);
-				}
+				ShowServerError(_server.Data.LastServerCallError);
 			}
 			FillList(this.lvRemote, fields);
 		}
@@ -549,10 +540,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				_server.Data.NominateUDCFields(mv, toNominate);
 			}
 			Cursor.Current = Cursors.Default;
-			if(_server.Data.LastServerCallError != null)
-			{
-				ShowServerError(_server.Data.LastServerCallError);
-			}
+			ShowServerError(_server.Data.LastServerCallError);
 			LoadNominated();
 			LoadRemote();
 		}

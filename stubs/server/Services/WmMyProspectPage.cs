@@ -34,16 +34,6 @@ namespace StubServer
 
 		private static XmlSerializer _serializer = new XmlSerializer(typeof(Page[]));
 
-		[WebMethod]
-		[SoapRpcMethod("", RequestNamespace = Ns, ResponseNamespace = Ns)]
-		[return: SoapElement("getAllPagesReturn")]
-		public Page[] getAllPages()
-		{
-			PageState state = Store.Section<PageState>();
-			lock (state)
-				return state.pages.ToArray();
-		}
-
 		/// <summary>
 		/// All pages as one XML text, without an XML declaration so it can be embedded.
 		/// </summary>
