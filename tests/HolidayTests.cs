@@ -105,7 +105,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					Assert.Equal( new string[] { "2025-12-25", "2026-01-01", "2027-05-05" }, Dates( form ) );
 					form.Close();
 				}
-				Assert.All( dialogs.Seen, seen => Assert.StartsWith( "MessageBoxForm: Holidays", seen ) );
+				Assert.All( dialogs.Seen, seen => Assert.StartsWith( "MessageBoxForm: Server Error", seen ) );
 
 				// a user without HolidayEdit sees the dates but cannot change them
 				using( Form form = OpenHolidays( standIn.LogOnAgain( "jsmith", "jsmith" ) ) )

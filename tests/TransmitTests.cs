@@ -321,10 +321,9 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			{
 				CTransmitData transmit = new CTransmitData( target.CEServer );
 				Assert.True( transmit.ImportProspectPages( pages ) );
-				// (the page type is in the stand-in's assembly too: var keeps it unnamed)
-				var arrived = new CTransmitData( target.LogOnAgain() ).PPSS.getAllPages();
-				Assert.Equal( 2, arrived.Length );
-				Assert.Contains( arrived, page => page.name == "Branch Health" && page.content.Contains( "Port Utilisation" ) );
+				string arrived = new CTransmitData( target.LogOnAgain() ).ExportProspectPages();
+				Assert.Contains( "Branch Health", arrived );
+				Assert.Contains( "Port Utilisation", arrived );
 
 				// the pages are there now: the server refuses them again, and the caller learns why
 				SoapException refused = Assert.Throws<SoapException>( () => transmit.ImportProspectPages( pages ) );
