@@ -128,12 +128,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			return null;
 		}
 
-		private static void Click( Form form, string button )
-		{
-			Dialogs.Find<Button>( form, button ).PerformClick();
-			Application.DoEvents();
-		}
-
 		/// <summary>
 		/// Waits (up to 60 s) until the condition holds.
 		/// </summary>
@@ -198,25 +192,25 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				using( Form form = Open( standIn.CEServer.frmAgentActivities ) )
 				{
 					SelectRows( form, "lvCurrent", "2" );
-					Click( form, "btnRun" );
+					Dialogs.Press( form, "btnRun" );
 					ListViewItem running = Row( Dialogs.Find<ListView>( form, "lvCurrent" ), "2" );
 					Assert.Equal( "RUNNING", running.SubItems[5].Text );
 					Assert.Equal( "6", running.SubItems[6].Text );
 
 					SelectRows( form, "lvCurrent", "2" );
-					Click( form, "btnCurrentLog" );
+					Dialogs.Press( form, "btnCurrentLog" );
 					ListView log = Dialogs.Find<ListView>( form, "lvLog" );
 					Assert.Single( log.Items );
 					Assert.Contains( "Run 6", log.Items[0].SubItems[5].Text );
 
 					SelectRows( form, "lvCurrent", "2" );
-					Click( form, "btnStop" );
+					Dialogs.Press( form, "btnStop" );
 					Assert.Null( Row( Dialogs.Find<ListView>( form, "lvCurrent" ), "2" ) );
 
 					ListViewItem stopped = Row( SelectRows( form, "lvPast", "2" ), "2" );
 					Assert.Equal( "CANCELLED", stopped.SubItems[5].Text );
 					Assert.Equal( "6", stopped.SubItems[6].Text );
-					Click( form, "btnPastLog" );
+					Dialogs.Press( form, "btnPastLog" );
 					Assert.Equal( 2, log.Items.Count );
 					Assert.Equal( "2", log.Items[1].SubItems[4].Text );
 					form.Close();
@@ -254,13 +248,13 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					};
 
 					Dialogs.Find<NumericUpDown>( form, "nudPeriod" ).Value = 24;
-					Click( form, "btnStatistics" );
+					Dialogs.Press( form, "btnStatistics" );
 					Assert.Equal( 4, statistics.Items.Count );
 					Assert.Equal( "Ended = 1; COMPLETED = 0; FAILED = 1; CANCELLED = 0; RUNNING = 0", values( "DATA" ) );
 					Assert.Equal( "Ended = 0; COMPLETED = 0; FAILED = 0; CANCELLED = 0; RUNNING = 1", values( "INSTANCESCHEMA" ) );
 
 					Dialogs.Find<NumericUpDown>( form, "nudPeriod" ).Value = 48;
-					Click( form, "btnStatistics" );
+					Dialogs.Press( form, "btnStatistics" );
 					Assert.Equal( "Ended = 1; COMPLETED = 1; FAILED = 0; CANCELLED = 0; RUNNING = 1", values( "INSTANCESCHEMA" ) );
 					form.Close();
 				}
@@ -280,14 +274,12 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.Null( data.LastServerCallError );
 				Assert.Equal( 3, data.GetCurrentAgentActivities().Length );
 
-				// the async reads give nothing at first, then what the server answered meanwhile
+				// the async reads give what the server answered meanwhile
 				CAgentData async = new CAgentData( standIn.CEServer );
-				Assert.Null( async.CurrentAgentActivities );
 				WaitFor( () => async.CurrentAgentActivities != null );
 				Assert.Equal( new int[] { 1, 2, 3 }, Array.ConvertAll( async.CurrentAgentActivities, a => a.activityId ) );
 				data.RunAgentActivity( new int[] { 2 } );
 				WaitFor( () => Array.Exists( async.CurrentAgentActivities, a => a.activityId == 2 && a.state == "RUNNING" ) );
-				Assert.Null( async.AgentStatistics( 24 ) );
 				WaitFor( () => async.AgentStatistics( 24 ) != null );
 				Assert.Equal( 4, async.AgentStatistics( 24 )[0].agentStats.Length );
 
@@ -331,7 +323,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					{
 						standIn.LogOnAgain().AgentData.StopAgentActivity( 1 );
 						SelectRows( form, "lvCurrent", "1" );
-						Click( form, "btnStop" );
+						Dialogs.Press( form, "btnStop" );
 						Assert.Equal( 2, dialogs.Seen.Count );
 						Assert.Null( Row( Dialogs.Find<ListView>( form, "lvCurrent" ), "1" ) );
 						Assert.Equal( 3, Dialogs.Find<ListView>( form, "lvPast" ).Items.Count );

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -18,7 +17,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		public void DatasourceAddedChangedAndDeletedInEachList()
 		{
 			using( StandIn s = StandIn.LogOn() )
-			using( new Dialogs( Answer( new List<string>() ) ) )
+			using( new Dialogs( Dialogs.Answer( new List<string>() ) ) )
 			{
 				CEServer other = s.LogOnAgain();
 				CDatasourceData onServer = other.DatasourceData;
@@ -26,21 +25,21 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				// global: a new data source with its own name, changed, then deleted from the system
 				using( frmDatasources form = Open( s.CEServer.frmDatasourcesGlobal ) )
 				{
-					Click( form, "btnNew" );
+					Dialogs.Press( form, "btnNew" );
 					Dialogs.Find<TextBox>( form, "txtName" ).Text = "Branch3";
 					Dialogs.Find<TextBox>( form, "txtHostName" ).Text = "branchhost3";
 					Dialogs.Find<NumericUpDown>( form, "nudMaxFetchHours" ).Value = 6;
-					Click( form, "btnSave" );
+					Dialogs.Press( form, "btnSave" );
 					var v = onServer.GetDatasourceGlobal( "Branch3" ).WmDSV;
 					Assert.Equal( "branchhost3", v.hostName );
 					Assert.Equal( 6, v.maxFetchHours );
 					Assert.False( v.configuredOnEnterpriseServer );
 
 					Dialogs.Find<TextBox>( form, "txtDescription" ).Text = "Third branch office";
-					Click( form, "btnSave" );
+					Dialogs.Press( form, "btnSave" );
 					Assert.Equal( "Third branch office", onServer.GetDatasourceGlobal( "Branch3" ).WmDSV.description );
 
-					Click( form, "btnDelete" );
+					Dialogs.Press( form, "btnDelete" );
 					Assert.Null( onServer.GetDatasourceGlobal( "Branch3" ) );
 					Assert.Equal( "ObjectNotFound", Constants.GetMessageErrorKey( onServer.LastServerCallErrorMsg ) );
 				}
@@ -49,18 +48,18 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				using( frmDatasources form = Open( s.CEServer.frmDatasourcesLocal ) )
 				{
 					Assert.Equal( "Branch2", Dialogs.Find<ComboBox>( form, "cboAvailable" ).SelectedItem );
-					Click( form, "btnNew" );
+					Dialogs.Press( form, "btnNew" );
 					Dialogs.Find<TextBox>( form, "txtDbUser" ).Text = "reader";
-					Click( form, "btnSave" );
+					Dialogs.Press( form, "btnSave" );
 					var v = onServer.GetDatasourceLocal( "Branch2" ).WmDSV;
 					Assert.Equal( "reader", v.dbUser );
 					Assert.True( v.configuredOnEnterpriseServer );
 
 					Dialogs.Find<NumericUpDown>( form, "nudMaxFetchHours" ).Value = 48;
-					Click( form, "btnSave" );
+					Dialogs.Press( form, "btnSave" );
 					Assert.Equal( 48, onServer.GetDatasourceLocal( "Branch2" ).WmDSV.maxFetchHours );
 
-					Click( form, "btnDelete" );
+					Dialogs.Press( form, "btnDelete" );
 					v = onServer.GetDatasourceLocal( "Branch2" ).WmDSV;
 					Assert.True( v.deleted );
 					Assert.NotNull( onServer.GetDatasourceGlobal( "Branch2" ) );
@@ -76,15 +75,15 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			{
 				List<string> messages = new List<string>();
 				string serverError = Messages.GetString( "frmDatasources", "ServerError" ) + ": ";
-				using( new Dialogs( Answer( messages ) ) )
+				using( new Dialogs( Dialogs.Answer( messages ) ) )
 				{
 					using( frmDatasources form = Open( s.CEServer.frmDatasourcesGlobal ) )
 					{
 						// a new data source with a name the system has: refused, the entered values stay
-						Click( form, "btnNew" );
+						Dialogs.Press( form, "btnNew" );
 						Dialogs.Find<TextBox>( form, "txtName" ).Text = "Branch1";
 						Dialogs.Find<TextBox>( form, "txtDescription" ).Text = "A copy";
-						Click( form, "btnSave" );
+						Dialogs.Press( form, "btnSave" );
 						Assert.StartsWith( serverError + Messages.GetString( "ServerErrors", "DuplicateObject" ) + " ", Last( messages ) );
 						Assert.Equal( "A copy", Dialogs.Find<TextBox>( form, "txtDescription" ).Text );
 						Assert.True( Dialogs.Find<Button>( form, "btnSave" ).Enabled );
@@ -92,7 +91,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 
 						// the server's own data source cannot be deleted from the system
 						Select( form, "Central" );
-						Click( form, "btnDelete" );
+						Dialogs.Press( form, "btnDelete" );
 						Assert.StartsWith( serverError + Messages.GetString( "ServerErrors", "SystemDefined" ) + " ", Last( messages ) );
 						Assert.NotNull( s.CEServer.DatasourceData.GetDatasourceGlobal( "Central" ) );
 					}
@@ -101,7 +100,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					using( frmDatasources form = Open( s.CEServer.frmDatasourcesLocal ) )
 					{
 						Select( form, "Central" );
-						Click( form, "btnDelete" );
+						Dialogs.Press( form, "btnDelete" );
 						Assert.StartsWith( serverError + Messages.GetString( "ServerErrors", "SystemDefined" ) + " ", Last( messages ) );
 						Assert.False( s.CEServer.DatasourceData.GetDatasourceLocal( "Central" ).WmDSV.deleted );
 					}
@@ -132,7 +131,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				branch1["active"].InnerText = "false";
 			} );
 			using( StandIn s = StandIn.LogOn( seed ) )
-			using( new Dialogs( Answer( new List<string>() ) ) )
+			using( new Dialogs( Dialogs.Answer( new List<string>() ) ) )
 			{
 				// the global list: every data source, with whether it is configured here
 				using( frmDatasources form = Open( s.CEServer.frmDatasourcesGlobal ) )
@@ -144,16 +143,16 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				{
 					Assert.Equal( new string[] { "Branch1 " + YesNo( true ), "Central " + YesNo( false ) }, Rows( form ) );
 					ComboBox available = Dialogs.Find<ComboBox>( form, "cboAvailable" );
-					Assert.Equal( new object[] { "Branch1", "Branch2" }, Items( available ) );
+					Assert.Equal( new object[] { "Branch1", "Branch2" }, Dialogs.Items( available ) );
 
 					available.SelectedItem = "Branch1";
-					Click( form, "btnNew" );
+					Dialogs.Press( form, "btnNew" );
 					Dialogs.Find<CheckBox>( form, "chkActive" ).Checked = true;
-					Click( form, "btnSave" );
+					Dialogs.Press( form, "btnSave" );
 					var v = s.CEServer.DatasourceData.GetDatasourceLocal( "Branch1" ).WmDSV;
 					Assert.False( v.deleted );
 					Assert.True( v.active );
-					Assert.Equal( new object[] { "Branch2" }, Items( available ) );
+					Assert.Equal( new object[] { "Branch2" }, Dialogs.Items( available ) );
 				}
 
 				// a data source not configured here has no local record
@@ -227,12 +226,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			return form;
 		}
 
-		private static void Click( Form form, string button )
-		{
-			Dialogs.Find<Button>( form, button ).PerformClick();
-			Application.DoEvents();
-		}
-
 		/// <summary>
 		/// Selects the data source of that name in the list, as a click on it does.
 		/// </summary>
@@ -254,32 +247,9 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			return rows.ToArray();
 		}
 
-		private static object[] Items( ComboBox box )
-		{
-			object[] items = new object[box.Items.Count];
-			box.Items.CopyTo( items, 0 );
-			return items;
-		}
-
 		private static string YesNo( bool value )
 		{
 			return Messages.GetString( "frmDatasources", value ? "Yes" : "No" );
-		}
-
-		/// <summary>
-		/// Answers every message box with Yes (a confirmation) or OK, keeping "title: text" of each.
-		/// </summary>
-		private static Func<Form, bool> Answer( List<string> messages )
-		{
-			return delegate( Form form )
-			{
-				if( form.GetType().Name != "MessageBoxForm" )
-					return false;
-				// Mono's message box keeps its text in this field, not in a child control
-				FieldInfo text = form.GetType().GetField( "msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance );
-				messages.Add( form.Text + ": " + ( text == null ? "" : (string)text.GetValue( form ) ) );
-				return Dialogs.Click( form, "Yes" ) || Dialogs.Click( form, "OK" );
-			};
 		}
 
 		private static string Last( List<string> messages )

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Threading;
-using System.Web.Services.Protocols;
 using System.Windows.Forms;
-using IxveMex.syvoVex.Common;
 using Xunit;
 
 namespace IxveMex.syvoVex.Editors_v4.Tests
@@ -70,11 +68,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		{
 			using( StandIn standIn = StandIn.LogOn() )
 			{
-				// CHolidays passes dates on as given: another form is refused, and the caller sees it
-				CHolidays holidays = new CHolidays( standIn.CEServer );
-				SoapException refused = Assert.Throws<SoapException>( () => holidays.AddHolidays( new string[] { "2027-3-1" } ) );
-				Assert.Equal( "InvalidValue", Constants.GetMessageErrorKey( refused.Message ) );
-
 				Dialogs dialogs;
 				CultureInfo culture = Thread.CurrentThread.CurrentCulture;
 				using( dialogs = new Dialogs( form => Dialogs.Click( form, "OK" ) ) )

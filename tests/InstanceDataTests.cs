@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using IxveMex.syvoVex.Common;
-using IxveMex.syvoVex.Editors_v4.WebServices.WmEnterpriseMapping;
 using Xunit;
 
 namespace IxveMex.syvoVex.Editors_v4.Tests
@@ -20,7 +19,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		public void ValueChangedInTheGridIsOnTheServerAndShowsAfterReopen()
 		{
 			using( StandIn standIn = StandIn.LogOn() )
-			using( Dialogs dialogs = AnswerMessageBoxes() )
+			using( Dialogs dialogs = Dialogs.AnswerMessageBoxes() )
 			{
 				frmEntityDataEditor form = Open( standIn );
 				Edit( form, "RouterA", "owner", "Core team" );
@@ -39,7 +38,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		{
 			// the seed's Router has the local field rackUnit of type Integer
 			using( StandIn standIn = StandIn.LogOn() )
-			using( Dialogs dialogs = AnswerMessageBoxes() )
+			using( Dialogs dialogs = Dialogs.AnswerMessageBoxes() )
 			{
 				DataTable table = standIn.CEServer.Data.GetInstances( "Router" ).GetTable;
 				Assert.Equal( new[] { "siteName", "routerName", "owner", "location", "rackUnit", "vendor", "model", "osVersion" },
@@ -68,7 +67,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		public void HeldEditsWaitForSaveAndUndoDropsThem()
 		{
 			using( StandIn standIn = StandIn.LogOn() )
-			using( Dialogs dialogs = AnswerMessageBoxes() )
+			using( Dialogs dialogs = Dialogs.AnswerMessageBoxes() )
 			{
 				frmEntityDataEditor form = Open( standIn );
 				CheckBox autoSave = Dialogs.Find<CheckBox>( form, "chkAutoSave" );
@@ -76,11 +75,11 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 
 				Edit( form, "RouterA", "owner", "Held" );
 				Assert.Equal( "Branch IT", OnServer( standIn, "RouterA", "owner" ) );
-				Press( form, "btnUndo" );
+				Dialogs.Press( form, "btnUndo" );
 				Assert.Equal( "Branch IT", Cell( form, "RouterA", "owner" ).Value );
 
 				Edit( form, "RouterA", "owner", "Saved" );
-				Press( form, "btnSave" );
+				Dialogs.Press( form, "btnSave" );
 				Assert.Equal( "Saved", OnServer( standIn, "RouterA", "owner" ) );
 
 				// switching back to saving at once sends what is still held
@@ -98,7 +97,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		public void RefusedChangeKeepsTheErrorAndTheServerValue()
 		{
 			using( StandIn standIn = StandIn.LogOn() )
-			using( Dialogs dialogs = AnswerMessageBoxes() )
+			using( Dialogs dialogs = Dialogs.AnswerMessageBoxes() )
 			{
 				EnterpriseData data = standIn.CEServer.Data;
 				frmEntityDataEditor form = Open( standIn );
@@ -115,11 +114,11 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				// held edits: the row stays changed, and Undo takes it back
 				Dialogs.Find<CheckBox>( form, "chkAutoSave" ).Checked = false;
 				Edit( form, "RouterA", "owner", "Held" );
-				Press( form, "btnSave" );
+				Dialogs.Press( form, "btnSave" );
 				Assert.Equal( 1, dialogs.Seen.Count );
 				Assert.Equal( "ObjectNotFound", Constants.GetMessageErrorKey( errors[0].ErrorException.Message ) );
 				Assert.NotNull( stale.GetTable.GetChanges() );
-				Press( form, "btnUndo" );
+				Dialogs.Press( form, "btnUndo" );
 
 				// saved at once: the item is set back and the form reads the entity again
 				Dialogs.Find<CheckBox>( form, "chkAutoSave" ).Checked = true;
@@ -143,14 +142,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		}
 
 		#region Helpers
-		/// <summary>
-		/// Answers every message box with OK (and records it in Seen).
-		/// </summary>
-		private static Dialogs AnswerMessageBoxes()
-		{
-			return new Dialogs( form => form.GetType().Name == "MessageBoxForm" && Dialogs.Click( form, "OK" ) );
-		}
-
 		/// <summary>
 		/// Opens the editor as the host does and chooses the entity Router.
 		/// </summary>
@@ -185,23 +176,12 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			Application.DoEvents();
 		}
 
-		private static void Press( Form form, string button )
-		{
-			Dialogs.Find<Button>( form, button ).PerformClick();
-			Application.DoEvents();
-		}
-
-		private static WmEnterpriseMappingSessionService Proxy( StandIn standIn )
-		{
-			return new WmEnterpriseMappingSessionService { Url = standIn.CEServer.EntDataServiceURL, Credentials = standIn.CEServer.NetworkCredentials };
-		}
-
 		/// <summary>
 		/// The value of a local field of a router on the server, read through the proxy.
 		/// </summary>
 		private static string OnServer( StandIn standIn, string router, string field )
 		{
-			var data = Proxy( standIn ).getInstanceData( standIn.CEServer.Data.GetEntityByName( "Router" ).WmEE );
+			var data = Dialogs.Proxy( standIn ).getInstanceData( standIn.CEServer.Data.GetEntityByName( "Router" ).WmEE );
 			int local = Array.FindIndex( data.instanceSchema.localFields, f => f.fieldName == field );
 			return data.instanceItems.Single( item => item.keyData[1] == router ).localData[local];
 		}

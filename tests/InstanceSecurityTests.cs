@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using IxveMex.syvoVex.Common;
@@ -17,7 +15,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		public void InstancesCheckedForAGroupAreCheckedAfterReopening()
 		{
 			using( StandIn s = StandIn.LogOn() )
-			using( new Dialogs( Answer( new List<string>() ) ) )
+			using( new Dialogs( Dialogs.Answer( new List<string>() ) ) )
 			{
 				using( frmInstanceSecurity form = Open( s.CEServer.frmInstanceSecurity ) )
 				{
@@ -28,7 +26,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					CheckedListBox instances = Dialogs.Find<CheckedListBox>( form, "clbInstances" );
 					instances.SetItemChecked( 1, true );
 					instances.SetItemChecked( 2, true );
-					Click( form, "btnSave" );
+					Dialogs.Press( form, "btnSave" );
 				}
 
 				// reopened by another client: the group's entity comes with it, its instances checked
@@ -62,11 +60,11 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			using( StandIn s = StandIn.LogOn( seed ) )
 			{
 				List<string> messages = new List<string>();
-				using( new Dialogs( Answer( messages ) ) )
+				using( new Dialogs( Dialogs.Answer( messages ) ) )
 				using( frmInstanceSecurity form = Open( s.CEServer.frmInstanceSecurity ) )
 				{
 					ComboBox datasources = Dialogs.Find<ComboBox>( form, "cboDatasource" );
-					Assert.Equal( new object[] { "Branch1", "Central" }, Items( datasources ) );
+					Assert.Equal( new object[] { "Branch1", "Central" }, Dialogs.Items( datasources ) );
 
 					// a group's selection brings its entity
 					Choose( form, "cboDatasource", "Branch1" );
@@ -79,7 +77,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					Choose( form, "cboEntity", "Interface" );
 					Assert.Equal( "eth0 eth1", Instances( form ) );
 					Dialogs.Find<CheckedListBox>( form, "clbInstances" ).SetItemChecked( 1, true );
-					Click( form, "btnSave" );
+					Dialogs.Press( form, "btnSave" );
 					Assert.Equal( "eth0 eth1*", Instances( form ) );
 					Choose( form, "cboEntity", "Router" );
 					Assert.Equal( "RouterA RouterB RouterC", Instances( form ) );
@@ -117,12 +115,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			return form;
 		}
 
-		private static void Click( Form form, string button )
-		{
-			Dialogs.Find<Button>( form, button ).PerformClick();
-			Application.DoEvents();
-		}
-
 		/// <summary>
 		/// Chooses the item the combo box shows with that text (a group by its name; the list marks
 		/// system-defined ones), as the user does.
@@ -144,13 +136,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			Application.DoEvents();
 		}
 
-		private static object[] Items( ComboBox box )
-		{
-			object[] items = new object[box.Items.Count];
-			box.Items.CopyTo( items, 0 );
-			return items;
-		}
-
 		/// <summary>
 		/// The listed instances, each checked one with a star.
 		/// </summary>
@@ -161,22 +146,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			for( int i = 0; i < list.Items.Count; i++ )
 				items.Add( list.Items[i] + ( list.GetItemChecked( i ) ? "*" : "" ) );
 			return string.Join( " ", items.ToArray() );
-		}
-
-		/// <summary>
-		/// Answers every message box with OK, keeping "title: text" of each.
-		/// </summary>
-		private static Func<Form, bool> Answer( List<string> messages )
-		{
-			return delegate( Form form )
-			{
-				if( form.GetType().Name != "MessageBoxForm" )
-					return false;
-				// Mono's message box keeps its text in this field, not in a child control
-				FieldInfo text = form.GetType().GetField( "msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance );
-				messages.Add( form.Text + ": " + ( text == null ? "" : (string)text.GetValue( form ) ) );
-				return Dialogs.Click( form, "OK" );
-			};
 		}
 
 		#endregion

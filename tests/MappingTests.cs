@@ -39,13 +39,13 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				List<string> messages = new List<string>();
 				using( Answer( messages, "Switch", "ports" ) )
 				{
-					Click( form, "btnAddEntity" );
+					Dialogs.Press( form, "btnAddEntity" );
 					Assert.Equal( "Switch", tree.SelectedNode.Text );
 					Edit( grid, "DataRetention", 45 );
 					Edit( grid, "DataFrequency", Pick( grid, "DataFrequency", CFrequencyData.FromSeconds( 86400 ).ToString() ) );
 					Dialogs.Find<CheckBox>( form, "chkDefined" ).Checked = true;
 
-					Click( form, "btnAddField" );
+					Dialogs.Press( form, "btnAddField" );
 					Assert.Equal( "ports", Dialogs.Find<ListView>( form, "lvFields" ).SelectedItems[0].Text );
 					Edit( grid, "Heading1", "Ports" );
 					Edit( grid, "DataType", Pick( grid, "DataType", "Float" ) );
@@ -72,10 +72,10 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.False( field.IsEnabled );
 				other.Disconnect();
 
-				WmEnterpriseMappingSessionService proxy = Proxy( standIn );
-				Click( form, "btnDeleteField" );
+				WmEnterpriseMappingSessionService proxy = Dialogs.Proxy( standIn );
+				Dialogs.Press( form, "btnDeleteField" );
 				Assert.Empty( proxy.getEnterpriseFields( entity.WmEE ) );
-				Click( form, "btnDeleteEntity" );
+				Dialogs.Press( form, "btnDeleteEntity" );
 				Assert.DoesNotContain( proxy.getEnterpriseEntities(), e => e.entityName == "Switch" );
 				Assert.Null( Node( tree, "Switch" ) );
 				form.Close();
@@ -98,11 +98,11 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				using( Answer( messages, "Site", "routerName", "Link" ) )
 				{
 					tree.SelectedNode = Node( tree, "Router" );
-					Click( form, "btnRenameEntity" );
+					Dialogs.Press( form, "btnRenameEntity" );
 					Assert.Equal( "Router", tree.SelectedNode.Text );
 
 					Select( Dialogs.Find<ListView>( form, "lvFields" ), "vendor" );
-					Click( form, "btnRenameField" );
+					Dialogs.Press( form, "btnRenameField" );
 					Assert.Equal( "vendor", Dialogs.Find<ListView>( form, "lvFields" ).SelectedItems[0].Text );
 
 					tree.SelectedNode = Node( tree, "Site" );
@@ -112,7 +112,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					Assert.Null( Node( tree, "Site" ).Parent );
 					Assert.Null( standIn.CEServer.Data.GetEntities()["Site"].Parent );
 
-					Click( form, "btnAddEntity" );
+					Dialogs.Press( form, "btnAddEntity" );
 				}
 				Assert.Equal( new string[]{
 					Constants.GetMessageFromLocalizedError( "DuplicateObject: Entity Site already exists." ),
@@ -120,9 +120,10 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					Constants.GetMessageFromLocalizedError( "InvalidValue: Entity Site cannot be its own ancestor." ),
 					Messages.GetString( "EnterpriseData", "EntityExists" ) }, messages );
 
-				WmEnterpriseMappingSessionService proxy = Proxy( standIn );
+				WmEnterpriseMappingSessionService proxy = Dialogs.Proxy( standIn );
 				Assert.Contains( proxy.getEnterpriseFields( standIn.CEServer.Data.GetEntities()["Router"].WmEE ), f => f.fieldName == "vendor" );
-				Assert.Equal( "", proxy.getEnterpriseEntity( standIn.CEServer.Data.GetEntities()["Site"].WmEE ).parentEntityName ?? "" );
+				// the entities read again from the server (the cache emptied first): Site has no parent
+				Assert.Null( standIn.CEServer.Data.RefreshEntities()["Site"].Parent );
 				form.Close();
 			}
 		}
@@ -146,7 +147,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				other.Data.GetEntities();
 				other.Data.Entity_Add( new CWMEnterpriseEntity( switchEntity.DocumentElement ) );
 				Assert.True( other.Data.Entity_Delete( "Link" ) );
-				Click( form, "btnRefresh" );
+				Dialogs.Press( form, "btnRefresh" );
 				Assert.NotNull( Node( tree, "Switch" ) );
 				Assert.Null( Node( tree, "Link" ) );
 				Assert.Equal( "Router", tree.SelectedNode.Text );
@@ -181,13 +182,13 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 
 				Select( fields, "vendor" );
 				ordinal.Value = 1;
-				Click( form, "btnSetKey" );
+				Dialogs.Press( form, "btnSetKey" );
 				Assert.Equal( "2", Item( fields, "routerName" ).SubItems[1].Text );
 				Select( fields, "siteName" );
 				ordinal.Value = -1;
-				Click( form, "btnSetKey" );
+				Dialogs.Press( form, "btnSetKey" );
 
-				Dictionary<string, int> keys = Proxy( standIn ).getEnterpriseFields( standIn.CEServer.Data.GetEntities()["Router"].WmEE ).ToDictionary( f => f.fieldName, f => f.keyOrdinal );
+				Dictionary<string, int> keys = Dialogs.Proxy( standIn ).getEnterpriseFields( standIn.CEServer.Data.GetEntities()["Router"].WmEE ).ToDictionary( f => f.fieldName, f => f.keyOrdinal );
 				Assert.Equal( -1, keys["siteName"] );
 				Assert.Equal( 0, keys["vendor"] );
 				Assert.Equal( 1, keys["routerName"] );
@@ -218,12 +219,12 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					Select( entities, "Interface" );
 					Assert.Equal( "", entities.SelectedItems[0].SubItems[1].Text );
 					using( new Dialogs( dropDown => Choose( dropDown, "Port", new Size( 345, 234 ), 0 ) ) )
-						Click( form, "btnMapEntity" );
+						Dialogs.Press( form, "btnMapEntity" );
 					Assert.Equal( "Port", entities.SelectedItems[0].SubItems[1].Text );
 					Select( Dialogs.Find<ListView>( form, "lvFieldMap" ), "ifName" );
 					Assert.True( Dialogs.Find<Button>( form, "btnMapField" ).Enabled );
 					using( new Dialogs( dropDown => Choose( dropDown, "portName", new Size( 456, 321 ), 123 ) ) )
-						Click( form, "btnMapField" );
+						Dialogs.Press( form, "btnMapField" );
 					form.Close();
 
 					// a restart: the sizes are read from the preferences again
@@ -270,19 +271,19 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				ShowGroup( form, "LinkPack:1.0:Default" );
 				ListBox groups = Dialogs.Find<ListBox>( form, "lstGroups" );
 				CModuleVersion linkPack = standIn.CEServer.Data.GetModuleVersions()["LinkPack:1.0:Default"];
-				WmEnterpriseMappingSessionService proxy = Proxy( standIn );
+				WmEnterpriseMappingSessionService proxy = Dialogs.Proxy( standIn );
 				List<string> messages = new List<string>();
 				using( Answer( messages, "Spare", "Reserve" ) )
 				{
-					Click( form, "btnNewGroup" );
+					Dialogs.Press( form, "btnNewGroup" );
 					Assert.Equal( "LinkPack:1.0:Spare", groups.SelectedItem );
-					Click( form, "btnRenameGroup" );
+					Dialogs.Press( form, "btnRenameGroup" );
 					Assert.Equal( "LinkPack:1.0:Reserve", groups.SelectedItem );
 					Assert.Equal( new string[]{ "Default", "Reserve" }, proxy.getModuleVersionGroups( linkPack.WMMV ).Select( g => g.groupName ).ToArray() );
 
-					Click( form, "btnRemoveGroup" );
+					Dialogs.Press( form, "btnRemoveGroup" );
 					groups.SelectedItem = "LinkPack:1.0:Default";
-					Click( form, "btnRemoveGroup" );
+					Dialogs.Press( form, "btnRemoveGroup" );
 				}
 				Assert.Equal( new string[]{ Constants.GetMessageFromLocalizedError( "SystemDefined: Group Default is the default group of module version LinkPack:1.0." ) }, messages );
 				Assert.Equal( new string[]{ "Default" }, proxy.getModuleVersionGroups( linkPack.WMMV ).Select( g => g.groupName ).ToArray() );
@@ -308,22 +309,22 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 
 				Select( entities, "Router" );
 				Select( fields, "vendor" );
-				Click( form, "btnClearFieldMap" );
+				Dialogs.Press( form, "btnClearFieldMap" );
 				Assert.Equal( "", Item( fields, "vendor" ).SubItems[2].Text );
 
 				Select( entities, "Interface" );
 				Assert.Equal( "Port", entities.SelectedItems[0].SubItems[1].Text );
 				using( new Dialogs( dropDown => Choose( dropDown, "Device", Size.Empty, 0 ) ) )
-					Click( form, "btnMapEntity" );
+					Dialogs.Press( form, "btnMapEntity" );
 				Assert.Equal( "Device", Item( entities, "Interface" ).SubItems[1].Text );
 
 				Select( entities, "Router" );
-				Click( form, "btnClearEntityMap" );
+				Dialogs.Press( form, "btnClearEntityMap" );
 				Assert.Equal( "", Item( entities, "Router" ).SubItems[1].Text );
 				Assert.False( Dialogs.Find<Button>( form, "btnMapField" ).Enabled );
 
 				CModuleVersion group = standIn.CEServer.Data.GetModuleVersions()["RouterPack:3.1:Default"];
-				WmEnterpriseMappingSessionService proxy = Proxy( standIn );
+				WmEnterpriseMappingSessionService proxy = Dialogs.Proxy( standIn );
 				var entityMappings = proxy.getEntityMapping( group.WMMV, group.WMMVG );
 				Assert.DoesNotContain( entityMappings, m => m.enterpriseEntityName == "Router" );
 				Assert.Equal( "Device", entityMappings.Single( m => m.enterpriseEntityName == "Interface" ).moduleVersionEntityName );
@@ -343,11 +344,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			form.Show();
 			Application.DoEvents();
 			return form;
-		}
-
-		private static void Click( Form form, string button )
-		{
-			Dialogs.Find<Button>( form, button ).PerformClick();
 		}
 
 		/// <summary>
@@ -377,7 +373,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				}
 				if( form.GetType().Name == "MessageBoxForm" )
 				{
-					messages.Add( (string)form.GetType().GetField( "msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( form ) );
+					messages.Add( Dialogs.MessageOf( form ) );
 					return Dialogs.Click( form, "OK" );
 				}
 				return false;
@@ -526,11 +522,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			public void OnComponentChanged()
 			{
 			}
-		}
-
-		private static WmEnterpriseMappingSessionService Proxy( StandIn standIn )
-		{
-			return new WmEnterpriseMappingSessionService { Url = standIn.CEServer.EntDataServiceURL, Credentials = standIn.CEServer.NetworkCredentials };
 		}
 		#endregion
 	}

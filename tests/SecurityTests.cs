@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Xml;
@@ -78,15 +77,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		}
 
 		/// <summary>
-		/// The message a message box shows (Mono keeps it in a field, not in a child control).
-		/// </summary>
-		private static string MessageOf( Form box )
-		{
-			FieldInfo text = box.GetType().GetField( "msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance );
-			return text == null ? Dialogs.TextOf( box ) : (string)text.GetValue( box );
-		}
-
-		/// <summary>
 		/// Answers the password boxes with the given entries in turn, and every message box with
 		/// button, or OK where it has no such button (its text kept in messages).
 		/// </summary>
@@ -102,7 +92,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				}
 				if( form.GetType().Name != "MessageBoxForm" )
 					return false;
-				messages.Add( MessageOf( form ) );
+				messages.Add( Dialogs.MessageOf( form ) );
 				return Dialogs.Click( form, button ) || Dialogs.Click( form, "OK" );
 			} );
 		}
@@ -150,12 +140,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			return names;
 		}
 
-		private static void Click( Form form, string button )
-		{
-			Dialogs.Find<Button>( form, button ).PerformClick();
-			Application.DoEvents();
-		}
-
 		private static T Show<T>( object form ) where T : Form
 		{
 			T shown = (T)form;
@@ -186,14 +170,14 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				// J10: a new directory user, its password entered twice (with spaces around it)
 				frmLDAPUsers users = Show<frmLDAPUsers>( s.CEServer.frmLDAPUsers );
 				Dialogs.Find<TextBox>( users, "txtNewUserID" ).Text = "kwong";
-				Click( users, "btnNew" );
+				Dialogs.Press( users, "btnNew" );
 				CLDAPUser newUser = (CLDAPUser)Dialogs.Find<PropertyGrid>( users, "pgUser" ).SelectedObject;
 				TypeDescriptor.GetProperties( newUser )["FirstName"].SetValue( newUser, "Kim" );
 				TypeDescriptor.GetProperties( newUser )["LastName"].SetValue( newUser, "Wong" );
 				using( Answer( messages, "OK", " secret ", " secret " ) )
 					GridEdit.Edit( newUser, "PWD" );
 				using( Answer( messages, "OK" ) )
-					Click( users, "btnAdd" );
+					Dialogs.Press( users, "btnAdd" );
 				users.Close();
 
 				// J11: put on the enterprise server with a role and a group, a second group made
@@ -205,11 +189,11 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Choose( Dialogs.Find<ComboBox>( security, "cboGroup" ), "Analysts" );
 				using( Answer( messages, "OK" ) )
 				{
-					Click( security, "btnAddUser" );
+					Dialogs.Press( security, "btnAddUser" );
 					TabControl tabs = Dialogs.Find<TabControl>( security, "tabUser" );
 					tabs.SelectedTab = Dialogs.Find<TabPage>( security, "tpgGroups" );
 					Choose( Dialogs.Find<ComboBox>( security, "cboAvailableGroups" ), "Everybody" );
-					Click( security, "btnAddGroup" );
+					Dialogs.Press( security, "btnAddGroup" );
 					tabs.SelectedTab = Dialogs.Find<TabPage>( security, "tpgProperties" );
 					CUserSecurityPrefs prefs = (CUserSecurityPrefs)Dialogs.Find<PropertyGrid>( security, "pgUser" ).SelectedObject;
 					Assert.Equal( "kwong", prefs.Name );
@@ -260,13 +244,13 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				List<string> messages = new List<string>();
 				frmLDAPUsers users = Show<frmLDAPUsers>( s.CEServer.frmLDAPUsers );
 				Dialogs.Find<TextBox>( users, "txtNewUserID" ).Text = "nopass";
-				Click( users, "btnNew" );
+				Dialogs.Press( users, "btnNew" );
 				CLDAPUser newUser = (CLDAPUser)Dialogs.Find<PropertyGrid>( users, "pgUser" ).SelectedObject;
 				using( Answer( messages, "OK", "   ", "   ", "abc", "abd" ) )
 				{
 					GridEdit.Edit( newUser, "PWD" );
 					GridEdit.Edit( newUser, "PWD" );
-					Click( users, "btnAdd" );
+					Dialogs.Press( users, "btnAdd" );
 				}
 				users.Close();
 
@@ -295,13 +279,13 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				using( Answer( messages, "Yes" ) )
 				{
 					Dialogs.Find<TextBox>( form, "txtNewRole" ).Text = "Auditor";
-					Click( form, "btnCreateRole" );
+					Dialogs.Press( form, "btnCreateRole" );
 					Assert.Equal( "Auditor", NameOf( Dialogs.Find<ListBox>( form, "lstRoles" ).SelectedItem ) );
 
 					TabControl tabs = Dialogs.Find<TabControl>( form, "tabRole" );
 					tabs.SelectedTab = Dialogs.Find<TabPage>( form, "tpgChildRoles" );
 					Choose( Dialogs.Find<ComboBox>( form, "cboAvailableChildRoles" ), "WebUserBasic" );
-					Click( form, "btnAddChildRole" );
+					Dialogs.Press( form, "btnAddChildRole" );
 
 					// three privileges added, one of them taken away again
 					tabs.SelectedTab = Dialogs.Find<TabPage>( form, "tpgPrivileges" );
@@ -309,15 +293,15 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					Choose( available, "DataExport" );
 					Choose( available, "DataImport" );
 					Choose( available, "HolidayEdit" );
-					Click( form, "btnAddPrivileges" );
+					Dialogs.Press( form, "btnAddPrivileges" );
 					Choose( Dialogs.Find<ListBox>( form, "lstRolePrivileges" ), "HolidayEdit" );
-					Click( form, "btnRemovePrivileges" );
+					Dialogs.Press( form, "btnRemovePrivileges" );
 
 					Dialogs.Find<TabControl>( form, "tabMain" ).SelectedTab = Dialogs.Find<TabPage>( form, "tpgGroups" );
 					Dialogs.Find<TextBox>( form, "txtNewGroup" ).Text = "Auditors";
-					Click( form, "btnCreateGroup" );
+					Dialogs.Press( form, "btnCreateGroup" );
 					Choose( Dialogs.Find<ListBox>( form, "lstGroups" ), "Analysts" );
-					Click( form, "btnDeleteGroup" );
+					Dialogs.Press( form, "btnDeleteGroup" );
 				}
 				form.Close();
 				// only the question before deleting the group
@@ -357,13 +341,13 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					TabControl tabs = Dialogs.Find<TabControl>( form, "tabRole" );
 					tabs.SelectedTab = Dialogs.Find<TabPage>( form, "tpgChildRoles" );
 					Choose( Dialogs.Find<ComboBox>( form, "cboAvailableChildRoles" ), "WebUserBasic" );
-					Click( form, "btnAddChildRole" );
-					Click( form, "btnDeleteRole" );
+					Dialogs.Press( form, "btnAddChildRole" );
+					Dialogs.Press( form, "btnDeleteRole" );
 					Assert.Equal( "SystemAdministrator", NameOf( roles.SelectedItem ) );
 
 					Dialogs.Find<TabControl>( form, "tabMain" ).SelectedTab = Dialogs.Find<TabPage>( form, "tpgGroups" );
 					Choose( groups, "Everybody" );
-					Click( form, "btnDeleteGroup" );
+					Dialogs.Press( form, "btnDeleteGroup" );
 				}
 				form.Close();
 
@@ -398,21 +382,21 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					// the default group taken away: the server makes the other one the default
 					tabs.SelectedTab = Dialogs.Find<TabPage>( form, "tpgGroups" );
 					Choose( groups, "Everybody" );
-					Click( form, "btnRemoveGroup" );
+					Dialogs.Press( form, "btnRemoveGroup" );
 					Assert.Equal( new List<string> { "Analysts - Default Group" }, new List<string>( Array.ConvertAll( new ArrayList( groups.Items ).ToArray(), item => item.ToString() ) ) );
 
 					tabs.SelectedTab = Dialogs.Find<TabPage>( form, "tpgRoles" );
 					Choose( roles, "WebUserBasic" );
-					Click( form, "btnRemoveRole" );
+					Dialogs.Press( form, "btnRemoveRole" );
 					Assert.Empty( roles.Items );
 					Assert.Empty( ( (CUserSecurityPrefs)Dialogs.Find<PropertyGrid>( form, "pgUser" ).SelectedObject ).UserPrivileges );
 
 					// not taken off the server when the user says No
-					Click( form, "btnRemoveUser" );
+					Dialogs.Press( form, "btnRemoveUser" );
 					Assert.Equal( 2, Dialogs.Find<ListView>( form, "lvUsers" ).Items.Count );
 				}
 				using( Answer( messages, "Yes" ) )
-					Click( form, "btnRemoveUser" );
+					Dialogs.Press( form, "btnRemoveUser" );
 				Assert.Equal( 1, Dialogs.Find<ListView>( form, "lvUsers" ).Items.Count );
 				form.Close();
 
@@ -436,7 +420,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.Equal( new List<string> { "guest (Guest, Gus)", "mlee (mlee@example.com)" }, Names( available.Items ) );
 				Choose( available, "mlee" );
 				using( Answer( messages, "OK" ) )
-					Click( form, "btnAddUser" );
+					Dialogs.Press( form, "btnAddUser" );
 				form.Close();
 				Assert.Empty( messages );
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Xml;
 using System.Windows.Forms;
 using StubServer;
@@ -157,6 +158,66 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					return true;
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// Presses the button with this Name on the form, as the user would, and lets the form
+		/// handle what the press does.
+		/// </summary>
+		public static void Press( Control form, string button )
+		{
+			Find<Button>( form, button ).PerformClick();
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// The message a message box shows (Mono keeps it in a field, not in a child control).
+		/// </summary>
+		public static string MessageOf( Form box )
+		{
+			FieldInfo text = box.GetType().GetField( "msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance );
+			return text == null ? TextOf( box ) : (string)text.GetValue( box );
+		}
+
+		/// <summary>
+		/// Answers every message box with Yes (a confirmation) or OK, keeping "title: text" of each.
+		/// </summary>
+		public static Func<Form, bool> Answer( List<string> messages )
+		{
+			return delegate( Form form )
+			{
+				if( form.GetType().Name != "MessageBoxForm" )
+					return false;
+				messages.Add( form.Text + ": " + MessageOf( form ) );
+				return Click( form, "Yes" ) || Click( form, "OK" );
+			};
+		}
+
+		/// <summary>
+		/// Answers every message box with OK (and records it in Seen).
+		/// </summary>
+		public static Dialogs AnswerMessageBoxes()
+		{
+			return new Dialogs( form => form.GetType().Name == "MessageBoxForm" && Click( form, "OK" ) );
+		}
+
+		/// <summary>
+		/// The items a combo box lists.
+		/// </summary>
+		public static object[] Items( ComboBox box )
+		{
+			object[] items = new object[box.Items.Count];
+			box.Items.CopyTo( items, 0 );
+			return items;
+		}
+
+		/// <summary>
+		/// The mapping service of the stand-in, reached as the client reaches it, for reading
+		/// what the server holds.
+		/// </summary>
+		public static WmEnterpriseMappingSessionService Proxy( StandIn standIn )
+		{
+			return new WmEnterpriseMappingSessionService { Url = standIn.CEServer.EntDataServiceURL, Credentials = standIn.CEServer.NetworkCredentials };
 		}
 
 		/// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using IxveMex.syvoVex.Common;
-using IxveMex.syvoVex.Editors_v4.WebServices.WmEnterpriseMapping;
 using Xunit;
 
 namespace IxveMex.syvoVex.Editors_v4.Tests
@@ -17,11 +16,11 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		public void NominatedFieldIsListedAfterReopenAndRemovalTakesItOff()
 		{
 			using( StandIn standIn = StandIn.LogOn() )
-			using( Dialogs dialogs = AnswerMessageBoxes() )
+			using( Dialogs dialogs = Dialogs.AnswerMessageBoxes() )
 			{
 				frmUDC form = Open( standIn, "Port" );
 				Select( form, "lvRemote", "portUtil" );
-				Press( form, "btnNominate" );
+				Dialogs.Press( form, "btnNominate" );
 				form.Close();
 				Assert.Contains( "Port.portUtil", Nominated( standIn ) );
 
@@ -29,7 +28,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.Contains( "portUtil", Listed( form, "lvNominated" ) );
 				Assert.DoesNotContain( "portUtil", Listed( form, "lvRemote" ) );
 				Select( form, "lvNominated", "portUtil" );
-				Press( form, "btnRemove" );
+				Dialogs.Press( form, "btnRemove" );
 				form.Close();
 				Assert.DoesNotContain( "Port.portUtil", Nominated( standIn ) );
 				Assert.Empty( dialogs.Seen );
@@ -40,12 +39,12 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		public void DependantsAreNominatedWithTheFieldAndRefusalsAreReported()
 		{
 			using( StandIn standIn = StandIn.LogOn() )
-			using( Dialogs dialogs = AnswerMessageBoxes() )
+			using( Dialogs dialogs = Dialogs.AnswerMessageBoxes() )
 			{
 				// portCongested is calculated from portUtil, so both are nominated
 				frmUDC form = Open( standIn, "Port" );
 				Select( form, "lvRemote", "portCongested" );
-				Press( form, "btnNominate" );
+				Dialogs.Press( form, "btnNominate" );
 				Assert.Equal( new[] { "Device.cpuPeak", "Port.portCongested", "Port.portUtil" }, Nominated( standIn ).OrderBy( n => n ) );
 				Assert.Empty( dialogs.Seen );
 
@@ -62,7 +61,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.Null( other.Data.LastServerCallError );
 
 				Select( form, "lvRemote", "portErrorsDaily" );
-				Press( form, "btnNominate" );
+				Dialogs.Press( form, "btnNominate" );
 				Assert.Single( dialogs.Seen );
 				Assert.Contains( "portErrorsDaily", Listed( form, "lvNominated" ) );
 				form.Close();
@@ -90,14 +89,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		}
 
 		#region Helpers
-		/// <summary>
-		/// Answers every message box with OK (and records it in Seen).
-		/// </summary>
-		private static Dialogs AnswerMessageBoxes()
-		{
-			return new Dialogs( form => form.GetType().Name == "MessageBoxForm" && Dialogs.Click( form, "OK" ) );
-		}
-
 		/// <summary>
 		/// Opens the editor as the host does and chooses RouterPack 3.1 and the entity.
 		/// </summary>
@@ -127,12 +118,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			Assert.Equal( 1, listView.SelectedItems.Count );
 		}
 
-		private static void Press( Form form, string button )
-		{
-			Dialogs.Find<Button>( form, button ).PerformClick();
-			Application.DoEvents();
-		}
-
 		private static List<string> Listed( Form form, string list )
 		{
 			return Dialogs.Find<ListView>( form, list ).Items.Cast<ListViewItem>().Select( item => item.Text ).ToList();
@@ -143,8 +128,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		/// </summary>
 		private static string[] Nominated( StandIn standIn )
 		{
-			WmEnterpriseMappingSessionService em = new WmEnterpriseMappingSessionService { Url = standIn.CEServer.EntDataServiceURL, Credentials = standIn.CEServer.NetworkCredentials };
-			return em.getModuleVersionUdcFields( standIn.CEServer.Data.GetModuleVersions()["RouterPack:3.1:Default"].WMMV ).Select( f => f.entityName + "." + f.fieldName ).ToArray();
+			return Dialogs.Proxy( standIn ).getModuleVersionUdcFields( standIn.CEServer.Data.GetModuleVersions()["RouterPack:3.1:Default"].WMMV ).Select( f => f.entityName + "." + f.fieldName ).ToArray();
 		}
 		#endregion
 	}
