@@ -228,10 +228,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				}
 			}
 			this.cboEntity.EndUpdate();
-			if(_server.Data.LastServerCallError != null)
-			{
-				ShowServerError(_server.Data.LastServerCallError);
-			}
+			ShowServerError(_server.Data.LastServerCallError);
 		}
 
 		private void frmEntityDataEditor_Load(object sender, System.EventArgs e)

@@ -19,14 +19,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 	{
 		#region Helpers
 
-		private static Form Open( frmEditor editor )
-		{
-			Form form = (Form)editor;
-			form.Show();
-			Application.DoEvents();
-			return form;
-		}
-
 		/// <summary>
 		/// The tree node reached by the texts of the nodes on the way.
 		/// </summary>
@@ -120,14 +112,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			return view;
 		}
 
-		private static ListViewItem Row( ListView view, string id )
-		{
-			foreach( ListViewItem item in view.Items )
-				if( item.Text == id )
-					return item;
-			return null;
-		}
-
 		/// <summary>
 		/// Waits (up to 60 s) until the condition holds.
 		/// </summary>
@@ -158,7 +142,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		{
 			using( StandIn standIn = StandIn.LogOn() )
 			{
-				using( Form form = Open( standIn.CEServer.frmAgentDatasources ) )
+				using( Form form = Dialogs.Show<Form>( standIn.CEServer.frmAgentDatasources ) )
 				{
 					Enter( Select( form, AgentTypes, "INSTANCE" ), "MaxPoolSize", "6" );
 
@@ -172,7 +156,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					form.Close();
 				}
 
-				using( Form form = Open( standIn.LogOnAgain().frmAgentDatasources ) )
+				using( Form form = Dialogs.Show<Form>( standIn.LogOnAgain().frmAgentDatasources ) )
 				{
 					Assert.Equal( 6, ( (CEntityAgentType)Node( form, AgentTypes, "INSTANCE" ).Tag ).MaxPoolSize );
 					CDSAgent agent = (CDSAgent)Node( form, Datasources, "Branch1", "DATA" ).Tag;
@@ -189,11 +173,11 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		{
 			using( StandIn standIn = StandIn.LogOn() )
 			{
-				using( Form form = Open( standIn.CEServer.frmAgentActivities ) )
+				using( Form form = Dialogs.Show<Form>( standIn.CEServer.frmAgentActivities ) )
 				{
 					SelectRows( form, "lvCurrent", "2" );
 					Dialogs.Press( form, "btnRun" );
-					ListViewItem running = Row( Dialogs.Find<ListView>( form, "lvCurrent" ), "2" );
+					ListViewItem running = Dialogs.Item( Dialogs.Find<ListView>( form, "lvCurrent" ), "2" );
 					Assert.Equal( "RUNNING", running.SubItems[5].Text );
 					Assert.Equal( "6", running.SubItems[6].Text );
 
@@ -205,9 +189,9 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 
 					SelectRows( form, "lvCurrent", "2" );
 					Dialogs.Press( form, "btnStop" );
-					Assert.Null( Row( Dialogs.Find<ListView>( form, "lvCurrent" ), "2" ) );
+					Assert.Null( Dialogs.Item( Dialogs.Find<ListView>( form, "lvCurrent" ), "2" ) );
 
-					ListViewItem stopped = Row( SelectRows( form, "lvPast", "2" ), "2" );
+					ListViewItem stopped = Dialogs.Item( SelectRows( form, "lvPast", "2" ), "2" );
 					Assert.Equal( "CANCELLED", stopped.SubItems[5].Text );
 					Assert.Equal( "6", stopped.SubItems[6].Text );
 					Dialogs.Press( form, "btnPastLog" );
@@ -236,7 +220,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			{
 				standIn.LogOnAgain().AgentData.RunAgentActivity( new int[] { 1 } );
 
-				using( Form form = Open( standIn.CEServer.frmAgentActivities ) )
+				using( Form form = Dialogs.Show<Form>( standIn.CEServer.frmAgentActivities ) )
 				{
 					ListView statistics = SelectRows( form, "lvStatistics" );
 					Func<string, string> values = delegate( string agent )
@@ -308,7 +292,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				using( dialogs = new Dialogs( form => Dialogs.Click( form, "OK" ) ) )
 				{
 					// an agent moved to a data source that has no such agent: refused, shown, read again
-					using( Form form = Open( standIn.CEServer.frmAgentDatasources ) )
+					using( Form form = Dialogs.Show<Form>( standIn.CEServer.frmAgentDatasources ) )
 					{
 						Enter( Select( form, Datasources, "Branch1", "DATA" ), "DatasourceName", "Branch2" );
 						Application.DoEvents();
@@ -319,13 +303,13 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					Assert.Single( dialogs.Seen );
 
 					// an activity another user stopped meanwhile: refused, shown, both lists read again
-					using( Form form = Open( standIn.CEServer.frmAgentActivities ) )
+					using( Form form = Dialogs.Show<Form>( standIn.CEServer.frmAgentActivities ) )
 					{
 						standIn.LogOnAgain().AgentData.StopAgentActivity( 1 );
 						SelectRows( form, "lvCurrent", "1" );
 						Dialogs.Press( form, "btnStop" );
 						Assert.Equal( 2, dialogs.Seen.Count );
-						Assert.Null( Row( Dialogs.Find<ListView>( form, "lvCurrent" ), "1" ) );
+						Assert.Null( Dialogs.Item( Dialogs.Find<ListView>( form, "lvCurrent" ), "1" ) );
 						Assert.Equal( 3, Dialogs.Find<ListView>( form, "lvPast" ).Items.Count );
 						form.Close();
 					}
@@ -335,12 +319,12 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 
 				// a user with AgentView and without AgentEdit sees the agents but cannot change them
 				CEServer viewer = standIn.LogOnAgain( "jsmith", "jsmith" );
-				using( Form form = Open( viewer.frmAgentDatasources ) )
+				using( Form form = Dialogs.Show<Form>( viewer.frmAgentDatasources ) )
 				{
 					Assert.False( Dialogs.Find<PropertyGrid>( form, "pgAgent" ).Enabled );
 					form.Close();
 				}
-				using( Form form = Open( viewer.frmAgentActivities ) )
+				using( Form form = Dialogs.Show<Form>( viewer.frmAgentActivities ) )
 				{
 					Assert.Equal( 2, Dialogs.Find<ListView>( form, "lvCurrent" ).Items.Count );
 					Assert.False( Dialogs.Find<Button>( form, "btnRun" ).Enabled );

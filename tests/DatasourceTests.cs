@@ -23,7 +23,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				CDatasourceData onServer = other.DatasourceData;
 
 				// global: a new data source with its own name, changed, then deleted from the system
-				using( frmDatasources form = Open( s.CEServer.frmDatasourcesGlobal ) )
+				using( frmDatasources form = Dialogs.Show<frmDatasources>( s.CEServer.frmDatasourcesGlobal ) )
 				{
 					Dialogs.Press( form, "btnNew" );
 					Dialogs.Find<TextBox>( form, "txtName" ).Text = "Branch3";
@@ -45,7 +45,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				}
 
 				// local: the global Branch2 configured on this server, changed, then deleted here
-				using( frmDatasources form = Open( s.CEServer.frmDatasourcesLocal ) )
+				using( frmDatasources form = Dialogs.Show<frmDatasources>( s.CEServer.frmDatasourcesLocal ) )
 				{
 					Assert.Equal( "Branch2", Dialogs.Find<ComboBox>( form, "cboAvailable" ).SelectedItem );
 					Dialogs.Press( form, "btnNew" );
@@ -77,7 +77,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				string serverError = Messages.GetString( "frmDatasources", "ServerError" ) + ": ";
 				using( new Dialogs( Dialogs.Answer( messages ) ) )
 				{
-					using( frmDatasources form = Open( s.CEServer.frmDatasourcesGlobal ) )
+					using( frmDatasources form = Dialogs.Show<frmDatasources>( s.CEServer.frmDatasourcesGlobal ) )
 					{
 						// a new data source with a name the system has: refused, the entered values stay
 						Dialogs.Press( form, "btnNew" );
@@ -90,16 +90,16 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 						Assert.Equal( "First branch office", s.CEServer.DatasourceData.GetDatasourceGlobal( "Branch1" ).WmDSV.description );
 
 						// the server's own data source cannot be deleted from the system
-						Select( form, "Central" );
+						Dialogs.Select( Dialogs.Find<ListView>( form, "lvDatasources" ), "Central" );
 						Dialogs.Press( form, "btnDelete" );
 						Assert.StartsWith( serverError + Messages.GetString( "ServerErrors", "SystemDefined" ) + " ", Last( messages ) );
 						Assert.NotNull( s.CEServer.DatasourceData.GetDatasourceGlobal( "Central" ) );
 					}
 
 					// nor from this server
-					using( frmDatasources form = Open( s.CEServer.frmDatasourcesLocal ) )
+					using( frmDatasources form = Dialogs.Show<frmDatasources>( s.CEServer.frmDatasourcesLocal ) )
 					{
-						Select( form, "Central" );
+						Dialogs.Select( Dialogs.Find<ListView>( form, "lvDatasources" ), "Central" );
 						Dialogs.Press( form, "btnDelete" );
 						Assert.StartsWith( serverError + Messages.GetString( "ServerErrors", "SystemDefined" ) + " ", Last( messages ) );
 						Assert.False( s.CEServer.DatasourceData.GetDatasourceLocal( "Central" ).WmDSV.deleted );
@@ -108,9 +108,9 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 
 				// a user without DatasourceEdit sees the data sources but cannot change them
 				CEServer user = s.LogOnAgain( "jsmith", "jsmith" );
-				using( frmDatasources form = Open( user.frmDatasourcesGlobal ) )
+				using( frmDatasources form = Dialogs.Show<frmDatasources>( user.frmDatasourcesGlobal ) )
 				{
-					Select( form, "Branch1" );
+					Dialogs.Select( Dialogs.Find<ListView>( form, "lvDatasources" ), "Branch1" );
 					Assert.Equal( "Branch1", Dialogs.Find<TextBox>( form, "txtName" ).Text );
 					Assert.False( Dialogs.Find<Button>( form, "btnNew" ).Enabled );
 					Assert.False( Dialogs.Find<Button>( form, "btnSave" ).Enabled );
@@ -134,12 +134,12 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			using( new Dialogs( Dialogs.Answer( new List<string>() ) ) )
 			{
 				// the global list: every data source, with whether it is configured here
-				using( frmDatasources form = Open( s.CEServer.frmDatasourcesGlobal ) )
+				using( frmDatasources form = Dialogs.Show<frmDatasources>( s.CEServer.frmDatasourcesGlobal ) )
 					Assert.Equal( new string[] { "Branch1 " + YesNo( true ), "Branch2 " + YesNo( false ), "Central " + YesNo( true ) }, Rows( form ) );
 
 				// the local list: those configured here, with whether they were deleted here; those
 				// not configured here or deleted here can be configured
-				using( frmDatasources form = Open( s.CEServer.frmDatasourcesLocal ) )
+				using( frmDatasources form = Dialogs.Show<frmDatasources>( s.CEServer.frmDatasourcesLocal ) )
 				{
 					Assert.Equal( new string[] { "Branch1 " + YesNo( true ), "Central " + YesNo( false ) }, Rows( form ) );
 					ComboBox available = Dialogs.Find<ComboBox>( form, "cboAvailable" );
@@ -214,27 +214,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		}
 
 		#region Helpers
-
-		/// <summary>
-		/// Opens an editor as the host does.
-		/// </summary>
-		private static frmDatasources Open( frmEditor editor )
-		{
-			frmDatasources form = (frmDatasources)editor;
-			form.Show();
-			Application.DoEvents();
-			return form;
-		}
-
-		/// <summary>
-		/// Selects the data source of that name in the list, as a click on it does.
-		/// </summary>
-		private static void Select( Form form, string name )
-		{
-			foreach( ListViewItem item in Dialogs.Find<ListView>( form, "lvDatasources" ).Items )
-				item.Selected = item.Text == name;
-			Application.DoEvents();
-		}
 
 		/// <summary>
 		/// Each listed data source as its name and its last column (configured or deleted).

@@ -12,17 +12,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 	/// </summary>
 	public class HolidayTests
 	{
-		/// <summary>
-		/// The holiday editor as the host opens it, shown.
-		/// </summary>
-		private static Form OpenHolidays( CEServer server )
-		{
-			Form form = (Form)server.frmHollidays;
-			form.Show();
-			Application.DoEvents();
-			return form;
-		}
-
 		private static List<string> Dates( Form form )
 		{
 			List<string> dates = new List<string>();
@@ -50,7 +39,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		{
 			using( StandIn standIn = StandIn.LogOn() )
 			{
-				using( Form form = OpenHolidays( standIn.CEServer ) )
+				using( Form form = Dialogs.Show<Form>( standIn.CEServer.frmHollidays ) )
 				{
 					Add( form, new DateTime( 2027, 3, 1, 14, 30, 0 ) );
 					Add( form, new DateTime( 2027, 4, 2 ) );
@@ -71,7 +60,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Dialogs dialogs;
 				CultureInfo culture = Thread.CurrentThread.CurrentCulture;
 				using( dialogs = new Dialogs( form => Dialogs.Click( form, "OK" ) ) )
-				using( Form form = OpenHolidays( standIn.CEServer ) )
+				using( Form form = Dialogs.Show<Form>( standIn.CEServer.frmHollidays ) )
 				{
 					try
 					{
@@ -101,7 +90,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.All( dialogs.Seen, seen => Assert.StartsWith( "MessageBoxForm: Server Error", seen ) );
 
 				// a user without HolidayEdit sees the dates but cannot change them
-				using( Form form = OpenHolidays( standIn.LogOnAgain( "jsmith", "jsmith" ) ) )
+				using( Form form = Dialogs.Show<Form>( standIn.LogOnAgain( "jsmith", "jsmith" ).frmHollidays ) )
 				{
 					Assert.Equal( 3, Dates( form ).Count );
 					Assert.False( Dialogs.Find<Button>( form, "btnAdd" ).Enabled );

@@ -148,9 +148,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		/// </summary>
 		private static frmEntityDataEditor Open( StandIn standIn )
 		{
-			frmEntityDataEditor form = (frmEntityDataEditor)standIn.CEServer.frmEntityDataEditor;
-			form.Show();
-			Application.DoEvents();
+			frmEntityDataEditor form = Dialogs.Show<frmEntityDataEditor>( standIn.CEServer.frmEntityDataEditor );
 			ComboBox entity = Dialogs.Find<ComboBox>( form, "cboEntity" );
 			entity.SelectedIndex = entity.FindStringExact( "Router" );
 			Application.DoEvents();

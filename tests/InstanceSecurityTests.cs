@@ -17,7 +17,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			using( StandIn s = StandIn.LogOn() )
 			using( new Dialogs( Dialogs.Answer( new List<string>() ) ) )
 			{
-				using( frmInstanceSecurity form = Open( s.CEServer.frmInstanceSecurity ) )
+				using( frmInstanceSecurity form = Dialogs.Show<frmInstanceSecurity>( s.CEServer.frmInstanceSecurity ) )
 				{
 					Choose( form, "cboDatasource", "Branch1" );
 					Choose( form, "cboGroup", "Everybody" );
@@ -31,7 +31,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 
 				// reopened by another client: the group's entity comes with it, its instances checked
 				CEServer other = s.LogOnAgain();
-				using( frmInstanceSecurity form = Open( other.frmInstanceSecurity ) )
+				using( frmInstanceSecurity form = Dialogs.Show<frmInstanceSecurity>( other.frmInstanceSecurity ) )
 				{
 					Choose( form, "cboDatasource", "Branch1" );
 					Choose( form, "cboGroup", "Everybody" );
@@ -61,7 +61,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			{
 				List<string> messages = new List<string>();
 				using( new Dialogs( Dialogs.Answer( messages ) ) )
-				using( frmInstanceSecurity form = Open( s.CEServer.frmInstanceSecurity ) )
+				using( frmInstanceSecurity form = Dialogs.Show<frmInstanceSecurity>( s.CEServer.frmInstanceSecurity ) )
 				{
 					ComboBox datasources = Dialogs.Find<ComboBox>( form, "cboDatasource" );
 					Assert.Equal( new object[] { "Branch1", "Central" }, Dialogs.Items( datasources ) );
@@ -91,7 +91,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 
 				// without UserEdit the selection is shown but cannot be saved
 				CEServer user = s.LogOnAgain( "jsmith", "jsmith" );
-				using( frmInstanceSecurity form = Open( user.frmInstanceSecurity ) )
+				using( frmInstanceSecurity form = Dialogs.Show<frmInstanceSecurity>( user.frmInstanceSecurity ) )
 				{
 					Choose( form, "cboDatasource", "Branch1" );
 					Choose( form, "cboGroup", "Analysts" );
@@ -103,17 +103,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		}
 
 		#region Helpers
-
-		/// <summary>
-		/// Opens the editor as the host does.
-		/// </summary>
-		private static frmInstanceSecurity Open( frmEditor editor )
-		{
-			frmInstanceSecurity form = (frmInstanceSecurity)editor;
-			form.Show();
-			Application.DoEvents();
-			return form;
-		}
 
 		/// <summary>
 		/// Chooses the item the combo box shows with that text (a group by its name; the list marks

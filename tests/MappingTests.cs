@@ -27,7 +27,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		{
 			using( StandIn standIn = StandIn.LogOn() )
 			{
-				frmEquivMap form = Open( standIn.CEServer );
+				frmEquivMap form = Dialogs.Show<frmEquivMap>( standIn.CEServer.frmEquivMap );
 				TreeView tree = Dialogs.Find<TreeView>( form, "tvEntities" );
 				PropertyGrid grid = Dialogs.Find<PropertyGrid>( form, "pgProperties" );
 				// the seed's entities, each under its parent
@@ -56,7 +56,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				// the mapping page, once shown, lists the entity added on the other page
 				TabControl tabs = Dialogs.Find<TabControl>( form, "tabMain" );
 				tabs.SelectedTab = Dialogs.Find<TabPage>( form, "tpgMapping" );
-				Assert.NotNull( Item( Dialogs.Find<ListView>( form, "lvEntityMap" ), "Switch" ) );
+				Assert.NotNull( Dialogs.Item( Dialogs.Find<ListView>( form, "lvEntityMap" ), "Switch" ) );
 				tabs.SelectedIndex = 0;
 
 				CEServer other = standIn.LogOnAgain();
@@ -92,7 +92,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		{
 			using( StandIn standIn = StandIn.LogOn() )
 			{
-				frmEquivMap form = Open( standIn.CEServer );
+				frmEquivMap form = Dialogs.Show<frmEquivMap>( standIn.CEServer.frmEquivMap );
 				TreeView tree = Dialogs.Find<TreeView>( form, "tvEntities" );
 				List<string> messages = new List<string>();
 				using( Answer( messages, "Site", "routerName", "Link" ) )
@@ -101,7 +101,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					Dialogs.Press( form, "btnRenameEntity" );
 					Assert.Equal( "Router", tree.SelectedNode.Text );
 
-					Select( Dialogs.Find<ListView>( form, "lvFields" ), "vendor" );
+					Dialogs.Select( Dialogs.Find<ListView>( form, "lvFields" ), "vendor" );
 					Dialogs.Press( form, "btnRenameField" );
 					Assert.Equal( "vendor", Dialogs.Find<ListView>( form, "lvFields" ).SelectedItems[0].Text );
 
@@ -137,7 +137,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		{
 			using( StandIn standIn = StandIn.LogOn() )
 			{
-				frmEquivMap form = Open( standIn.CEServer );
+				frmEquivMap form = Dialogs.Show<frmEquivMap>( standIn.CEServer.frmEquivMap );
 				TreeView tree = Dialogs.Find<TreeView>( form, "tvEntities" );
 				tree.SelectedNode = Node( tree, "Router" );
 				CEServer other = standIn.LogOnAgain();
@@ -174,17 +174,17 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		{
 			using( StandIn standIn = StandIn.LogOn() )
 			{
-				frmEquivMap form = Open( standIn.CEServer );
+				frmEquivMap form = Dialogs.Show<frmEquivMap>( standIn.CEServer.frmEquivMap );
 				TreeView tree = Dialogs.Find<TreeView>( form, "tvEntities" );
 				ListView fields = Dialogs.Find<ListView>( form, "lvFields" );
 				NumericUpDown ordinal = Dialogs.Find<NumericUpDown>( form, "nudKeyOrdinal" );
 				tree.SelectedNode = Node( tree, "Router" );
 
-				Select( fields, "vendor" );
+				Dialogs.Select( fields, "vendor" );
 				ordinal.Value = 1;
 				Dialogs.Press( form, "btnSetKey" );
-				Assert.Equal( "2", Item( fields, "routerName" ).SubItems[1].Text );
-				Select( fields, "siteName" );
+				Assert.Equal( "2", Dialogs.Item( fields, "routerName" ).SubItems[1].Text );
+				Dialogs.Select( fields, "siteName" );
 				ordinal.Value = -1;
 				Dialogs.Press( form, "btnSetKey" );
 
@@ -192,7 +192,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.Equal( -1, keys["siteName"] );
 				Assert.Equal( 0, keys["vendor"] );
 				Assert.Equal( 1, keys["routerName"] );
-				Assert.Equal( "0", Item( fields, "vendor" ).SubItems[1].Text );
+				Assert.Equal( "0", Dialogs.Item( fields, "vendor" ).SubItems[1].Text );
 				form.Close();
 			}
 		}
@@ -213,15 +213,15 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			{
 				using( StandIn standIn = StandIn.LogOn() )
 				{
-					frmEquivMap form = Open( standIn.CEServer );
+					frmEquivMap form = Dialogs.Show<frmEquivMap>( standIn.CEServer.frmEquivMap );
 					ShowGroup( form, "RouterPack:3.1:Backbone" );
 					ListView entities = Dialogs.Find<ListView>( form, "lvEntityMap" );
-					Select( entities, "Interface" );
+					Dialogs.Select( entities, "Interface" );
 					Assert.Equal( "", entities.SelectedItems[0].SubItems[1].Text );
 					using( new Dialogs( dropDown => Choose( dropDown, "Port", new Size( 345, 234 ), 0 ) ) )
 						Dialogs.Press( form, "btnMapEntity" );
 					Assert.Equal( "Port", entities.SelectedItems[0].SubItems[1].Text );
-					Select( Dialogs.Find<ListView>( form, "lvFieldMap" ), "ifName" );
+					Dialogs.Select( Dialogs.Find<ListView>( form, "lvFieldMap" ), "ifName" );
 					Assert.True( Dialogs.Find<Button>( form, "btnMapField" ).Enabled );
 					using( new Dialogs( dropDown => Choose( dropDown, "portName", new Size( 456, 321 ), 123 ) ) )
 						Dialogs.Press( form, "btnMapField" );
@@ -233,16 +233,16 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					CModuleVersion.FieldDropDownSize = Size.Empty;
 
 					CEServer other = standIn.LogOnAgain();
-					frmEquivMap again = Open( other );
+					frmEquivMap again = Dialogs.Show<frmEquivMap>( other.frmEquivMap );
 					Assert.Equal( new Size( 345, 234 ), CModuleVersion.EntityDropDownSize );
 					Assert.Equal( new Size( 456, 321 ), CModuleVersion.FieldDropDownSize );
 					Assert.Equal( 123, ( (Rectangle)CModuleVersion.MappingLVColumnWidths["Heading 1"] ).Width );
 
 					ShowGroup( again, "RouterPack:3.1:Backbone" );
 					ListView mapped = Dialogs.Find<ListView>( again, "lvEntityMap" );
-					Select( mapped, "Interface" );
+					Dialogs.Select( mapped, "Interface" );
 					Assert.Equal( "Port", mapped.SelectedItems[0].SubItems[1].Text );
-					ListViewItem field = Item( Dialogs.Find<ListView>( again, "lvFieldMap" ), "ifName" );
+					ListViewItem field = Dialogs.Item( Dialogs.Find<ListView>( again, "lvFieldMap" ), "ifName" );
 					Assert.Equal( "Port", field.SubItems[1].Text );
 					Assert.Equal( "portName", field.SubItems[2].Text );
 					again.Close();
@@ -267,7 +267,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		{
 			using( StandIn standIn = StandIn.LogOn() )
 			{
-				frmEquivMap form = Open( standIn.CEServer );
+				frmEquivMap form = Dialogs.Show<frmEquivMap>( standIn.CEServer.frmEquivMap );
 				ShowGroup( form, "LinkPack:1.0:Default" );
 				ListBox groups = Dialogs.Find<ListBox>( form, "lstGroups" );
 				CModuleVersion linkPack = standIn.CEServer.Data.GetModuleVersions()["LinkPack:1.0:Default"];
@@ -302,25 +302,25 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		{
 			using( StandIn standIn = StandIn.LogOn() )
 			{
-				frmEquivMap form = Open( standIn.CEServer );
+				frmEquivMap form = Dialogs.Show<frmEquivMap>( standIn.CEServer.frmEquivMap );
 				ShowGroup( form, "RouterPack:3.1:Default" );
 				ListView entities = Dialogs.Find<ListView>( form, "lvEntityMap" );
 				ListView fields = Dialogs.Find<ListView>( form, "lvFieldMap" );
 
-				Select( entities, "Router" );
-				Select( fields, "vendor" );
+				Dialogs.Select( entities, "Router" );
+				Dialogs.Select( fields, "vendor" );
 				Dialogs.Press( form, "btnClearFieldMap" );
-				Assert.Equal( "", Item( fields, "vendor" ).SubItems[2].Text );
+				Assert.Equal( "", Dialogs.Item( fields, "vendor" ).SubItems[2].Text );
 
-				Select( entities, "Interface" );
+				Dialogs.Select( entities, "Interface" );
 				Assert.Equal( "Port", entities.SelectedItems[0].SubItems[1].Text );
 				using( new Dialogs( dropDown => Choose( dropDown, "Device", Size.Empty, 0 ) ) )
 					Dialogs.Press( form, "btnMapEntity" );
-				Assert.Equal( "Device", Item( entities, "Interface" ).SubItems[1].Text );
+				Assert.Equal( "Device", Dialogs.Item( entities, "Interface" ).SubItems[1].Text );
 
-				Select( entities, "Router" );
+				Dialogs.Select( entities, "Router" );
 				Dialogs.Press( form, "btnClearEntityMap" );
-				Assert.Equal( "", Item( entities, "Router" ).SubItems[1].Text );
+				Assert.Equal( "", Dialogs.Item( entities, "Router" ).SubItems[1].Text );
 				Assert.False( Dialogs.Find<Button>( form, "btnMapField" ).Enabled );
 
 				CModuleVersion group = standIn.CEServer.Data.GetModuleVersions()["RouterPack:3.1:Default"];
@@ -335,17 +335,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		#endregion
 
 		#region Helpers
-		/// <summary>
-		/// The mapping editor as the host opens it, shown.
-		/// </summary>
-		private static frmEquivMap Open( CEServer server )
-		{
-			frmEquivMap form = (frmEquivMap)server.frmEquivMap;
-			form.Show();
-			Application.DoEvents();
-			return form;
-		}
-
 		/// <summary>
 		/// Shows the mapping page and selects the module-version group.
 		/// </summary>
@@ -396,7 +385,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			else if( list.Items.Count == 0 )
 				return false;
 			else
-				Item( list, choice ).Selected = true;
+				Dialogs.Item( list, choice ).Selected = true;
 			if( columnWidth > 0 )
 				list.Columns[1].Width = columnWidth;
 			if( !size.IsEmpty )
@@ -421,18 +410,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					return found;
 			}
 			return null;
-		}
-
-		private static ListViewItem Item( ListView list, string text )
-		{
-			return list.Items.Cast<ListViewItem>().FirstOrDefault( item => item.Text == text );
-		}
-
-		private static void Select( ListView list, string text )
-		{
-			foreach( ListViewItem item in list.Items )
-				item.Selected = item.Text == text;
-			Application.DoEvents();
 		}
 
 		/// <summary>

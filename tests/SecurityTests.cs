@@ -140,24 +140,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			return names;
 		}
 
-		private static T Show<T>( object form ) where T : Form
-		{
-			T shown = (T)form;
-			shown.Show();
-			Application.DoEvents();
-			return shown;
-		}
-
-		/// <summary>
-		/// Selects the user with the given id in the list of frmSecurityEX, which shows the user.
-		/// </summary>
-		private static void SelectUser( Form form, string userId )
-		{
-			foreach( ListViewItem item in Dialogs.Find<ListView>( form, "lvUsers" ).Items )
-				item.Selected = item.Text == userId;
-			Application.DoEvents();
-		}
-
 		#endregion
 
 		[Fact]
@@ -168,7 +150,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				List<string> messages = new List<string>();
 
 				// J10: a new directory user, its password entered twice (with spaces around it)
-				frmLDAPUsers users = Show<frmLDAPUsers>( s.CEServer.frmLDAPUsers );
+				frmLDAPUsers users = Dialogs.Show<frmLDAPUsers>( s.CEServer.frmLDAPUsers );
 				Dialogs.Find<TextBox>( users, "txtNewUserID" ).Text = "kwong";
 				Dialogs.Press( users, "btnNew" );
 				CLDAPUser newUser = (CLDAPUser)Dialogs.Find<PropertyGrid>( users, "pgUser" ).SelectedObject;
@@ -182,7 +164,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 
 				// J11: put on the enterprise server with a role and a group, a second group made
 				// the default one
-				frmSecurityEX security = Show<frmSecurityEX>( s.CEServer.frmSecurity );
+				frmSecurityEX security = Dialogs.Show<frmSecurityEX>( s.CEServer.frmSecurity );
 				Choose( Dialogs.Find<ComboBox>( security, "cboServer" ), "Central" );
 				Choose( Dialogs.Find<ComboBox>( security, "cboAvailableUsers" ), "kwong" );
 				Choose( Dialogs.Find<ComboBox>( security, "cboRole" ), "WebUserBasic" );
@@ -220,7 +202,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		{
 			using( StandIn s = StandIn.LogOn() )
 			{
-				frmSecurityServers form = Show<frmSecurityServers>( s.CEServer.frmSecurityServers );
+				frmSecurityServers form = Dialogs.Show<frmSecurityServers>( s.CEServer.frmSecurityServers );
 				List<string> servers = new List<string>();
 				foreach( ListViewItem item in Dialogs.Find<ListView>( form, "lvServers" ).Items )
 					servers.Add( string.Join( "|", new string[] { item.Text, item.SubItems[1].Text, item.SubItems[2].Text, item.SubItems[3].Text, item.SubItems[4].Text } ) );
@@ -242,7 +224,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			using( StandIn s = StandIn.LogOn() )
 			{
 				List<string> messages = new List<string>();
-				frmLDAPUsers users = Show<frmLDAPUsers>( s.CEServer.frmLDAPUsers );
+				frmLDAPUsers users = Dialogs.Show<frmLDAPUsers>( s.CEServer.frmLDAPUsers );
 				Dialogs.Find<TextBox>( users, "txtNewUserID" ).Text = "nopass";
 				Dialogs.Press( users, "btnNew" );
 				CLDAPUser newUser = (CLDAPUser)Dialogs.Find<PropertyGrid>( users, "pgUser" ).SelectedObject;
@@ -259,7 +241,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.Equal( Messages.GetString( "PasswordEditor", "ErrorNotTheSame" ), messages[1] );
 				Assert.StartsWith( Messages.GetString( "ServerErrors", "LDAPValidation" ), messages[2] );
 				CEServer other = s.LogOnAgain();
-				frmLDAPUsers reopened = Show<frmLDAPUsers>( other.frmLDAPUsers );
+				frmLDAPUsers reopened = Dialogs.Show<frmLDAPUsers>( other.frmLDAPUsers );
 				// the directory's users, its administrators marked
 				List<string> ids = new List<string>();
 				foreach( ListViewItem item in Dialogs.Find<ListView>( reopened, "lvUsers" ).Items )
@@ -275,7 +257,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			using( StandIn s = StandIn.LogOn() )
 			{
 				List<string> messages = new List<string>();
-				frmSecurityRoles form = Show<frmSecurityRoles>( s.CEServer.frmSecurityRoles );
+				frmSecurityRoles form = Dialogs.Show<frmSecurityRoles>( s.CEServer.frmSecurityRoles );
 				using( Answer( messages, "Yes" ) )
 				{
 					Dialogs.Find<TextBox>( form, "txtNewRole" ).Text = "Auditor";
@@ -309,7 +291,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 
 				// reopened by another client, the editor shows what the server keeps
 				CEServer other = s.LogOnAgain();
-				frmSecurityRoles reopened = Show<frmSecurityRoles>( other.frmSecurityRoles );
+				frmSecurityRoles reopened = Dialogs.Show<frmSecurityRoles>( other.frmSecurityRoles );
 				Choose( Dialogs.Find<ListBox>( reopened, "lstRoles" ), "Auditor" );
 				Assert.Equal( new List<string> { "WebUserBasic" }, Names( Dialogs.Find<ListBox>( reopened, "lstChildRoles" ).Items ) );
 				Assert.Equal( new List<string> { "DataExport", "DataImport" }, Names( Dialogs.Find<ListBox>( reopened, "lstRolePrivileges" ).Items ) );
@@ -325,7 +307,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			using( StandIn s = StandIn.LogOn() )
 			{
 				List<string> messages = new List<string>();
-				frmSecurityRoles form = Show<frmSecurityRoles>( s.CEServer.frmSecurityRoles );
+				frmSecurityRoles form = Dialogs.Show<frmSecurityRoles>( s.CEServer.frmSecurityRoles );
 				ListBox roles = Dialogs.Find<ListBox>( form, "lstRoles" );
 				ListBox groups = Dialogs.Find<ListBox>( form, "lstGroups" );
 				List<string> shown = new List<string>();
@@ -371,9 +353,9 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			using( StandIn s = StandIn.LogOn() )
 			{
 				List<string> messages = new List<string>();
-				frmSecurityEX form = Show<frmSecurityEX>( s.CEServer.frmSecurity );
+				frmSecurityEX form = Dialogs.Show<frmSecurityEX>( s.CEServer.frmSecurity );
 				Choose( Dialogs.Find<ComboBox>( form, "cboServer" ), "Central" );
-				SelectUser( form, "jsmith" );
+				Dialogs.Select( Dialogs.Find<ListView>( form, "lvUsers" ), "jsmith" );
 				ListBox groups = Dialogs.Find<ListBox>( form, "lstUserGroups" );
 				ListBox roles = Dialogs.Find<ListBox>( form, "lstUserRoles" );
 				TabControl tabs = Dialogs.Find<TabControl>( form, "tabUser" );
@@ -413,7 +395,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			using( StandIn s = StandIn.LogOn() )
 			{
 				List<string> messages = new List<string>();
-				frmSecurityEX form = Show<frmSecurityEX>( s.CEServer.frmSecurity );
+				frmSecurityEX form = Dialogs.Show<frmSecurityEX>( s.CEServer.frmSecurity );
 				Choose( Dialogs.Find<ComboBox>( form, "cboServer" ), "Central" );
 				// users not on the server first, then directory users without a user entry
 				ComboBox available = Dialogs.Find<ComboBox>( form, "cboAvailableUsers" );
@@ -473,20 +455,20 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.False( jsmith.CanAccess( jsmith.frmHollidaysType ) );
 				Assert.False( jsmith.CanAccess( jsmith.frmExportType ) );
 
-				frmLDAPUsers users = Show<frmLDAPUsers>( jsmith.frmLDAPUsers );
+				frmLDAPUsers users = Dialogs.Show<frmLDAPUsers>( jsmith.frmLDAPUsers );
 				Assert.False( Dialogs.Find<Button>( users, "btnNew" ).Enabled );
 				Assert.False( Dialogs.Find<TextBox>( users, "txtNewUserID" ).Enabled );
 				users.Close();
 
-				frmSecurityEX security = Show<frmSecurityEX>( jsmith.frmSecurity );
+				frmSecurityEX security = Dialogs.Show<frmSecurityEX>( jsmith.frmSecurity );
 				Choose( Dialogs.Find<ComboBox>( security, "cboServer" ), "Central" );
-				SelectUser( security, "jsmith" );
+				Dialogs.Select( Dialogs.Find<ListView>( security, "lvUsers" ), "jsmith" );
 				Assert.NotNull( Dialogs.Find<PropertyGrid>( security, "pgUser" ).SelectedObject );
 				foreach( string name in new string[] { "btnAddUser", "btnRemoveUser", "btnAddRole", "btnRemoveGroup", "pgUser" } )
 					Assert.False( Dialogs.Find<Control>( security, name ).Enabled, name );
 				security.Close();
 
-				frmSecurityRoles roles = Show<frmSecurityRoles>( jsmith.frmSecurityRoles );
+				frmSecurityRoles roles = Dialogs.Show<frmSecurityRoles>( jsmith.frmSecurityRoles );
 				Choose( Dialogs.Find<ListBox>( roles, "lstRoles" ), "WebUserBasic" );
 				Assert.NotEmpty( Dialogs.Find<ListBox>( roles, "lstRolePrivileges" ).Items );
 				foreach( string name in new string[] { "btnCreateRole", "btnDeleteRole", "btnAddPrivileges", "btnAddChildRole", "btnCreateGroup", "btnDeleteGroup" } )

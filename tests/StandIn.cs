@@ -161,6 +161,38 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		}
 
 		/// <summary>
+		/// Shows the editor that the host was handed, as the host does, and lets it load.
+		/// </summary>
+		public static T Show<T>( object editor ) where T : Form
+		{
+			T form = (T)editor;
+			form.Show();
+			Application.DoEvents();
+			return form;
+		}
+
+		/// <summary>
+		/// Selects the items with that text (only these) in the list, as a click on it does.
+		/// </summary>
+		public static void Select( ListView list, string text )
+		{
+			foreach( ListViewItem item in list.Items )
+				item.Selected = item.Text == text;
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// The item of the list with that text, or null.
+		/// </summary>
+		public static ListViewItem Item( ListView list, string text )
+		{
+			foreach( ListViewItem item in list.Items )
+				if( item.Text == text )
+					return item;
+			return null;
+		}
+
+		/// <summary>
 		/// Presses the button with this Name on the form, as the user would, and lets the form
 		/// handle what the press does.
 		/// </summary>

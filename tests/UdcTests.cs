@@ -94,9 +94,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		/// </summary>
 		private static frmUDC Open( StandIn standIn, string entity )
 		{
-			frmUDC form = (frmUDC)standIn.CEServer.frmUDC;
-			form.Show();
-			Application.DoEvents();
+			frmUDC form = Dialogs.Show<frmUDC>( standIn.CEServer.frmUDC );
 			Choose( Dialogs.Find<ComboBox>( form, "cboModuleVersion" ), "RouterPack:3.1" );
 			Choose( Dialogs.Find<ComboBox>( form, "cboEntity" ), entity );
 			Application.DoEvents();

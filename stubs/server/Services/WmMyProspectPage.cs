@@ -1,5 +1,5 @@
 // Stand-in for the product's enterprise server (not the real server): the "My Prospect" pages
-// service - the pages as records, or all of them as one XML text for export and import. Its state
+// service - all the pages as one XML text for export and import. Its state
 // is PageState, read from the seed's <PageState> element.
 using System;
 using System.Collections.Generic;
