@@ -279,6 +279,7 @@ namespace IxveMex.syvoVex.Editors_v4
 									message = Messages.GetString( className_frmLogon, "LogonCanceled" );
 									// A cancel returns before initializeSystem is called, so
 									// nothing is written to the server.
+									Cursor.Current = Cursors.Default;
 									return retVal;
 								}
 								else
@@ -449,10 +450,9 @@ namespace IxveMex.syvoVex.Editors_v4
 				WmDataSourceValue[] allDSV = DSSS.getAllDataSourcesLocal();
 
 				string tmpServerType;
-				// dsValue starts as a new non-null instance, so the null check below never fires.
-				// When no enterprise data source exists, an empty name is passed on to
-				// getServerByDataSource.
-				WmDataSourceValue dsValue = new WmDataSourceValue();
+				// dsValue stays null when no enterprise data source exists, which the check below
+				// reports.
+				WmDataSourceValue dsValue = null;
 				for( int dsInx = 0; dsInx < allDSV.Length; dsInx++ )
 				{
 					tmpServerType = allDSV[ dsInx ].name;

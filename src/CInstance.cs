@@ -43,7 +43,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		{
 			_className = GetType().Name;
 			// The table is built at once from the supplied data. The parameterless constructor
-			// leaves _dataTable null until Deserialize is followed by a table build.
+			// leaves _dataTable null until Deserialize builds it.
 			_wmInstanceData = InstanceData;
 			FillDataTable();
 		}
@@ -294,6 +294,11 @@ namespace IxveMex.syvoVex.Editors_v4
 
 		public void SaveChanges()
 		{
+			// Without a table (parameterless constructor, nothing loaded) there is nothing to save.
+			if(_dataTable == null)
+			{
+				return;
+			}
 			// In AutoSave mode each edit has already been pushed by dt_ColumnChanged, so accepting
 			// here only clears the row states.
 			if(AutoSave)
@@ -443,23 +448,26 @@ namespace IxveMex.syvoVex.Editors_v4
 			try
 			{
 				XmlSerializer serializer = Serializer();
-				// Errors are only logged, so the caller may get partial XML without an exception.
+				// Errors are logged and passed on, so the caller learns of a partial write.
 				serializer.Serialize(writer, _wmInstanceData);
 			}
 			catch(Exception e)
 			{
 				CDiagnostics.WriteLine("CInstance.Serialize", e.Message, syvoVex.Common.CDiagnostics.DiagnosticLevel.Errors);
+				throw;
 			}
 		}
 
 		/// <summary>
-		/// Replaces the data but does not rebuild the table, and unlike Serialize it lets
-		/// exceptions propagate.
+		/// Replaces the data and builds a new table from it (the old one is released), and like
+		/// Serialize it lets exceptions propagate.
 		/// </summary>
 		public void Deserialize(System.Xml.XmlTextReader reader)
 		{
 			XmlSerializer serializer = Serializer();
 			_wmInstanceData = (WmInstanceData) serializer.Deserialize(reader);
+			Dispose(true);
+			FillDataTable();
 		}
 		#endregion Serialization
 	}

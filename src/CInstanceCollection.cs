@@ -47,10 +47,9 @@ namespace IxveMex.syvoVex.Editors_v4
         }
 
         /// <summary>
-        /// The int load factor converts to float. Hashtable accepts only values from 0.1 to 1.0, so
-        /// any int other than 1 throws.
+        /// Hashtable accepts load factors from 0.1 to 1.0.
         /// </summary>
-        public CInstanceCollection(int capacity, int loadFactor)
+        public CInstanceCollection(int capacity, float loadFactor)
         {
             innerHash = new Hashtable(capacity, loadFactor);
         }

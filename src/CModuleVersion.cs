@@ -292,6 +292,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				CDiagnostics.WriteLine("CModuleVersion.Serialize", e.Message,
 					syvoVex.Common.CDiagnostics.DiagnosticLevel.Errors);
+				throw;
 			}
 		}
 
@@ -315,10 +316,10 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				if(_wmmv.versionName.Equals(mv.WMMV.versionName))
 				{
-					// The default group sorts first within a version. When both are default this
-					// returns -1 both ways, so the order between them is not stable.
-					if(_wmmvg.defaultGroup) return -1;
-					if(mv.WMMVG.defaultGroup) return 1;
+					// The default group sorts first within a version; two default groups compare
+					// by name.
+					if(_wmmvg.defaultGroup && !mv.WMMVG.defaultGroup) return -1;
+					if(mv.WMMVG.defaultGroup && !_wmmvg.defaultGroup) return 1;
 					// Culture-sensitive string comparison. Versions sort as text, so "10" comes
 					// before "9".
 					return _wmmvg.groupName.CompareTo(mv.WMMVG.groupName);

@@ -1650,6 +1650,20 @@ namespace IxveMex.syvoVex.Editors_v4
 				if (ds.WmDSV.configuredOnEnterpriseServer & !ds.WmDSV.deleted)
 				{
 					CWmServer server = this.GetServer(ds);
+					// A data source whose server cannot be read or is not defined is reported, and
+					// its users' data is left out.
+					if (server == null)
+					{
+						Exception ex = LastServerCallError;
+						if (ex == null)
+						{
+							ex = new System.Exception(string.Format("Skipping data source {0} --> Server not defined", ds.Name));
+							ex.Source = this._className;
+						}
+						CTransmitErrorEventArgs err = new CTransmitErrorEventArgs("SaveUsersAsXML - GetServer", ex);
+						OnTransmitError(this, err);
+						continue;
+					}
 					CTransmitProgressEventArgs args = new CTransmitProgressEventArgs(this, "Export Users", "Export User Accounts Information", "Processing Server: ( " + server.Name + " )", CTransmitData.GetPercentage((i++), iCount), 100);
 					OnProgressStatus(this, args);
 
@@ -1868,8 +1882,10 @@ namespace IxveMex.syvoVex.Editors_v4
 								}
 							}
 
-							//set default group
-							this.UpdateDefaultGroup(user.WMU, wmServer.WMS, ((CGroup)htGroups[wmud.defaultGroup]).WMG);
+							//set default group, when it is defined on this system
+							CGroup defaultGroup = (CGroup)htGroups[wmud.defaultGroup];
+							if (defaultGroup != null)
+								this.UpdateDefaultGroup(user.WMU, wmServer.WMS, defaultGroup.WMG);
 						}
 					} // while (xReader.NodeType != XmlNodeType.EndElement)
 

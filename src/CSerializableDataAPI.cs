@@ -52,8 +52,8 @@ namespace IxveMex.syvoVex.Editors_v4
 		}
 
 		/// <summary>
-		/// Writes the wrapped value as one element. Failures are logged and swallowed, so the writer
-		/// may be left holding partial XML.
+		/// Writes the wrapped value as one element. Failures are logged and rethrown, so the caller
+		/// learns that the writer may hold partial XML.
 		/// </summary>
 		public void Serialize(XmlTextWriter writer)
 		{
@@ -64,6 +64,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			catch (Exception ex)
 			{
 				CDiagnostics.WriteLine(_className + ".Serialize", ex.Message, CDiagnostics.DiagnosticLevel.Error);
+				throw;
 			}
 		}
 

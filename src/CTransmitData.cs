@@ -113,7 +113,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
         private readonly string _className = typeof(CTransmitData).Name;
 
-        private ArrayList               _arwmeeDI                   = null;
+        private ArrayList               _arwmeeDI                   = new ArrayList();
         #endregion 
 
         /// <summary>
@@ -216,10 +216,11 @@ namespace IxveMex.syvoVex.Editors_v4
         /// </summary>
         public CDatasources GetImportDataSources(String fileName)
         {
+            XmlTextReader xReader = null;
             try
             {
                 CDatasources _eDS = new CDatasources(new CaseInsensitiveHashCodeProvider(), new CaseInsensitiveComparer());
-                XmlTextReader xReader = new XmlTextReader(fileName);
+                xReader = new XmlTextReader(fileName);
                 xReader.WhitespaceHandling = WhitespaceHandling.None;
                 xReader.MoveToContent();
                 while (xReader.Read())
@@ -243,6 +244,10 @@ namespace IxveMex.syvoVex.Editors_v4
             catch (Exception exc)
             {
                 WriteLog(exc);
+                if (xReader != null)
+                {
+                    xReader.Close();
+                }
             }
             return null;
         }
@@ -284,6 +289,7 @@ namespace IxveMex.syvoVex.Editors_v4
         {
             callback = status as IProgressCallback;
             Boolean b_Cancelled = false;
+            XmlTextReader xReader = null;
 
             try
             {
@@ -295,7 +301,7 @@ namespace IxveMex.syvoVex.Editors_v4
                 _lStruct.Description    = "Import Data Information   -   Time: " + DateTime.Now;
                 WriteLog(_lStruct, CDiagnostics.DiagnosticLevel.Information);
 
-                XmlTextReader xReader   = new XmlTextReader(XmlFile);
+                xReader                 = new XmlTextReader(XmlFile);
                 xReader.WhitespaceHandling = WhitespaceHandling.None;
                 xReader.MoveToContent();
                 // Steps into the root element so the loop sees its children. The loop ends at the
@@ -431,8 +437,17 @@ namespace IxveMex.syvoVex.Editors_v4
             catch (ThreadInterruptedException)
             {
             }
+            catch (Exception exc)
+            {
+                // A failure no section handled ends the import, which is then not completed.
+                WriteLog(exc);
+            }
             finally
             {
+                if (xReader != null)
+                {
+                    xReader.Close();
+                }
                 if (callback != null)
                 {
                     // End closes the dialog, which releases ShowDialog in StartImport.
@@ -623,10 +638,9 @@ namespace IxveMex.syvoVex.Editors_v4
                                     newDS = _eServer.DatasourceData.Datasouces[ds.Name];
                                 }
 
-                                // newDS can be null here when the lookup after creation misses,
-                                // and dereferencing its properties then throws; the loop's catch
-                                // logs this and continues with the next element.
-                                if ((newDS.WmDSV.deleted) && (newDS.WmDSV.configuredOnEnterpriseServer))
+                                // newDS can be null here when the lookup after creation misses;
+                                // the source is then excluded below.
+                                if ((newDS != null) && (newDS.WmDSV.deleted) && (newDS.WmDSV.configuredOnEnterpriseServer))
                                 {
                                     UndeleteDS(newDS);
                                 }
@@ -849,8 +863,8 @@ namespace IxveMex.syvoVex.Editors_v4
         }
 
         /// <summary>
-        /// A failure asks the user whether to continue. No calls callback.End, which closes the
-        /// dialog, but this thread keeps reading the rest of the file.
+        /// A failure asks the user whether to continue. No closes the dialog and ends the import:
+        /// the failure goes on to DoImportProcess, and the import is not completed.
         /// </summary>
         private void DoUserAccountImport(TransmitStruct tStruct, XmlTextReader xReader)
         {
@@ -883,6 +897,7 @@ namespace IxveMex.syvoVex.Editors_v4
                         "User Accounts", MessageBoxButtons.YesNo, MessageBoxIcon.Information) && callback != null)
                     {
                         callback.End();
+                        throw;
                     }
                 }
 
@@ -1349,8 +1364,7 @@ namespace IxveMex.syvoVex.Editors_v4
                     _tArgs.Description = "Defining Exported Entities. Please Wait.";
                     OnProgressStatus(_tArgs);
                     // _arwmeeDI is filled only by DoEntityFieldsImport. If this section is read
-                    // first, or entities were not processed, the list is null or empty at this
-                    // point.
+                    // first, or entities were not processed, the list is empty at this point.
                     DefineImportedEntities(_arwmeeDI);
                     _arwmeeDI.Clear();
                 }
@@ -2438,8 +2452,15 @@ namespace IxveMex.syvoVex.Editors_v4
                 _lStruct.Description = "Thread Interrupted Exception  - Time: " + DateTime.Now;
                 WriteLog(_lStruct, CDiagnostics.DiagnosticLevel.Error);
             }
+            catch (Exception exc)
+            {
+                // A failure no section handled ends the export, which is then not completed.
+                WriteLog(exc);
+            }
             finally
             {
+                // Closed here too, so that a failed or aborted export leaves no file open.
+                CloseFileResources(xWriter, futureDevNull);
                 if (callback != null)
                 {
                     callback.End();
@@ -3755,11 +3776,14 @@ namespace IxveMex.syvoVex.Editors_v4
         }
         #endregion
 
-        private bool CheckServerErrorStatus(CEServer _eServer)
+        /// <summary>
+        /// Logs and reports the error left by the last call made through serviceData.
+        /// </summary>
+        private bool CheckServerErrorStatus(CBaseServiceAPI serviceData)
         {
-            if (_eServer.DatasourceData.LastServerCallError != null)
+            if (serviceData.LastServerCallError != null)
             {
-                WriteLog(_eServer.DatasourceData.LastServerCallError);
+                WriteLog(serviceData.LastServerCallError);
                 return true;
             }
             return false;
@@ -3839,7 +3863,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
                 CDatasources datasources = _eServer.DatasourceData.GetDatasources();
                 // Stop waiting if Datasource is not accessible
-                if (bReturnValue = CheckServerErrorStatus(_eServer))
+                if (bReturnValue = CheckServerErrorStatus(_eServer.DatasourceData))
                 {
                     break;
                 }
@@ -3850,7 +3874,7 @@ namespace IxveMex.syvoVex.Editors_v4
                 iExist = _eServer.Data.IsDataSourceCreated(strDSName);
 
                 // Stop waiting if Datasource is not accessible
-                if (bReturnValue = CheckServerErrorStatus(_eServer))
+                if (bReturnValue = CheckServerErrorStatus(_eServer.Data))
                 {
                     break;
                 }
@@ -4047,9 +4071,10 @@ namespace IxveMex.syvoVex.Editors_v4
                     ds.WmDSV.active     = true;
                     // GetImportDSByName returns null when the name is not in SelectedDS.
                     // DoDataSourceImport calls this method before it checks ImportDS, so a data
-                    // source that is not selected reaches this lookup.
+                    // source that is not selected reaches this lookup and has no entry to flip.
                     CDatasource impDS   = GetImportDSByName(ds.Name, tStruct);
-                    impDS.WmDSV.active  = true;
+                    if (impDS != null)
+                        impDS.WmDSV.active  = true;
                 }
                 else
                 {

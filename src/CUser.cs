@@ -208,8 +208,8 @@ namespace IxveMex.syvoVex.Editors_v4
 		}
 
 		/// <summary>
-		/// Serialization failures are logged and not rethrown, so the caller cannot tell whether
-		/// anything was written.
+		/// Serialization failures are logged and rethrown, so the caller learns that the user was
+		/// not written whole.
 		/// </summary>
 		public void Serialize(XmlTextWriter writer)
 		{
@@ -221,6 +221,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			catch(Exception ex)
 			{
 				CDiagnostics.WriteLine("CUser.Serialize", ex.Message, CDiagnostics.DiagnosticLevel.Error);
+				throw;
 			}
 		}
 

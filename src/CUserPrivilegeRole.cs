@@ -277,6 +277,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			catch(Exception ex)
 			{
 				CDiagnostics.WriteLine("CRole.Serialize", ex.Message, CDiagnostics.DiagnosticLevel.Error);
+				throw;
 			}
 		}
 
@@ -402,7 +403,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		}
 
 		/// <summary>
-		/// Errors are logged and not rethrown.
+		/// Errors are logged and rethrown.
 		/// </summary>
 		public void Serialize(XmlTextWriter writer)
 		{
@@ -414,6 +415,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			catch(Exception ex)
 			{
 				CDiagnostics.WriteLine("CGroup.Serialize", ex.Message, CDiagnostics.DiagnosticLevel.Error);
+				throw;
 			}
 		}
 

@@ -240,7 +240,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			return _serializer;
 		}
 		/// <summary>
-		/// Errors are logged and swallowed, so the writer may be left holding partial XML.
+		/// Errors are logged and rethrown, so the caller learns that the writer may hold partial XML.
 		/// </summary>
 		public void Serialize(System.Xml.XmlTextWriter writer)
 		{
@@ -252,6 +252,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			catch (Exception ex)
 			{
 				CDiagnostics.WriteLine("CWMEnterpriseEntity.Serialize", ex.Message, CDiagnostics.DiagnosticLevel.Error);
+				throw;
 			}
 		}
 

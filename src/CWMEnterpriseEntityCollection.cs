@@ -46,10 +46,9 @@ namespace IxveMex.syvoVex.Editors_v4
 		}
 
 		/// <summary>
-		/// The int is converted to a float. Hashtable accepts load factors from 0.1 to 1.0, so only
-		/// 1 is valid here.
+		/// Hashtable accepts load factors from 0.1 to 1.0.
 		/// </summary>
-		public CWMEnterpriseEntityCollection(int capacity, int loadFactor)
+		public CWMEnterpriseEntityCollection(int capacity, float loadFactor)
 		{
 			this.innerHash = new Hashtable(capacity, loadFactor);
 		}

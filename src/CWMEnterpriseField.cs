@@ -57,7 +57,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		
 		public void Serialize( XmlTextWriter writer )
 		{
-			// Any failure is only logged, so a caller cannot tell a partial write from a full one.
+			// A failure is logged and passed on, so the caller can tell a partial write from a full one.
 			try
 			{
 				XmlSerializer serializer = Serializer();
@@ -66,6 +66,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			catch(Exception e)
 			{
 				CDiagnostics.WriteLine("CWMEnterpriseField.Serialize",e.Message, CDiagnostics.DiagnosticLevel.Error);
+				throw;
 			}
 
 		}

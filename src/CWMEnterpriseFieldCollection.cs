@@ -36,11 +36,10 @@ namespace IxveMex.syvoVex.Editors_v4
         }
         
         /// <summary>
-        /// The integer load factor is cast to float; Hashtable accepts only values from 0.1 to 1.0,
-        /// so any whole number other than 1 throws.
+        /// Hashtable accepts load factors from 0.1 to 1.0.
         /// </summary>
-        public CWMEnterpriseFieldCollection(int capacity, int loadFactor) {
-            this.innerHash = new Hashtable(capacity, (float)loadFactor);
+        public CWMEnterpriseFieldCollection(int capacity, float loadFactor) {
+            this.innerHash = new Hashtable(capacity, loadFactor);
         }
         
         public CWMEnterpriseFieldCollection(IDictionary dictionary, IHashCodeProvider codeProvider, IComparer comparer) {

@@ -66,9 +66,9 @@ namespace IxveMex.syvoVex.Editors_v4
 					= new CFieldChangeEventArgs(this, CFieldChangeEventArgs.FieldChangeType.Rename);
 				changeArgs.OldValue = _wmf.fieldName;
 				changeArgs.NewValue = value;
-				// The event fires only for a real change; OldValue must not be null or this
-				// comparison throws, while a rename to the same name is stored quietly.
-				if (changeArgs.OldValue.Equals(changeArgs.NewValue) == false)
+				// The event fires only for a real change (a field with no name yet included),
+				// while a rename to the same name is stored quietly.
+				if (String.Equals(changeArgs.OldValue, changeArgs.NewValue) == false)
 				{
 					OnFieldChange(changeArgs);
 				}

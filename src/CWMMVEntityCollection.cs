@@ -46,9 +46,9 @@ namespace IxveMex.syvoVex.Editors_v4
 		}
 
 		/// <summary>
-		/// The int is converted to a float. Since Hashtable accepts 0.1 to 1.0, only 1 is valid.
+		/// Hashtable accepts load factors from 0.1 to 1.0.
 		/// </summary>
-		public CWMMVEntityCollection(int capacity, int loadFactor)
+		public CWMMVEntityCollection(int capacity, float loadFactor)
 		{
 			this.innerHash = new Hashtable(capacity, loadFactor);
 		}

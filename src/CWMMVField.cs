@@ -129,13 +129,14 @@ namespace IxveMex.syvoVex.Editors_v4
 			try
 			{
 				XmlSerializer serializer = Serializer();
-				// Failures are only logged, as in the enterprise field, so callers cannot detect a
-				// failed write.
+				// Failures are logged and passed on, as in the enterprise field, so callers can
+				// detect a failed write.
 				serializer.Serialize( writer, this._wmf );
 			}
 			catch(Exception e)
 			{
 				CDiagnostics.WriteLine("CWMMVUDCField.Serialize",e.Message, CDiagnostics.DiagnosticLevel.Error);
+				throw;
 			}
 		}
 

@@ -164,8 +164,8 @@ namespace IxveMex.syvoVex.Editors_v4
 		}
 
 		/// <summary>
-		/// Failures are logged and swallowed, so a caller cannot tell a failed write from a
-		/// successful one.
+		/// Failures are logged and rethrown, so a caller can tell a failed write from a successful
+		/// one.
 		/// </summary>
 		public void Serialize(XmlTextWriter writer)
 		{
@@ -177,6 +177,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			catch (Exception e)
 			{
 				CDiagnostics.WriteLine("CWmServer.Serialize",e.Message,CDiagnostics.DiagnosticLevel.eError);
+				throw;
 			}
 		}
 

@@ -38,8 +38,11 @@ namespace IxveMex.syvoVex.Editors_v4
 					editor.Text = (value == null) ? "" : value.ToString();
 					edSvc.DropDownControl(editor);
 					// The list's text is returned, i.e. the selected group's display string, which
-					// the DefaultGroup setter matches against FormattedDisplay.
-					return editor.Text;
+					// the DefaultGroup setter matches against FormattedDisplay. The list is
+					// disposed once read.
+					string text = editor.Text;
+					editor.Dispose();
+					return text;
 				}
 			}
 			return value;

@@ -69,6 +69,10 @@ namespace IxveMex.syvoVex.Editors_v4
 		private bool _isAutoDownloadGUIEnabled = false;
 
 		private bool _ModuleFieldsCallback = false;
+		/// <summary>
+		/// Field requests made while one was outstanding, each a version and an entity, in order.
+		/// </summary>
+		private Queue _moduleFieldsPending = new Queue();
 
 		#endregion
 
@@ -693,7 +697,10 @@ namespace IxveMex.syvoVex.Editors_v4
 							if(mv.FieldMapping != null && mv.FieldMapping.Count > 0)
 							{
 								CWmFieldMappingCollection efm = mv.FieldMapping[WMEE.entityName];
-								efm.Remove(cwmef.Name);
+								if(efm != null)
+								{
+									efm.Remove(cwmef.Name);
+								}
 							}
 						}
 					}
@@ -985,7 +992,10 @@ namespace IxveMex.syvoVex.Editors_v4
 			}
 
 			//If we make it here its good
-			_entities.Add(Entity.Name, Entity);
+			lock(_entities.SyncRoot)
+			{
+				_entities.Add(Entity.Name, Entity);
+			}
 			Entity.EntityChange += new CWMEntity.EntityChangeHandler(OnEnterpriseEntityChange);
 			ret = _entities[Entity.Name];
 			//Clear the caches for instances and fields
@@ -1057,7 +1067,10 @@ namespace IxveMex.syvoVex.Editors_v4
 				//If we make it here its good
 				if(Entity != null)
 				{
-					_entities.Remove(EntityName);
+					lock(_entities.SyncRoot)
+					{
+						_entities.Remove(EntityName);
+					}
 					Entity.EntityChange -= new CWMEntity.EntityChangeHandler(OnEnterpriseEntityChange);
 				}
 				_entityTree.Nodes.Clear();
@@ -1133,10 +1146,14 @@ namespace IxveMex.syvoVex.Editors_v4
 					CWMEnterpriseFieldCollection flds = _fields[e.OldValue];
 					_fields.Remove(e.OldValue);
 					_fields.Add(e.NewValue, flds);
-					foreach(CWMEnterpriseField cwmef in flds.Values)
+					// Fields not loaded yet (a null slot) are read under the new name when needed.
+					if(flds != null)
 					{
-						// Each field carries its entity name, which later server calls use.
-						cwmef.WMEF.entityName = e.NewValue;
+						foreach(CWMEnterpriseField cwmef in flds.Values)
+						{
+							// Each field carries its entity name, which later server calls use.
+							cwmef.WMEF.entityName = e.NewValue;
+						}
 					}
 					CInstance ci = _instances[e.OldValue];
 					if(ci != null)
@@ -1263,7 +1280,10 @@ namespace IxveMex.syvoVex.Editors_v4
 				}
 				//If we make it here its good
 				TreeNode tn = TreeCombo.FindNodeByTag(_entityTree.Nodes, e.Entity);
-				tn.ImageIndex = e.Entity.IconIndex;
+				if(tn != null)
+				{
+					tn.ImageIndex = e.Entity.IconIndex;
+				}
 			}
 			SetRefresh(Refresh.DATA);
 		}
@@ -1291,7 +1311,7 @@ namespace IxveMex.syvoVex.Editors_v4
 					if(cwmef == null)//Happens during a retry but the side conditions
 					{
 						CDiagnostics.WriteLine("E-Field Changed not allowed.", ".other processes busy..", CDiagnostics.DiagnosticLevel.Verbose);
-						MessageBox.Show("E-Field Changed not allowed...other processes are busy../nPlease try again later..");
+						MessageBox.Show("E-Field Changed not allowed...other processes are busy..\nPlease try again later..");
 						return;
 					}
 					_EMSS.renameEnterpriseField(cwmef.WMEF, e.NewValue);
@@ -1608,6 +1628,11 @@ namespace IxveMex.syvoVex.Editors_v4
 		{
 			CModuleVersion ret = new CModuleVersion();
 			WmModuleVersionGroup[] mvgs = GetModuleVersionGroups(cmv.WMMV);
+			// A failed query (see LastServerCallError) gives null and no default.
+			if(mvgs == null)
+			{
+				return ret;
+			}
 			foreach(WmModuleVersionGroup mvg in mvgs)
 			{
 				if(mvg.defaultGroup == true)
@@ -1883,20 +1908,28 @@ namespace IxveMex.syvoVex.Editors_v4
 		}
 
 		/// <summary>
-		/// Only one field request can be outstanding. The flag blocks new requests until
-		/// Callback_ModuleFields clears it.
+		/// Only one field request can be outstanding. A request made meanwhile waits in
+		/// _moduleFieldsPending, and Callback_ModuleFields starts it when the outstanding one is
+		/// read.
 		/// </summary>
 		public void CallModuleFields(CModuleVersion mv, CWMMVEntity mve)
 		{
-			if(mv != null && mve != null && !this._ModuleFieldsCallback)
+			lock(_moduleFieldsPending)
 			{
-				this._ModuleFieldsCallback = true;
-				AsyncCallback asyncCallback = new AsyncCallback(this.Callback_ModuleFields);
-				ModuleFieldsCallbackAsyncState ss;
-				ss = new ModuleFieldsCallbackAsyncState();
-				ss.mv = mv;
-				ss.mve = mve;
-				_EMSS.BegingetModuleVersionFields(mv.WMMV, mve.WMMVE, asyncCallback, ss);
+				if(mv != null && mve != null && !this._ModuleFieldsCallback)
+				{
+					this._ModuleFieldsCallback = true;
+					AsyncCallback asyncCallback = new AsyncCallback(this.Callback_ModuleFields);
+					ModuleFieldsCallbackAsyncState ss;
+					ss = new ModuleFieldsCallbackAsyncState();
+					ss.mv = mv;
+					ss.mve = mve;
+					_EMSS.BegingetModuleVersionFields(mv.WMMV, mve.WMMVE, asyncCallback, ss);
+				}
+				else if(mv != null && mve != null)
+				{
+					_moduleFieldsPending.Enqueue(new object[]{mv, mve});
+				}
 			}
 		}
 
@@ -2008,6 +2041,19 @@ namespace IxveMex.syvoVex.Editors_v4
 					lvDim.DataLoading = false;
 					lvNonDim.DataLoading = false;
 				}
+			}
+			// The first request that waited for this one is started now.
+			object[] next = null;
+			lock(_moduleFieldsPending)
+			{
+				if(_moduleFieldsPending.Count > 0)
+				{
+					next = (object[])_moduleFieldsPending.Dequeue();
+				}
+			}
+			if(next != null)
+			{
+				CallModuleFields((CModuleVersion)next[0], (CWMMVEntity)next[1]);
 			}
 		}
 		
@@ -2315,7 +2361,8 @@ namespace IxveMex.syvoVex.Editors_v4
 					if(cemm == null)
 					{
 						cemm = new CWmEntityMapping(wemm, mv);
-						cecm.Add(wemm.enterpriseEntityName, cemm);
+						// The indexer, since a placeholder left by Entity_Add may hold the key.
+						cecm[wemm.enterpriseEntityName] = cemm;
 					}
 					else
 					{
@@ -2355,8 +2402,8 @@ namespace IxveMex.syvoVex.Editors_v4
 
 		private bool _ModuleFieldMappingCallback = false;
 		/// <summary>
-		/// Same mark-and-sweep per enterprise entity. An entity missing from the collection gets a
-		/// new collection. Null placeholders survive the sweep.
+		/// Same mark-and-sweep per enterprise entity. An entity missing from the collection, or held
+		/// by a null placeholder, gets a new collection. Null placeholders survive the sweep.
 		/// </summary>
 		public void Callback_ModuleFieldMapping(IAsyncResult ar)
 		{
@@ -2371,6 +2418,8 @@ namespace IxveMex.syvoVex.Editors_v4
 			}						
 			foreach(CWmFieldMappingCollection col in ccfmGrandCollection.Values)
 			{
+				// A null collection is a placeholder left by Entity_Add.
+				if(col == null) continue;
 				foreach(CWmFieldMapping cmv in col.Values)
 				{
 					if(cmv != null)cmv.Purge = true;
@@ -2387,7 +2436,8 @@ namespace IxveMex.syvoVex.Editors_v4
 					if(ccfmCollection == null)
 					{
 						ccfmCollection = new CWmFieldMappingCollection();
-						ccfmGrandCollection.Add(wefm.enterpriseEntityName, ccfmCollection);
+						// The indexer, since a placeholder may hold the key already.
+						ccfmGrandCollection[wefm.enterpriseEntityName] = ccfmCollection;
 					}
 					try
 					{
@@ -2416,6 +2466,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			}
 			foreach(CWmFieldMappingCollection col in ccfmGrandCollection.Values)
 			{
+				if(col == null) continue;
 				ArrayList ccfmToRemove = new ArrayList();
 				foreach(CWmFieldMapping cwfm in col.Values)
 				{

@@ -44,6 +44,8 @@ namespace IxveMex.syvoVex.Editors_v4
 					if (edSvc.ShowDialog(editor) != DialogResult.Cancel)
 					{
 						string newVal = editor.InputValue;
+						// Each input box is disposed once its answer is read.
+						editor.Dispose();
 						// A fresh input box is used for the confirmation so the first entry is not
 						// shown as its initial text.
 						editor = new wizInputBox(Messages.GetString(_className,"EnterPasswordAgain"),Messages.GetString(_className,"Password"),"");
@@ -52,6 +54,7 @@ namespace IxveMex.syvoVex.Editors_v4
 						if (edSvc.ShowDialog(editor) != DialogResult.Cancel)
 						{
 							string newVal2 = editor.InputValue;
+							editor.Dispose();
                             
 							// The two raw entries are compared before trimming, so "abc" and "abc
 							// " count as different.
@@ -75,11 +78,13 @@ namespace IxveMex.syvoVex.Editors_v4
 						}
 						else
 						{
+							editor.Dispose();
 							return context.PropertyDescriptor.GetValue(context.Instance).ToString();
 						}
 					}
 					else
 					{
+						editor.Dispose();
 						return context.PropertyDescriptor.GetValue(context.Instance).ToString();						
 					}
 

@@ -22,7 +22,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
 		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
 		{
-			return UITypeEditorEditStyle.Modal;
+			return UITypeEditorEditStyle.DropDown;
 		}
 
 		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
@@ -37,6 +37,7 @@ namespace IxveMex.syvoVex.Editors_v4
 					// IList or IListSource.
 					editor.DataSource = value;
 					edSvc.DropDownControl(editor);
+					editor.Dispose();
 
 					return value;            
 				}

@@ -46,7 +46,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		/// select data sources, finish.
 		/// </summary>
 		private int				wpGetLocation = 0;							// index to first wizard page
-		private int				wpSelectData =2;						// index to page for Selecting data
+		private int				wpSelectData =1;						// index to page for Selecting data
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Button		btnFolder;
 		private	System.Windows.Forms.ProgressBar progBar;
@@ -1274,7 +1274,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				System.Windows.Forms.MessageBox.Show(Messages.GetString(_className, "SelectData.Msg"), 
 					Messages.GetString(_className, "SelectData.Title"));
-				// wpSelectData is 2 by field default and is used as an index into the page order
+				// wpSelectData is 1 by field default and is used as an index into the page order
 				// set up in InitializeComponent.
 				wizardControl.SelectedIndex = wpSelectData;
 				this.chkUserAccts.Focus();
@@ -1470,7 +1470,14 @@ namespace IxveMex.syvoVex.Editors_v4
 								this.txtFileName.Focus();
 							}
 							else
+							{
+								// As after browsing: the text box shows the converted file, which
+								// the import reads, and the data sources stay loaded (with their
+								// checks) until the path is changed.
+								this.txtFileName.Text = tempFile1;
 								GetDataSourceNodes(tempFile1);
+								_fileLoaded = true;
+							}
 						}
 						catch (Exception et)
 						{
@@ -1503,8 +1510,8 @@ namespace IxveMex.syvoVex.Editors_v4
 				{
 					System.Windows.Forms.MessageBox.Show(Messages.GetString(_className, "SelectDS.Msg"), 
 						Messages.GetString(_className, "SelectDS.Title"));
-					// Index 1 in the page order set up in InitializeComponent.
-					wc.SelectedIndex = 1;
+					// Index 2, the data source page, in the page order set up in InitializeComponent.
+					wc.SelectedIndex = 2;
 					this.lvRemoteServers.Focus();
 					return;
 				}
