@@ -1386,7 +1386,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				catch(Exception ex)
 				{
 					String errmsg = Constants.GetMessageFromLocalizedError(ex.Message);
-					CDiagnostics.WriteLine("OnEnterpriseFieldChange", String.Format("SetIsEnabled" + errmsg), CDiagnostics.DiagnosticLevel.Error);
+					CDiagnostics.WriteLine("OnEnterpriseFieldChange", String.Format("SetIsEnabled{0}", errmsg), CDiagnostics.DiagnosticLevel.Error);
 					_lastEMSS_Error = ex;
 					return;
 				}

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Net;
 using System.Reflection;
-using System.Threading;
 using System.Web.Services.Protocols;
 using System.Windows.Forms;
 using System.Xml;
@@ -115,16 +114,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		/// <summary>
 		/// Waits (up to 60 s) until the condition holds.
 		/// </summary>
-		private static void WaitFor( Func<bool> condition )
-		{
-			DateTime deadline = DateTime.Now.AddSeconds( 60 );
-			while( !condition() )
-			{
-				Assert.True( DateTime.Now < deadline, "timed out" );
-				Thread.Sleep( 100 );
-			}
-		}
-
 		/// <summary>
 		/// Waits until the first pass of the agent cache refresh that Connect starts is over, so
 		/// that it cannot reset LastServerCallError under the test.
@@ -132,7 +121,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		private static void WaitForFirstRefresh( CEServer server )
 		{
 			FieldInfo count = typeof( CBaseServiceAPI ).GetField( "_refreshCount", BindingFlags.NonPublic | BindingFlags.Instance );
-			WaitFor( () => (int)count.GetValue( server.AgentData ) > 0 );
+			StandIn.WaitFor( () => (int)count.GetValue( server.AgentData ) > 0 );
 		}
 
 		#endregion
@@ -260,11 +249,11 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 
 				// the async reads give what the server answered meanwhile
 				CAgentData async = new CAgentData( standIn.CEServer );
-				WaitFor( () => async.CurrentAgentActivities != null );
+				StandIn.WaitFor( () => async.CurrentAgentActivities != null );
 				Assert.Equal( new int[] { 1, 2, 3 }, Array.ConvertAll( async.CurrentAgentActivities, a => a.activityId ) );
 				data.RunAgentActivity( new int[] { 2 } );
-				WaitFor( () => Array.Exists( async.CurrentAgentActivities, a => a.activityId == 2 && a.state == "RUNNING" ) );
-				WaitFor( () => async.AgentStatistics( 24 ) != null );
+				StandIn.WaitFor( () => Array.Exists( async.CurrentAgentActivities, a => a.activityId == 2 && a.state == "RUNNING" ) );
+				StandIn.WaitFor( () => async.AgentStatistics( 24 ) != null );
 				Assert.Equal( 4, async.AgentStatistics( 24 )[0].agentStats.Length );
 
 				// the server gone: the past list stays the last one read, the current one is dropped
@@ -277,7 +266,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				// and a failed async read keeps its error too
 				CAgentData gone = new CAgentData( standIn.CEServer );
 				Assert.Null( gone.CurrentAgentActivities );
-				WaitFor( () => gone.LastServerCallError != null );
+				StandIn.WaitFor( () => gone.LastServerCallError != null );
 				Assert.IsType<WebException>( gone.LastServerCallError );
 			}
 		}

@@ -11,6 +11,7 @@ using System.Windows.Forms.Design;
 using System.Xml;
 using IxveMex.syvoVex.Common;
 using IxveMex.syvoVex.Editors_v4.WebServices.WmEnterpriseMapping;
+using IxveMex.UtilityLibrary.WinControls;
 using Xunit;
 
 namespace IxveMex.syvoVex.Editors_v4.Tests
@@ -50,6 +51,10 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					Edit( grid, "Heading1", "Ports" );
 					Edit( grid, "DataType", Pick( grid, "DataType", "Float" ) );
 					Edit( grid, "Aggregation", Pick( grid, "Aggregation", "AVG" ) );
+					// enabled and disabled again: each goes to the server without a message
+					Dialogs.Find<CheckBox>( form, "chkFieldEnabled" ).Checked = false;
+					Dialogs.Find<CheckBox>( form, "chkFieldEnabled" ).Checked = true;
+					Assert.True( Dialogs.Proxy( standIn ).getEnterpriseFields( standIn.CEServer.Data.GetEntities()["Switch"].WmEE ).Single().enabled );
 					Dialogs.Find<CheckBox>( form, "chkFieldEnabled" ).Checked = false;
 				}
 				Assert.Empty( messages );
@@ -161,6 +166,10 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.False( fields.Contains( "owner" ) );
 				Assert.False( standIn.CEServer.Data.GetEntities().Contains( "Switch" ) );
 				other.Disconnect();
+
+				// that pass emptied the library tree (Switch went): Router, still shown, is edited
+				Edit( Dialogs.Find<PropertyGrid>( form, "pgProperties" ), "DataRetention", 30 );
+				Assert.Equal( 30, Dialogs.Proxy( standIn ).getEnterpriseEntities().Single( e => e.entityName == "Router" ).retentionDays );
 				form.Close();
 			}
 		}
@@ -330,6 +339,37 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				Assert.Equal( "Device", entityMappings.Single( m => m.enterpriseEntityName == "Interface" ).moduleVersionEntityName );
 				Assert.DoesNotContain( proxy.getFieldMapping( group.WMMV, group.WMMVG ), m => m.enterpriseEntityName == "Router" );
 				form.Close();
+			}
+		}
+
+		/// <summary>
+		/// What EnterpriseData reads in the background: the field lists of two module entities
+		/// asked for one after the other are both filled, and the field mapping read again after an
+		/// entity was added (each mapping change and the refresh pass start that read) takes in
+		/// what another client changed.
+		/// </summary>
+		[Fact]
+		public void BackgroundReadsFillEveryFieldListAndRenewTheMappingAfterAnEntityIsAdded()
+		{
+			using( StandIn standIn = StandIn.LogOn() )
+			{
+				EnterpriseData data = standIn.CEServer.Data;
+				ListViewEx device = data.GetModuleFieldListView( "RouterPack:3.1:Default", "Device", true );
+				ListViewEx port = data.GetModuleFieldListView( "RouterPack:3.1:Default", "Port", true );
+				StandIn.WaitFor( () => !device.DataLoading && !port.DataLoading );
+				Assert.Equal( new[]{ "deviceName", "portName", "ifSpeed" }, port.Items.Cast<ListViewItem>().Select( item => item.Text ) );
+
+				CModuleVersion group = data.GetModuleVersions()["RouterPack:3.1:Default"];
+				Assert.NotNull( data.GetModuleFieldMapping( group.MVGName, "Router" )["vendor"] );
+				XmlDocument switchEntity = new XmlDocument();
+				switchEntity.LoadXml( "<WmEnterpriseEntity><entityName>Switch</entityName><enabled>true</enabled></WmEnterpriseEntity>" );
+				data.Entity_Add( new CWMEnterpriseEntity( switchEntity.DocumentElement ) );
+				CEServer other = standIn.LogOnAgain();
+				other.Data.GetModuleVersions();
+				other.Data.SetMappedFieldName( group.MVGName, "Router", "vendor", "Device", "" );
+				other.Disconnect();
+				data.CallModuleFieldMapping( group );
+				StandIn.WaitFor( () => !data.GetModuleFieldMapping( group.MVGName, "Router" ).Contains( "vendor" ) );
 			}
 		}
 		#endregion

@@ -56,6 +56,20 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				CEServer.Disconnect();
 			Server.Stop();
 		}
+
+		/// <summary>
+		/// Waits until what the client reads in the background makes the condition true; fails
+		/// the test after a minute.
+		/// </summary>
+		public static void WaitFor( Func<bool> condition )
+		{
+			DateTime deadline = DateTime.Now.AddSeconds( 60 );
+			while( !condition() )
+			{
+				Xunit.Assert.True( DateTime.Now < deadline, "timed out" );
+				System.Threading.Thread.Sleep( 100 );
+			}
+		}
 	}
 
 	/// <summary>

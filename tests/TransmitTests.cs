@@ -238,6 +238,9 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 					Dialogs.Click( wizard, "Next >" );
 					foreach( ListViewItem item in Dialogs.Find<ListView>( wizard, "lvRemoteServers" ).Items )
 						item.Checked = true;
+					// back to the categories and on again: the typed file stays loaded, checks and all
+					Dialogs.Click( wizard, "< Back" );
+					Dialogs.Click( wizard, "Next >" );
 					Dialogs.Click( wizard, "Import" );
 					Dialogs.Click( wizard, "Next >" );
 					Dialogs.Click( wizard, "Finish" );
@@ -343,6 +346,73 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			Assert.False( File.Exists( xmlFile ) );
 			Assert.Contains( "Cancelled", File.ReadAllText( xmlFile + ".log" ) );
 			File.Delete( xmlFile + ".log" );
+		}
+
+		/// <summary>
+		/// The export of a server with no entities (an empty Entities section, a Mapping section
+		/// with its module versions) imports to the end; the same file cut short after its data
+		/// sources stops the import, which logs why.
+		/// </summary>
+		[Fact]
+		public void ImportOfAServerWithoutEntitiesEndsAndOfAFileCutShortStopsWithItsError()
+		{
+			string xmlFile = TempFile( ".xml" );
+			string logFile = TempFile( ".log" );
+			using( StandIn source = StandIn.LogOn( Fresh ) )
+				Assert.True( Export( source.CEServer, xmlFile ) );
+			XmlDocument file = Load( xmlFile );
+			Assert.False( file.DocumentElement["Entities"].HasChildNodes );
+			Assert.True( file.DocumentElement["Mapping"].HasChildNodes );
+			using( StandIn target = StandIn.LogOn( Fresh ) )
+			using( new Dialogs( Answer ) )
+			{
+				CTransmitData transmit = new CTransmitData( target.CEServer );
+				Assert.True( transmit.StartImport( logFile, xmlFile, AllOf( transmit, xmlFile ) ) );
+				Assert.Contains( "Import Process Completed", File.ReadAllText( logFile ) );
+
+				string text = File.ReadAllText( xmlFile );
+				File.WriteAllText( xmlFile, text.Substring( 0, text.IndexOf( "</Datasources>" ) + "</Datasources>".Length ) );
+				File.Delete( logFile );
+				transmit = new CTransmitData( target.CEServer );
+				Assert.False( transmit.StartImport( logFile, xmlFile, AllOf( transmit, xmlFile ) ) );
+				Assert.Contains( File.ReadAllLines( logFile ), line => line.Contains( "[Error]" ) );
+			}
+			File.Delete( xmlFile );
+			File.Delete( xmlFile + ".log" );
+			File.Delete( logFile );
+		}
+
+		/// <summary>
+		/// A file whose users name a default group that it does not hold (nor the target): the
+		/// users are imported without it, and so is everything after them, with no question.
+		/// </summary>
+		[Fact]
+		public void UsersWhoseDefaultGroupIsNotDefinedAreImportedWithTheRest()
+		{
+			string xmlFile = TempFile( ".xml" );
+			string logFile = TempFile( ".log" );
+			XmlDocument file = Load( _seedExport.XmlFile );
+			Seeds.Remove( file, "/*/Groups/WmGroup[groupName='Everybody']" );
+			file.Save( xmlFile );
+			List<string> titles = new List<string>();
+			using( StandIn target = StandIn.LogOn( Fresh ) )
+			{
+				using( new Dialogs( delegate( Form form )
+				{
+					if( form.GetType().Name == "MessageBoxForm" )
+						titles.Add( form.Text );
+					return Answer( form );
+				} ) )
+				{
+					CTransmitData transmit = new CTransmitData( target.CEServer );
+					Assert.True( transmit.StartImport( logFile, xmlFile, AllOf( transmit, xmlFile ) ) );
+				}
+				Assert.DoesNotContain( "User Accounts", titles );
+				Assert.Equal( 3, new CTransmitData( target.LogOnAgain() ).ExportFolders().Length );
+			}
+			Assert.Contains( File.ReadAllLines( logFile ), line => line.Contains( "Skipping group Everybody" ) );
+			File.Delete( xmlFile );
+			File.Delete( logFile );
 		}
 
 		[Fact]
