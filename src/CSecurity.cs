@@ -1882,8 +1882,8 @@ namespace IxveMex.syvoVex.Editors_v4
 								}
 							}
 
-							//set default group, when it is defined on this system
-							CGroup defaultGroup = (CGroup)htGroups[wmud.defaultGroup];
+							//set default group, when the user has one and it is defined on this system
+							CGroup defaultGroup = wmud.defaultGroup == null ? null : (CGroup)htGroups[wmud.defaultGroup];
 							if (defaultGroup != null)
 								this.UpdateDefaultGroup(user.WMU, wmServer.WMS, defaultGroup.WMG);
 						}

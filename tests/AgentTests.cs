@@ -111,19 +111,6 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			return view;
 		}
 
-		/// <summary>
-		/// Waits (up to 60 s) until the condition holds.
-		/// </summary>
-		/// <summary>
-		/// Waits until the first pass of the agent cache refresh that Connect starts is over, so
-		/// that it cannot reset LastServerCallError under the test.
-		/// </summary>
-		private static void WaitForFirstRefresh( CEServer server )
-		{
-			FieldInfo count = typeof( CBaseServiceAPI ).GetField( "_refreshCount", BindingFlags.NonPublic | BindingFlags.Instance );
-			StandIn.WaitFor( () => (int)count.GetValue( server.AgentData ) > 0 );
-		}
-
 		#endregion
 
 		[Fact]
@@ -276,7 +263,8 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		{
 			using( StandIn standIn = StandIn.LogOn() )
 			{
-				WaitForFirstRefresh( standIn.CEServer );
+				// the agent cache's first refresh pass must not reset LastServerCallError under the test
+				StandIn.WaitForFirstRefresh( standIn.CEServer.AgentData );
 				Dialogs dialogs;
 				using( dialogs = new Dialogs( form => Dialogs.Click( form, "OK" ) ) )
 				{

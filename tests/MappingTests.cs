@@ -354,20 +354,22 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			using( StandIn standIn = StandIn.LogOn() )
 			{
 				EnterpriseData data = standIn.CEServer.Data;
+				// Mono's sockets can leave the answer to an async read unread while other reads are
+				// under way (Connect's refresh pass among them): the test reads once that pass is over
+				StandIn.WaitForFirstRefresh( data );
 				ListViewEx device = data.GetModuleFieldListView( "RouterPack:3.1:Default", "Device", true );
 				ListViewEx port = data.GetModuleFieldListView( "RouterPack:3.1:Default", "Port", true );
 				StandIn.WaitFor( () => !device.DataLoading && !port.DataLoading );
 				Assert.Equal( new[]{ "deviceName", "portName", "ifSpeed" }, port.Items.Cast<ListViewItem>().Select( item => item.Text ) );
 
 				CModuleVersion group = data.GetModuleVersions()["RouterPack:3.1:Default"];
-				Assert.NotNull( data.GetModuleFieldMapping( group.MVGName, "Router" )["vendor"] );
+				CWmFieldMapping vendor = data.GetModuleFieldMapping( group.MVGName, "Router" )["vendor"];
 				XmlDocument switchEntity = new XmlDocument();
 				switchEntity.LoadXml( "<WmEnterpriseEntity><entityName>Switch</entityName><enabled>true</enabled></WmEnterpriseEntity>" );
 				data.Entity_Add( new CWMEnterpriseEntity( switchEntity.DocumentElement ) );
-				CEServer other = standIn.LogOnAgain();
-				other.Data.GetModuleVersions();
-				other.Data.SetMappedFieldName( group.MVGName, "Router", "vendor", "Device", "" );
-				other.Disconnect();
+				// the other client is the mapping service itself: a whole second logon runs reads of
+				// its own, which the sockets above may leave unread
+				Dialogs.Proxy( standIn ).removeFieldMapping( group.WMMV, group.WMMVG, vendor.WMFM );
 				data.CallModuleFieldMapping( group );
 				StandIn.WaitFor( () => !data.GetModuleFieldMapping( group.MVGName, "Router" ).Contains( "vendor" ) );
 			}

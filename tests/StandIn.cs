@@ -70,6 +70,15 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				System.Threading.Thread.Sleep( 100 );
 			}
 		}
+
+		/// <summary>
+		/// Waits until the first pass of the cache refresh that Connect starts is over.
+		/// </summary>
+		public static void WaitForFirstRefresh( CBaseServiceAPI data )
+		{
+			FieldInfo count = typeof( CBaseServiceAPI ).GetField( "_refreshCount", BindingFlags.NonPublic | BindingFlags.Instance );
+			WaitFor( () => (int)count.GetValue( data ) > 0 );
+		}
 	}
 
 	/// <summary>

@@ -383,8 +383,9 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		}
 
 		/// <summary>
-		/// A file whose users name a default group that it does not hold (nor the target): the
-		/// users are imported without it, and so is everything after them, with no question.
+		/// A file whose users name a default group that it does not hold (nor the target), or
+		/// have none on a server (left in no group there): the users are imported without it, and
+		/// so is everything after them, with no question.
 		/// </summary>
 		[Fact]
 		public void UsersWhoseDefaultGroupIsNotDefinedAreImportedWithTheRest()
@@ -393,6 +394,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			string logFile = TempFile( ".log" );
 			XmlDocument file = Load( _seedExport.XmlFile );
 			Seeds.Remove( file, "/*/Groups/WmGroup[groupName='Everybody']" );
+			Seeds.Remove( file, "/*/Users/User/UserServerData/WmUserData[server='Branch1']/defaultGroup" );
 			file.Save( xmlFile );
 			List<string> titles = new List<string>();
 			using( StandIn target = StandIn.LogOn( Fresh ) )
