@@ -994,7 +994,8 @@ namespace IxveMex.syvoVex.Editors_v4
 			//If we make it here its good
 			lock(_entities.SyncRoot)
 			{
-				_entities.Add(Entity.Name, Entity);
+				// The indexer, since a refresh pass may have read the new entity in meanwhile.
+				_entities[Entity.Name] = Entity;
 			}
 			Entity.EntityChange += new CWMEntity.EntityChangeHandler(OnEnterpriseEntityChange);
 			ret = _entities[Entity.Name];
