@@ -226,6 +226,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		{
 			using( StandIn standIn = StandIn.LogOn() )
 			{
+				StandIn.WaitForFirstRefresh( standIn.CEServer.Data, standIn.CEServer.AgentData, standIn.CEServer.DatasourceData );
 				// a refusal is kept in LastServerCallError, not thrown; the next call clears it
 				CAgentData data = new CAgentData( standIn.CEServer );
 				data.StopAgentActivity( 99 );

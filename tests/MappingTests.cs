@@ -354,9 +354,7 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			using( StandIn standIn = StandIn.LogOn() )
 			{
 				EnterpriseData data = standIn.CEServer.Data;
-				// Mono's sockets can leave the answer to an async read unread while other reads are
-				// under way (Connect's refresh pass among them): the test reads once that pass is over
-				StandIn.WaitForFirstRefresh( data );
+				StandIn.WaitForFirstRefresh( data, standIn.CEServer.AgentData, standIn.CEServer.DatasourceData );
 				ListViewEx device = data.GetModuleFieldListView( "RouterPack:3.1:Default", "Device", true );
 				ListViewEx port = data.GetModuleFieldListView( "RouterPack:3.1:Default", "Port", true );
 				StandIn.WaitFor( () => !device.DataLoading && !port.DataLoading );

@@ -72,12 +72,15 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 		}
 
 		/// <summary>
-		/// Waits until the first pass of the cache refresh that Connect starts is over.
+		/// Waits until the first pass of each cache refresh that Connect starts is over. Mono's
+		/// sockets can leave the answer to an async read unread while other reads are under way
+		/// (seen: the answer stays in the socket), so a test of async reads starts them after.
 		/// </summary>
-		public static void WaitForFirstRefresh( CBaseServiceAPI data )
+		public static void WaitForFirstRefresh( params CBaseServiceAPI[] services )
 		{
 			FieldInfo count = typeof( CBaseServiceAPI ).GetField( "_refreshCount", BindingFlags.NonPublic | BindingFlags.Instance );
-			WaitFor( () => (int)count.GetValue( data ) > 0 );
+			foreach( CBaseServiceAPI service in services )
+				WaitFor( () => (int)count.GetValue( service ) > 0 );
 		}
 	}
 
