@@ -70,7 +70,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
 		private bool _ModuleFieldsCallback = false;
 		/// <summary>
-		/// Field requests made while one was outstanding, each a version and an entity, in order.
+		/// Field requests made while one was outstanding (ModuleFieldsCallbackAsyncState), in order.
 		/// </summary>
 		private Queue _moduleFieldsPending = new Queue();
 
@@ -1929,7 +1929,10 @@ namespace IxveMex.syvoVex.Editors_v4
 				}
 				else if(mv != null && mve != null)
 				{
-					_moduleFieldsPending.Enqueue(new object[]{mv, mve});
+					ModuleFieldsCallbackAsyncState waiting = new ModuleFieldsCallbackAsyncState();
+					waiting.mv = mv;
+					waiting.mve = mve;
+					_moduleFieldsPending.Enqueue(waiting);
 				}
 			}
 		}
@@ -2044,18 +2047,15 @@ namespace IxveMex.syvoVex.Editors_v4
 				}
 			}
 			// The first request that waited for this one is started now.
-			object[] next = null;
+			ModuleFieldsCallbackAsyncState next = new ModuleFieldsCallbackAsyncState();
 			lock(_moduleFieldsPending)
 			{
 				if(_moduleFieldsPending.Count > 0)
 				{
-					next = (object[])_moduleFieldsPending.Dequeue();
+					next = (ModuleFieldsCallbackAsyncState)_moduleFieldsPending.Dequeue();
 				}
 			}
-			if(next != null)
-			{
-				CallModuleFields((CModuleVersion)next[0], (CWMMVEntity)next[1]);
-			}
+			CallModuleFields(next.mv, next.mve);
 		}
 		
 		private delegate void ListViewUpdateHandler(ListViewEx LV, ListViewItem lvi);
