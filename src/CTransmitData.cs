@@ -50,7 +50,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
         #endregion
 
-        #region Strcutures
+        #region Structures
 
         public struct LogStruct
         {
@@ -90,7 +90,7 @@ namespace IxveMex.syvoVex.Editors_v4
         #endregion
 
         #region Class Variables
-        #region Export/Import parameches
+        #region Export/Import parameters
         private LogStruct              _lStruct;
         private int                    _processTotal;
         private int                    _processCount;
