@@ -113,7 +113,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
         private readonly string _className = typeof(CTransmitData).Name;
 
-        private ArrayList               _arwmeeDI                   = new ArrayList();
+        private ArrayList               _entitiesToDefine           = new ArrayList();
         #endregion 
 
         /// <summary>
@@ -919,7 +919,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
         /// <summary>
         /// Imports each Entity element, then its Fields child, adding only entities and fields that
-        /// do not yet exist. Entities flagged as defined are collected in _arwmeeDI so they can be
+        /// do not yet exist. Entities flagged as defined are collected in _entitiesToDefine so they can be
         /// marked defined and enabled after mappings or data, depending on which sections are
         /// included.
         /// </summary>
@@ -944,7 +944,7 @@ namespace IxveMex.syvoVex.Editors_v4
                 // initialize the entity cache
                 _eServer.Data.GetEntities();
 
-                _arwmeeDI       = new ArrayList();
+                _entitiesToDefine       = new ArrayList();
                 int total       = 100;
                 int iCount      = 0;
                 int iProgress   = 0;
@@ -965,7 +965,7 @@ namespace IxveMex.syvoVex.Editors_v4
                         OnProgressStatus(_tArgs);
 
                         if (entity.IsDefined)
-                            _arwmeeDI.Add(entity);
+                            _entitiesToDefine.Add(entity);
 
                         // below verifies if the entity is already existing on the server and will not import it if so
                         if (_eServer.Data.GetEntityByName(entity.Name) == null)
@@ -1048,8 +1048,8 @@ namespace IxveMex.syvoVex.Editors_v4
                                 _tArgs.SubTitle = "Define all Exported Entities.";
                                 _tArgs.Description = "Defining Exported Entities. Please Wait.";
                                 OnProgressStatus(_tArgs);
-                                DefineImportedEntities(_arwmeeDI);
-                                _arwmeeDI.Clear();
+                                DefineImportedEntities(_entitiesToDefine);
+                                _entitiesToDefine.Clear();
                             }
                         }
                         else
@@ -1072,8 +1072,8 @@ namespace IxveMex.syvoVex.Editors_v4
                 {
                     _tArgs.Description = "Defining Exported Entities. Please Wait.";
                     OnProgressStatus(_tArgs);
-                    DefineImportedEntities(_arwmeeDI);
-                    _arwmeeDI.Clear();
+                    DefineImportedEntities(_entitiesToDefine);
+                    _entitiesToDefine.Clear();
                 }
 
                 _lStruct.Source = "StartImport";
@@ -1363,10 +1363,10 @@ namespace IxveMex.syvoVex.Editors_v4
                 {
                     _tArgs.Description = "Defining Exported Entities. Please Wait.";
                     OnProgressStatus(_tArgs);
-                    // _arwmeeDI is filled only by DoEntityFieldsImport. If this section is read
+                    // _entitiesToDefine is filled only by DoEntityFieldsImport. If this section is read
                     // first, or entities were not processed, the list is empty at this point.
-                    DefineImportedEntities(_arwmeeDI);
-                    _arwmeeDI.Clear();
+                    DefineImportedEntities(_entitiesToDefine);
+                    _entitiesToDefine.Clear();
                 }
 
                 _lStruct.Description = "** - End Entity and Fields Equivalencies";
