@@ -219,7 +219,7 @@ namespace IxveMex.syvoVex.Editors_v4
             XmlTextReader xReader = null;
             try
             {
-                CDatasources _eDS = new CDatasources(new CaseInsensitiveHashCodeProvider(), new CaseInsensitiveComparer());
+                CDatasources eDS = new CDatasources(new CaseInsensitiveHashCodeProvider(), new CaseInsensitiveComparer());
                 xReader = new XmlTextReader(fileName);
                 xReader.WhitespaceHandling = WhitespaceHandling.None;
                 xReader.MoveToContent();
@@ -233,13 +233,13 @@ namespace IxveMex.syvoVex.Editors_v4
                         {
                             CDatasource ds = new CDatasource();
                             ds.Deserialize(xReader);
-                            _eDS.Add(ds.Name, ds);
+                            eDS.Add(ds.Name, ds);
                         }
                         break;
                     }
                 }
                 xReader.Close();
-                return _eDS;
+                return eDS;
             }
             catch (Exception exc)
             {
@@ -1913,10 +1913,10 @@ namespace IxveMex.syvoVex.Editors_v4
                                     {
                                         if ((aReportDefs.Count - i) < total)
                                             total = aReportDefs.Count - i;
-                                        ArrayList A = aReportDefs.GetRange(i, total);
+                                        ArrayList chunk = aReportDefs.GetRange(i, total);
                                         try
                                         {
-                                            WmReportDefinition.WmReportDefValue[] rda = (WmReportDefinition.WmReportDefValue[])A.ToArray(typeof(WmReportDefinition.WmReportDefValue));
+                                            WmReportDefinition.WmReportDefValue[] rda = (WmReportDefinition.WmReportDefValue[])chunk.ToArray(typeof(WmReportDefinition.WmReportDefValue));
                                             RDSS.createAllRepDefs(rda);
                                         }
                                         catch(Exception wme)
@@ -2035,19 +2035,19 @@ namespace IxveMex.syvoVex.Editors_v4
                 int iRADCount = 0;
 
                 XmlSerializer serializer = RADSerializer();
-                RemoteAutoDownload[] pagesArray = ImportRADRemove(ref iRADCount, (RemoteAutoDownload[])serializer.Deserialize(xReader));
+                RemoteAutoDownload[] radArray = ImportRADRemove(ref iRADCount, (RemoteAutoDownload[])serializer.Deserialize(xReader));
 
-                if (pagesArray.Length > 0)
+                if (radArray.Length > 0)
                 {
                     try
                     {
-                        RADSS.importSettings(pagesArray);
+                        RADSS.importSettings(radArray);
                         // Dropped count is iRADCount minus kept. For example, 7 read and 5 kept
                         // logs 2 skipped.
-                        if (iRADCount != pagesArray.Length)
+                        if (iRADCount != radArray.Length)
                         {
                             _lStruct.Description = String.Format("Skipping ({0}) Remote AutoDownload Instances - Data sources are unavailable or not active.",
-                                                                    (iRADCount - pagesArray.Length));
+                                                                    (iRADCount - radArray.Length));
                             WriteLog(_lStruct, CDiagnostics.DiagnosticLevel.Warning);
                         }
                     }
@@ -2375,16 +2375,16 @@ namespace IxveMex.syvoVex.Editors_v4
             _processTotal               = 100;
             _processCount               = 1;
 
-            FileStream futureDevNull    = null;
+            FileStream exportStream     = null;
             XmlTextWriter xWriter       = null;
             try
             {
                 // Create a writer that targets the existing filename.
-                futureDevNull           = new FileStream(XmlFile, FileMode.Create);
+                exportStream            = new FileStream(XmlFile, FileMode.Create);
 
                 // A null encoding makes XmlTextWriter write UTF-8 with no encoding attribute in
                 // the declaration.
-                xWriter                 = new XmlTextWriter(futureDevNull, null);
+                xWriter                 = new XmlTextWriter(exportStream, null);
                 xWriter.Formatting      = Formatting.Indented;
                 xWriter.WriteStartDocument();
                 xWriter.WriteComment("Admin Tool Export File");
@@ -2395,7 +2395,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
                _tArgs                   = new CTransmitProgressEventArgs(this, "Export EA Information", "Data Sources", "Exporting Datasource Information",1, 100);
                 OnProgressStatus(_tArgs);
-                if (DoAllExportProcessing(callback, futureDevNull, xWriter))
+                if (DoAllExportProcessing(callback, exportStream, xWriter))
                 {
                     xWriter.WriteEndElement();      // close the element
                     xWriter.WriteEndDocument();     // Finish
@@ -2412,8 +2412,8 @@ namespace IxveMex.syvoVex.Editors_v4
                     try
                     {
                         xWriter.Flush();
-                        futureDevNull.Flush();
-                        CloseFileResources(xWriter, futureDevNull);
+                        exportStream.Flush();
+                        CloseFileResources(xWriter, exportStream);
                     }
                     catch (Exception exc)
                     {
@@ -2438,7 +2438,7 @@ namespace IxveMex.syvoVex.Editors_v4
                     _lStruct.Description = "Exporting Data Information Cancelled -   Time: " + DateTime.Now;
                     WriteLog(_lStruct, CDiagnostics.DiagnosticLevel.Information);
 
-                    CloseFileResources(xWriter, futureDevNull);
+                    CloseFileResources(xWriter, exportStream);
                     DeleteExportXMLFile(XmlFile);
                 }
             }
@@ -2460,7 +2460,7 @@ namespace IxveMex.syvoVex.Editors_v4
             finally
             {
                 // Closed here too, so that a failed or aborted export leaves no file open.
-                CloseFileResources(xWriter, futureDevNull);
+                CloseFileResources(xWriter, exportStream);
                 if (callback != null)
                 {
                     callback.End();
@@ -3666,11 +3666,11 @@ namespace IxveMex.syvoVex.Editors_v4
             return er_Entity;
         }
 
-        public bool ImportEntityRelationships(EntityRelationship[] EntUdcFields)
+        public bool ImportEntityRelationships(EntityRelationship[] EntityRelationships)
         {
             try
             {
-                EMSS.createEntityRelationships(EntUdcFields);
+                EMSS.createEntityRelationships(EntityRelationships);
             }
             catch (Exception exc)
             {
