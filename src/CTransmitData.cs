@@ -3345,18 +3345,12 @@ namespace IxveMex.syvoVex.Editors_v4
             return true;
         }
         /// <summary>
-        /// The local starts as null on every call, so a new serializer is built each time; the
-        /// plain type constructor reuses the framework's cached assembly.
+        /// A new serializer is built on each call; the plain type constructor reuses the
+        /// framework's cached assembly.
         /// </summary>
         private static XmlSerializer PPSerializer()
         {
-            XmlSerializer ppSz = null;
-
-            if (ppSz == null)
-            {
-                ppSz = new XmlSerializer(typeof(WmMyProspectPage.Page[]));
-            }
-            return ppSz;
+            return new XmlSerializer(typeof(WmMyProspectPage.Page[]));
         }
         #endregion
         #region ESS RADs
@@ -3378,13 +3372,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
         private static XmlSerializer RADSerializer()
         {
-            XmlSerializer radSz = null;
-
-            if (radSz == null)
-            {
-                radSz = new XmlSerializer(typeof(WmRemoteAutoDownload.RemoteAutoDownload[]));
-            }
-            return radSz;
+            return new XmlSerializer(typeof(WmRemoteAutoDownload.RemoteAutoDownload[]));
         }
         #endregion
         #region ESS GLAs
@@ -3406,13 +3394,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
         private static XmlSerializer GLASerializer()
         {
-            XmlSerializer glaSz = null;
-
-            if (glaSz == null)
-            {
-                glaSz = new XmlSerializer(typeof(GroupLevelAccess.GroupLevelAccess[]));
-            }
-            return glaSz;
+            return new XmlSerializer(typeof(GroupLevelAccess.GroupLevelAccess[]));
         }
         #endregion
         #region ESS WM EntMap
@@ -3683,13 +3665,7 @@ namespace IxveMex.syvoVex.Editors_v4
         #region Serializers
         private static XmlSerializer EntityRelationshipSerializer()
         {
-            XmlSerializer erSz = null;
-
-            if (erSz == null)
-            {
-                erSz = new XmlSerializer(typeof(EntityRelationship[]));
-            }
-            return erSz;
+            return new XmlSerializer(typeof(EntityRelationship[]));
         }
 
         /// <summary>
@@ -3699,37 +3675,23 @@ namespace IxveMex.syvoVex.Editors_v4
         /// </summary>
         private static XmlSerializer ReportDefinitionSerializer()
         {
-            XmlSerializer rdSz = null;
-
-            if (rdSz == null)
-            {
-                XmlAttributeOverrides xao = new XmlAttributeOverrides();
-                XmlAttributes xas = new XmlAttributes();
-                xas.XmlElements.Add(new XmlElementAttribute(typeof(WmReportDefinition.WmStoredSummary)));
-                xas.XmlElements.Add(new XmlElementAttribute(typeof(WmReportDefinition.WmRemoteStoredBH)));
-                xas.XmlElements.Add(new XmlElementAttribute(typeof(WmReportDefinition.WmNonStoredBH)));
-                xao.Add(typeof(WmReportDefinition.WmReportDefValue), "busyHour", xas);
-                rdSz = new XmlSerializer(typeof(WmReportDefinition.WmReportDefValue[]), xao);
-            }
-            return rdSz;
+            XmlAttributeOverrides xao = new XmlAttributeOverrides();
+            XmlAttributes xas = new XmlAttributes();
+            xas.XmlElements.Add(new XmlElementAttribute(typeof(WmReportDefinition.WmStoredSummary)));
+            xas.XmlElements.Add(new XmlElementAttribute(typeof(WmReportDefinition.WmRemoteStoredBH)));
+            xas.XmlElements.Add(new XmlElementAttribute(typeof(WmReportDefinition.WmNonStoredBH)));
+            xao.Add(typeof(WmReportDefinition.WmReportDefValue), "busyHour", xas);
+            return new XmlSerializer(typeof(WmReportDefinition.WmReportDefValue[]), xao);
         }
 
         private static XmlSerializer FolderSerializer()
         {
-            XmlSerializer fSz = null;
-
-            if (fSz == null)
-            {
-                fSz = new XmlSerializer(typeof(WmReportDefinition.Folder[]));
-            }
-            return fSz;
+            return new XmlSerializer(typeof(WmReportDefinition.Folder[]));
         }
 
         private static XmlSerializer ReportResultsSerializer()
         {
-            XmlSerializer rrSz = null;
-
-            return rrSz;
+            return null;
         }
 
         /// <summary>
@@ -3738,41 +3700,24 @@ namespace IxveMex.syvoVex.Editors_v4
         /// </summary>
         private static XmlSerializer ScheduleSerializer()
         {
-            XmlSerializer sdSz = null;
-            if (sdSz == null)
-            {
-                XmlAttributes xas = new XmlAttributes();
-                xas.XmlElements.Add(new XmlElementAttribute(typeof(WmReportDefinition.ReportGroupPk)));
-                xas.XmlElements.Add(new XmlElementAttribute(typeof(WmReportDefinition.WmSchedulePk)));
-                xas.XmlElements.Add(new XmlElementAttribute(typeof(WmReportDefinition.WmFolderKey)));
-                xas.XmlElements.Add(new XmlElementAttribute(typeof(WmReportDefinition.WmReportDefPk)));
-                XmlAttributeOverrides xao = new XmlAttributeOverrides();
-                xao.Add(typeof(WmReportDefinition.WmScheduleValue), "scheduledDocumentKey", xas);
-                sdSz = new XmlSerializer(typeof(WmReportDefinition.WmScheduleValue[]), xao);
-            }
-            return sdSz;
+            XmlAttributes xas = new XmlAttributes();
+            xas.XmlElements.Add(new XmlElementAttribute(typeof(WmReportDefinition.ReportGroupPk)));
+            xas.XmlElements.Add(new XmlElementAttribute(typeof(WmReportDefinition.WmSchedulePk)));
+            xas.XmlElements.Add(new XmlElementAttribute(typeof(WmReportDefinition.WmFolderKey)));
+            xas.XmlElements.Add(new XmlElementAttribute(typeof(WmReportDefinition.WmReportDefPk)));
+            XmlAttributeOverrides xao = new XmlAttributeOverrides();
+            xao.Add(typeof(WmReportDefinition.WmScheduleValue), "scheduledDocumentKey", xas);
+            return new XmlSerializer(typeof(WmReportDefinition.WmScheduleValue[]), xao);
         }
 
         private static XmlSerializer ReportGroupsSerializer()
         {
-            XmlSerializer fSz = null;
-
-            if (fSz == null)
-            {
-                fSz = new XmlSerializer(typeof(WmReportDefinition.ReportGroup[]));
-            }
-            return fSz;
+            return new XmlSerializer(typeof(WmReportDefinition.ReportGroup[]));
         }
 
         private static XmlSerializer EnterpriseUDCFieldSerializer()
         {
-            XmlSerializer ppSz = null;
-
-            if (ppSz == null)
-            {
-                ppSz = new XmlSerializer(typeof(EnterpriseUdcField[]));
-            }
-            return ppSz;
+            return new XmlSerializer(typeof(EnterpriseUdcField[]));
         }
         #endregion
 
