@@ -2360,7 +2360,6 @@ namespace IxveMex.syvoVex.Editors_v4
         // This is the thread that will do all the exporting.
         private void DoExportProcess(object status)
         {
-            String xmlFile              = XmlFile;
             callback                    = status as IProgressCallback;
 
             callback.Begin(0, 100);
@@ -2840,9 +2839,7 @@ namespace IxveMex.syvoVex.Editors_v4
                         }
                         else
                         {
-                            String hColMsg      = "Instaces for Entity: - " + eEntity.Name + " - No Instance Data Found.";
-
-                            _lStruct.Description = hColMsg;
+                            _lStruct.Description = "Instaces for Entity: - " + eEntity.Name + " - No Instance Data Found.";
                             WriteLog(_lStruct, CDiagnostics.DiagnosticLevel.Debug);
                         }
                     }
@@ -2856,9 +2853,7 @@ namespace IxveMex.syvoVex.Editors_v4
                 }
                 else
                 {
-                    String hColMsg      = "Skipping Instaces for Entity: - " + eEntity.Name + " Entity is not Defined and not Enabled.";
-
-                    _lStruct.Description = hColMsg;
+                    _lStruct.Description = "Skipping Instaces for Entity: - " + eEntity.Name + " Entity is not Defined and not Enabled.";
                     WriteLog(_lStruct, CDiagnostics.DiagnosticLevel.Debug);
                 }
             }
@@ -4001,8 +3996,7 @@ namespace IxveMex.syvoVex.Editors_v4
         {
             if (!ds.WmDSV.active)
             {
-                String strMsg;
-                strMsg      = "DataSource: (" + ds.Name + ") * Is listed as inactive in the export data.\n\n" +
+                String strMsg = "DataSource: (" + ds.Name + ") * Is listed as inactive in the export data.\n\n" +
                                 "Would you like to make the data source active?\n\n" +
                                 "[If imported as inactive all of the data that is dependant on " + ds.Name + 
                                 " will be skipped]";
@@ -4057,8 +4051,7 @@ namespace IxveMex.syvoVex.Editors_v4
         /// </summary>
         private void OnProgressStatus(CTransmitProgressEventArgs eArgs)
         {
-            string strMessage = eArgs.SubTitle + "\n" + eArgs.Description;
-            callback.SetText(strMessage);
+            callback.SetText(eArgs.SubTitle + "\n" + eArgs.Description);
             callback.StepTo(eArgs.ProcessedCount);
         }
 
@@ -4119,8 +4112,7 @@ namespace IxveMex.syvoVex.Editors_v4
         {
             char cFinalChar = Convert.ToChar(" ");
             int iTotalChar = 22;
-            string Message = string.Empty;
-            Message = " Method: " + eStruct.Method.PadRight(iTotalChar, cFinalChar) + 
+            string Message = " Method: " + eStruct.Method.PadRight(iTotalChar, cFinalChar) + 
                         " - Description: " + eStruct.Description;
 
             CLogging.WriteLog(LogFile, Message, LogType);
