@@ -3943,7 +3943,7 @@ namespace IxveMex.syvoVex.Editors_v4
         /// </summary>
         public static int GetPercentage(int AmtGiven, int TotalAmt)
         {
-            double Percentage = (((double)AmtGiven / (double)TotalAmt));
+            double Percentage = (((double)AmtGiven / TotalAmt));
             int ProgressCount = Convert.ToInt32(Percentage * 100);
             if (ProgressCount < 0)
             {
@@ -4141,11 +4141,11 @@ namespace IxveMex.syvoVex.Editors_v4
             }
 
             eSource             = " Method: " + eMethod +
-                                    " Source: " + objException.Source.ToString().Trim() +
-                                    " Error: " + Constants.StripRMIFromMessage(objException.Message.ToString().Trim()) +
+                                    " Source: " + objException.Source.Trim() +
+                                    " Error: " + Constants.StripRMIFromMessage(objException.Message.Trim()) +
                                     eInner +
-                                    " Stack Trace: " + objException.StackTrace.ToString().Trim();
-            String eKey         = Constants.GetMessageErrorKey(objException.Message.ToString().Trim());
+                                    " Stack Trace: " + objException.StackTrace.Trim();
+            String eKey         = Constants.GetMessageErrorKey(objException.Message.Trim());
 
             if (Constants.MessageIsSystemDefined(eKey)
                 || Constants.MessageNoReporDefinitions(eKey)
@@ -4185,7 +4185,7 @@ namespace IxveMex.syvoVex.Editors_v4
                 eInner              = "\nInnerException: " + e.ErrorException.InnerException.Message;
             }
 
-            _lStruct.Source         = e.ErrorException.Source.ToString().Trim() + " - " + eMethod;
+            _lStruct.Source         = e.ErrorException.Source.Trim() + " - " + eMethod;
             _lStruct.Method         = e.Module;
             _lStruct.Description    = "Error - " + Constants.StripRMIFromMessage(e.ErrorException.Message) + eInner;
             String eKey             = Constants.GetMessageErrorKey(e.ErrorException.Message);
