@@ -1616,7 +1616,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				this.SetStateAllCheckBoxs(false);
 		}
 
-		#region Auto Dependancies
+		#region Auto Dependencies
 		private void CheckNextStatus()
 		{
 			if(ValidateCheckboxStates() != 0)
@@ -1840,9 +1840,9 @@ namespace IxveMex.syvoVex.Editors_v4
 
 			return true;
 		}
-		#endregion Auto Dependancies
+		#endregion Auto Dependencies
 
-		#region Auto Dependancies Events
+		#region Auto Dependencies Events
 
 		private void chkDS_CheckedChanged(object sender, System.EventArgs e)
 		{
@@ -1942,7 +1942,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			this.CheckNextStatus();
 		}
 
-		#endregion Auto Dependancies Events
+		#endregion Auto Dependencies Events
 
 		/// <summary>
 		/// Any edit to the path marks the file as not loaded, so the data page reloads the data
