@@ -1549,7 +1549,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		{
 		}
 
-		private void SetStateAllCheckBoxs(bool blnCheckState)
+		private void SetStateAllCheckBoxes(bool blnCheckState)
 		{
 			//Indicate any dependancy checks will be bypassed
 			this._okResponseToAll = true;
@@ -1595,10 +1595,10 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				if(System.Windows.Forms.MessageBox.Show("Confirm the selection of all import data?",
 					"Import", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-					this.SetStateAllCheckBoxs(true);
+					this.SetStateAllCheckBoxes(true);
 			}
 			else
-				this.SetStateAllCheckBoxs(true);
+				this.SetStateAllCheckBoxes(true);
 		}
 
 		/// <summary>
@@ -1610,10 +1610,10 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				if(System.Windows.Forms.MessageBox.Show("Confirm the removal of the selection of all import data?",
 					"Import", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-					this.SetStateAllCheckBoxs(false);
+					this.SetStateAllCheckBoxes(false);
 			}
 			else
-				this.SetStateAllCheckBoxs(false);
+				this.SetStateAllCheckBoxes(false);
 		}
 
 		#region Auto Dependencies
@@ -1685,12 +1685,12 @@ namespace IxveMex.syvoVex.Editors_v4
 			return true;
 		}
 		
-		private bool DependentDataChkBoxs(CheckBox[] arChkBoxs, bool blnCheck)
+		private bool DependentDataChkBoxes(CheckBox[] arChkBoxes, bool blnCheck)
 		{
 			// Disabled boxes are skipped, so a prerequisite the user lacks the privilege to import
 			// stays unchecked even when it is required.
-			if(arChkBoxs != null)
-				foreach(CheckBox oChkBox in arChkBoxs)
+			if(arChkBoxes != null)
+				foreach(CheckBox oChkBox in arChkBoxes)
 					if(oChkBox.Enabled)
 						oChkBox.Checked = blnCheck;
 			
@@ -1836,7 +1836,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				return DeselectWarningA(oChkBox.Text, oArrDependants);
 			//Must be selecting CheckBox's auto select the dependant CheckBox's
 			else if(arAutoSelect != null)
-				return DependentDataChkBoxs(arAutoSelect, true);
+				return DependentDataChkBoxes(arAutoSelect, true);
 
 			return true;
 		}
