@@ -62,7 +62,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		private	string					_className;
 		private	bool						_fileLoaded =	false;
 		private string						dtHMS;
-		private string						dtYTD;
+		private string						dtYMD;
         private bool							_ImportCompleted	=	false;
 		private	bool						_okResponseToAll  = false;
         private System.Windows.Forms.Panel panel1;
@@ -102,7 +102,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			_className = this.GetType().Name;
 			_eServer = server;
             this.dtHMS = System.DateTime.Now.ToString("HHmmss");
-            this.dtYTD = System.DateTime.Now.ToString("yyyyMMdd");
+            this.dtYMD = System.DateTime.Now.ToString("yyyyMMdd");
 			// Import state for this wizard: the transmit helper does the work, and _Struct
 			// collects the selected data sources and categories.
 			_eTData	=	new CTransmitData(this._eServer);
@@ -1463,8 +1463,8 @@ namespace IxveMex.syvoVex.Editors_v4
 					{
 						try
 						{
-							string tempFile1 = CTransform.GetTransformedFile(txtFileName.Text, CTransform.CurrentServerVersion);
-							if(tempFile1 == "")
+							string tempFile = CTransform.GetTransformedFile(txtFileName.Text, CTransform.CurrentServerVersion);
+							if(tempFile == "")
 							{
 								wc.SelectedIndex = wpGetLocation;
 								this.txtFileName.Focus();
@@ -1474,8 +1474,8 @@ namespace IxveMex.syvoVex.Editors_v4
 								// As after browsing: the text box shows the converted file, which
 								// the import reads, and the data sources stay loaded (with their
 								// checks) until the path is changed.
-								this.txtFileName.Text = tempFile1;
-								GetDataSourceNodes(tempFile1);
+								this.txtFileName.Text = tempFile;
+								GetDataSourceNodes(tempFile);
 								_fileLoaded = true;
 							}
 						}
@@ -1655,7 +1655,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		/// dependant items.
 		/// False if user wishes to cancel the action.
 		/// </returns>
-		private bool DeselectWarningA(string strChkBoxName, CheckBox[] arChkBoxes)
+		private bool DeselectWarning(string strChkBoxName, CheckBox[] arChkBoxes)
 		{
 			string strMsgAll = null;
 			bool blnMsgSet = false;
@@ -1833,7 +1833,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			//Is the user unselecting CheckBox's
 			if (blnUnChecked)
 				//Warn user they are unselecting Check's which others are dependant upon.
-				return DeselectWarningA(oChkBox.Text, oArrDependants);
+				return DeselectWarning(oChkBox.Text, oArrDependants);
 			//Must be selecting CheckBox's auto select the dependant CheckBox's
 			else if(arAutoSelect != null)
 				return DependentDataChkBoxes(arAutoSelect, true);
@@ -2026,7 +2026,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			// example, 20240105 and 093015 give ImportLog_20240105093015.log. Running the import
 			// twice in the same wizard reuses that name.
 			string logFilePath = System.IO.Path.Combine(TransmitBase.ImportLogPath,
-				string.Format("ImportLog_{0}{1}{2}", this.dtYTD, this.dtHMS, ".log"));		
+				string.Format("ImportLog_{0}{1}{2}", this.dtYMD, this.dtHMS, ".log"));		
 			this._ImportCompleted = _eTData.StartImport(logFilePath, this.txtFileName.Text,_Struct);
 			// The server cache is cleared whether the import succeeds or fails, because a partial
 			// import may already have changed server data.
