@@ -1256,8 +1256,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				CDatasource[] structDS = new CDatasource[this.lvRemoteServers.CheckedItems.Count];
 				for (int i = 0; i < this.lvRemoteServers.CheckedItems.Count; i++)
 				{
-					CDatasource ds = lvRemoteServers.CheckedItems[i].Tag as CDatasource;
-					structDS[i] = ds;
+					structDS[i] = lvRemoteServers.CheckedItems[i].Tag as CDatasource;
 				}
 				this._Struct.SelectedDS = structDS;
 			}
