@@ -20,11 +20,10 @@ namespace IxveMex.syvoVex.Editors_v4.WebServices.GroupLevelAccess
         {
             // The path must end in the GroupLevelAccessManager service name. The host and port are
             // only the default.
-            string url = "http://soapserver.example:11330/axis/services/GroupLevelAccessManager";
             // The Url setter is inherited from SoapHttpClientProtocol, and every Invoke and
             // BeginInvoke reads it at call time. Changing it later redirects the calls that
             // follow.
-            this.Url = url;
+            this.Url = "http://soapserver.example:11330/axis/services/GroupLevelAccessManager";
         }
         /// <remarks/>
         [System.Web.Services.Protocols.SoapRpcMethodAttribute("", RequestNamespace="http://soap.ixvemex.com/service/api/grouplevelaccess", ResponseNamespace="http://soap.ixvemex.com/service/api/grouplevelaccess")]
