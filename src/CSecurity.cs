@@ -312,8 +312,8 @@ namespace IxveMex.syvoVex.Editors_v4
 						htallUsers.Add(user.WMIU.userId, user);
 					else
 					{
-						string name = string.Format(Messages.GetString(_className, "SkipExistingUser"), user.WMIU.userId, user.Name);
-						CDiagnostics.WriteLine(string.Format("GetAvailableInetUsers({0})", server.Name), name, CDiagnostics.DiagnosticLevel.High);
+						string message = string.Format(Messages.GetString(_className, "SkipExistingUser"), user.WMIU.userId, user.Name);
+						CDiagnostics.WriteLine(string.Format("GetAvailableInetUsers({0})", server.Name), message, CDiagnostics.DiagnosticLevel.High);
 					}
 				}
 
@@ -1325,7 +1325,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			}
 		}
 
-		public void RemoveRoleRole(CRole role, CRole addedRole)
+		public void RemoveRoleRole(CRole role, CRole removedRole)
 		{
 			_lastEMSS_Error = null;
 			try
@@ -1336,7 +1336,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				for (int i = 0; i < rh.children.Length; i++)
 				{
 					// Children are matched by roleName against the CRole name.
-					if (!rh.children[i].roleName.Equals(addedRole.Name))
+					if (!rh.children[i].roleName.Equals(removedRole.Name))
 						al.Add(rh.children[i]);
 				}
 
@@ -1346,8 +1346,8 @@ namespace IxveMex.syvoVex.Editors_v4
 			}
 			catch (Exception ex)
 			{
-				if (role != null && addedRole != null)
-					CDiagnostics.WriteLine(string.Format("RemoveRoleRole({0}, {1})", role.Name, addedRole.Name), ex.Message, CDiagnostics.DiagnosticLevel.High);
+				if (role != null && removedRole != null)
+					CDiagnostics.WriteLine(string.Format("RemoveRoleRole({0}, {1})", role.Name, removedRole.Name), ex.Message, CDiagnostics.DiagnosticLevel.High);
 				else
 					CDiagnostics.WriteLine("RemoveRoleRole(error)", ex.Message, CDiagnostics.DiagnosticLevel.High);
 				_lastEMSS_Error = ex;
