@@ -8,20 +8,20 @@ namespace IxveMex.syvoVex.Editors_v4
 /// </summary>
 public class CTransmitErrorEventArgs : EventArgs
 {
-    private Exception _last_Error = null;
+    private Exception _errorException = null;
     private string _module = null;
     public CTransmitErrorEventArgs(string Module, Exception Ex)
     {
         _module = Module;
-        _last_Error = Ex;
+        _errorException = Ex;
     }
     /// <summary>
     /// Settable, so a handler may swap in a different exception; null is stored as given.
     /// </summary>
     public Exception ErrorException
     {
-        get { return _last_Error; }
-        set { _last_Error = value; }
+        get { return _errorException; }
+        set { _errorException = value; }
     }
     public string Module
     {
