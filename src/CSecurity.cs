@@ -142,8 +142,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		{
 			// && binds tighter than ||, so each flag is paired with its own server type. An
 			// attribute with both flags passes on either server type.
-			bool correctServer = (sa.ProspectEnterprise && _server.Data.IsEnterpriseServer || sa.ProspectWeb && _server.Data.IsWebServer);
-			return correctServer;
+			return (sa.ProspectEnterprise && _server.Data.IsEnterpriseServer || sa.ProspectWeb && _server.Data.IsWebServer);
 		}
 
 		public bool UserHasPrivilege(PEASecurityAttribute sa)
@@ -922,8 +921,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
 				// The service needs a typed WmPrivilege array. An ArrayList cannot be assigned to
 				// it directly.
-				EMSS.WmPrivilege[] privs = (EMSS.WmPrivilege[])alNewPrivileges.ToArray(typeof(EMSS.WmPrivilege));
-				rh.privileges = privs;
+				rh.privileges = (EMSS.WmPrivilege[])alNewPrivileges.ToArray(typeof(EMSS.WmPrivilege));
 
 				_LASS.modifyRole(rh);
 			}
@@ -966,8 +964,7 @@ namespace IxveMex.syvoVex.Editors_v4
 						alNewPrivileges.Add(priv.WMP);
 				}
 
-				EMSS.WmPrivilege[] privs = (EMSS.WmPrivilege[])alNewPrivileges.ToArray(typeof(EMSS.WmPrivilege));
-				rh.privileges = privs;
+				rh.privileges = (EMSS.WmPrivilege[])alNewPrivileges.ToArray(typeof(EMSS.WmPrivilege));
 
 				_LASS.modifyRole(rh);
 			}
