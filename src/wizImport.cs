@@ -62,7 +62,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		private	string					_className;
 		private	bool						_fileLoaded =	false;
 		private string						dtHMS;
-		private string						dtYTD;
+		private string						dtYMD;
         private bool							_ImportCompleted	=	false;
 		private	bool						_okResponseToAll  = false;
         private System.Windows.Forms.Panel panel1;
@@ -102,7 +102,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			_className = this.GetType().Name;
 			_eServer = server;
             this.dtHMS = System.DateTime.Now.ToString("HHmmss");
-            this.dtYTD = System.DateTime.Now.ToString("yyyyMMdd");
+            this.dtYMD = System.DateTime.Now.ToString("yyyyMMdd");
 			// Import state for this wizard: the transmit helper does the work, and _Struct
 			// collects the selected data sources and categories.
 			_eTData	=	new CTransmitData(this._eServer);
@@ -1256,8 +1256,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				CDatasource[] structDS = new CDatasource[this.lvRemoteServers.CheckedItems.Count];
 				for (int i = 0; i < this.lvRemoteServers.CheckedItems.Count; i++)
 				{
-					CDatasource ds = lvRemoteServers.CheckedItems[i].Tag as CDatasource;
-					structDS[i] = ds;
+					structDS[i] = lvRemoteServers.CheckedItems[i].Tag as CDatasource;
 				}
 				this._Struct.SelectedDS = structDS;
 			}
@@ -1463,8 +1462,8 @@ namespace IxveMex.syvoVex.Editors_v4
 					{
 						try
 						{
-							string tempFile1 = CTransform.GetTransformedFile(txtFileName.Text, CTransform.CurrentServerVersion);
-							if(tempFile1 == "")
+							string tempFile = CTransform.GetTransformedFile(txtFileName.Text, CTransform.CurrentServerVersion);
+							if(tempFile == "")
 							{
 								wc.SelectedIndex = wpGetLocation;
 								this.txtFileName.Focus();
@@ -1474,8 +1473,8 @@ namespace IxveMex.syvoVex.Editors_v4
 								// As after browsing: the text box shows the converted file, which
 								// the import reads, and the data sources stay loaded (with their
 								// checks) until the path is changed.
-								this.txtFileName.Text = tempFile1;
-								GetDataSourceNodes(tempFile1);
+								this.txtFileName.Text = tempFile;
+								GetDataSourceNodes(tempFile);
 								_fileLoaded = true;
 							}
 						}
@@ -1549,7 +1548,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		{
 		}
 
-		private void SetStateAllCheckBoxs(bool blnCheckState)
+		private void SetStateAllCheckBoxes(bool blnCheckState)
 		{
 			//Indicate any dependancy checks will be bypassed
 			this._okResponseToAll = true;
@@ -1595,10 +1594,10 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				if(System.Windows.Forms.MessageBox.Show("Confirm the selection of all import data?",
 					"Import", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-					this.SetStateAllCheckBoxs(true);
+					this.SetStateAllCheckBoxes(true);
 			}
 			else
-				this.SetStateAllCheckBoxs(true);
+				this.SetStateAllCheckBoxes(true);
 		}
 
 		/// <summary>
@@ -1610,13 +1609,13 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				if(System.Windows.Forms.MessageBox.Show("Confirm the removal of the selection of all import data?",
 					"Import", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-					this.SetStateAllCheckBoxs(false);
+					this.SetStateAllCheckBoxes(false);
 			}
 			else
-				this.SetStateAllCheckBoxs(false);
+				this.SetStateAllCheckBoxes(false);
 		}
 
-		#region Auto Dependancies
+		#region Auto Dependencies
 		private void CheckNextStatus()
 		{
 			if(ValidateCheckboxStates() != 0)
@@ -1655,7 +1654,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		/// dependant items.
 		/// False if user wishes to cancel the action.
 		/// </returns>
-		private bool DeselectWarningA(string strChkBoxName, CheckBox[] arChkBoxes)
+		private bool DeselectWarning(string strChkBoxName, CheckBox[] arChkBoxes)
 		{
 			string strMsgAll = null;
 			bool blnMsgSet = false;
@@ -1685,12 +1684,12 @@ namespace IxveMex.syvoVex.Editors_v4
 			return true;
 		}
 		
-		private bool DependentDataChkBoxs(CheckBox[] arChkBoxs, bool blnCheck)
+		private bool DependentDataChkBoxes(CheckBox[] arChkBoxes, bool blnCheck)
 		{
 			// Disabled boxes are skipped, so a prerequisite the user lacks the privilege to import
 			// stays unchecked even when it is required.
-			if(arChkBoxs != null)
-				foreach(CheckBox oChkBox in arChkBoxs)
+			if(arChkBoxes != null)
+				foreach(CheckBox oChkBox in arChkBoxes)
 					if(oChkBox.Enabled)
 						oChkBox.Checked = blnCheck;
 			
@@ -1833,16 +1832,16 @@ namespace IxveMex.syvoVex.Editors_v4
 			//Is the user unselecting CheckBox's
 			if (blnUnChecked)
 				//Warn user they are unselecting Check's which others are dependant upon.
-				return DeselectWarningA(oChkBox.Text, oArrDependants);
+				return DeselectWarning(oChkBox.Text, oArrDependants);
 			//Must be selecting CheckBox's auto select the dependant CheckBox's
 			else if(arAutoSelect != null)
-				return DependentDataChkBoxs(arAutoSelect, true);
+				return DependentDataChkBoxes(arAutoSelect, true);
 
 			return true;
 		}
-		#endregion Auto Dependancies
+		#endregion Auto Dependencies
 
-		#region Auto Dependancies Events
+		#region Auto Dependencies Events
 
 		private void chkDS_CheckedChanged(object sender, System.EventArgs e)
 		{
@@ -1942,7 +1941,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			this.CheckNextStatus();
 		}
 
-		#endregion Auto Dependancies Events
+		#endregion Auto Dependencies Events
 
 		/// <summary>
 		/// Any edit to the path marks the file as not loaded, so the data page reloads the data
@@ -2026,7 +2025,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			// example, 20240105 and 093015 give ImportLog_20240105093015.log. Running the import
 			// twice in the same wizard reuses that name.
 			string logFilePath = System.IO.Path.Combine(TransmitBase.ImportLogPath,
-				string.Format("ImportLog_{0}{1}{2}", this.dtYTD, this.dtHMS, ".log"));		
+				string.Format("ImportLog_{0}{1}{2}", this.dtYMD, this.dtHMS, ".log"));		
 			this._ImportCompleted = _eTData.StartImport(logFilePath, this.txtFileName.Text,_Struct);
 			// The server cache is cleared whether the import succeeds or fails, because a partial
 			// import may already have changed server data.
