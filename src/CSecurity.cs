@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 using System.Collections;
 using IxveMex.syvoVex.Common;
 using IxveMex.syvoVex.Editors_v4.WebServices;
-using EMSS = IxveMex.syvoVex.Editors_v4.WebServices.WmLdapApi;
+using WmLdapApi = IxveMex.syvoVex.Editors_v4.WebServices.WmLdapApi;
 
 namespace IxveMex.syvoVex.Editors_v4
 {
@@ -29,7 +29,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		#region CSecurity Data
 		public WmLdapApiSessionService _LASS;
 		private ArrayList _alAllPrivileges = new ArrayList();
-		private EMSS.WmUserData _wmud = new EMSS.WmUserData();
+		private WmLdapApi.WmUserData _wmud = new WmLdapApi.WmUserData();
 		#endregion
 
 		#region Constructor / Destructor
@@ -204,9 +204,9 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmInetUser[] inetusers = _LASS.getAdminUsers();
+				WmLdapApi.WmInetUser[] inetusers = _LASS.getAdminUsers();
 
-				foreach (EMSS.WmInetUser iu in inetusers)
+				foreach (WmLdapApi.WmInetUser iu in inetusers)
 				{
 					if (iu != null)
 						alAdmins.Add(iu);
@@ -231,9 +231,9 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmUser[] users = _LASS.getUsersByServer(server.WMS);
+				WmLdapApi.WmUser[] users = _LASS.getUsersByServer(server.WMS);
 
-				foreach (EMSS.WmUser user in users)
+				foreach (WmLdapApi.WmUser user in users)
 					al.Add(new CUser(user));
 
 			}
@@ -256,8 +256,8 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{    
-				EMSS.WmUser[] users = _LASS.getUsers();
-				foreach (EMSS.WmUser user in users)
+				WmLdapApi.WmUser[] users = _LASS.getUsers();
+				foreach (WmLdapApi.WmUser user in users)
 				{
 					if (user != null)
 						al.Add(new CUser(user));
@@ -281,9 +281,9 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmInetUser[] users = _LASS.getInetUsers();
+				WmLdapApi.WmInetUser[] users = _LASS.getInetUsers();
 
-				foreach (EMSS.WmInetUser user in users)
+				foreach (WmLdapApi.WmInetUser user in users)
 					al.Add(user);
 			}
 			catch (Exception ex)
@@ -317,7 +317,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				}
 
 				ArrayList allInetUsers = GetInetUsers();
-				foreach (EMSS.WmInetUser inetUser in allInetUsers)
+				foreach (WmLdapApi.WmInetUser inetUser in allInetUsers)
 				{
 					// Directory users that already have a user entry are left out. The rest can be
 					// added.
@@ -378,9 +378,9 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmUser[] users = _LASS.getUsersByServerAndGroup(server.WMS, group.WMG);
+				WmLdapApi.WmUser[] users = _LASS.getUsersByServerAndGroup(server.WMS, group.WMG);
 
-				foreach (EMSS.WmUser user in users)
+				foreach (WmLdapApi.WmUser user in users)
 					al.Add(new CUser(user));
 			}
 			catch (Exception ex)
@@ -431,9 +431,9 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmUser[] users = _LASS.getUsersByServerAndRole(server.WMS, role.WMR);
+				WmLdapApi.WmUser[] users = _LASS.getUsersByServerAndRole(server.WMS, role.WMR);
 
-				foreach (EMSS.WmUser user in users)
+				foreach (WmLdapApi.WmUser user in users)
 					al.Add(new CUser(user));
 			}
 			catch (Exception ex)
@@ -490,10 +490,10 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmUserData[] retVal = _LASS.getUserData(user.WMU);
+				WmLdapApi.WmUserData[] retVal = _LASS.getUserData(user.WMU);
 				if (retVal != null)
 				{
-					foreach (EMSS.WmUserData data in retVal)
+					foreach (WmLdapApi.WmUserData data in retVal)
 					{
 						// Keyed by server name. A second entry for the same server throws inside
 						// the try block, and the table built so far is returned.
@@ -514,13 +514,13 @@ namespace IxveMex.syvoVex.Editors_v4
 		}
 
 		// returns a wmud object for that user and server.
-		public EMSS.WmUserData GetUserDataByServer(CUser user, EMSS.WmServer server)
+		public WmLdapApi.WmUserData GetUserDataByServer(CUser user, WmLdapApi.WmServer server)
 		{
 			_lastEMSS_Error = null;
 			// A null result from the service would leave nothing cached, so a fresh empty object
 			// is put back before the key comparison.
 			if (_wmud == null)
-				_wmud = new EMSS.WmUserData();
+				_wmud = new WmLdapApi.WmUserData();
 
 			// _wmud caches the data of one user and server pair. Asking again for the same pair
 			// returns the cached object without calling the service, so LastServerCallError stays
@@ -545,11 +545,11 @@ namespace IxveMex.syvoVex.Editors_v4
 		}
 
 		// returns a wmud object for that user and server.
-		public EMSS.WmUserData GetUserDataByServer(CUser user, EMSS.WmServer server, bool Refresh)
+		public WmLdapApi.WmUserData GetUserDataByServer(CUser user, WmLdapApi.WmServer server, bool Refresh)
 		{
 			_lastEMSS_Error = null;
 			if (_wmud == null)
-				_wmud = new EMSS.WmUserData();
+				_wmud = new WmLdapApi.WmUserData();
 
 			// Refresh forces a service call even when the cached user and server match.
 			if (Refresh || user.WMU.userId != _wmud.userId || server.serverName != _wmud.server)
@@ -651,7 +651,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			}
 		}
 
-		public bool UpdateDefaultGroup(EMSS.WmUser user, EMSS.WmServer server, EMSS.WmGroup group)
+		public bool UpdateDefaultGroup(WmLdapApi.WmUser user, WmLdapApi.WmServer server, WmLdapApi.WmGroup group)
 		{
 			_lastEMSS_Error = null;
 			try
@@ -680,9 +680,9 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmServer[] servers = _LASS.getServers();
+				WmLdapApi.WmServer[] servers = _LASS.getServers();
 
-				foreach (EMSS.WmServer server in servers)
+				foreach (WmLdapApi.WmServer server in servers)
 					htWmServers.Add(server.serverName, new CWmServer(server));
 			}
 			catch (Exception ex)
@@ -715,7 +715,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmServer server = _LASS.getServerByDataSource(datasource.Name);
+				WmLdapApi.WmServer server = _LASS.getServerByDataSource(datasource.Name);
 				if (server != null)
 					ret = new CWmServer(server);
 			}
@@ -741,9 +741,9 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmSystem[] systems = _LASS.getSystems();
+				WmLdapApi.WmSystem[] systems = _LASS.getSystems();
 
-				foreach (EMSS.WmSystem system in systems)
+				foreach (WmLdapApi.WmSystem system in systems)
 				{
 					if (system != null)
 						al.Add(new CSystem(system));
@@ -785,8 +785,8 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				try
 				{
-					EMSS.WmPrivilege[] privs = _LASS.getPrivileges();
-					foreach (EMSS.WmPrivilege priv in privs)
+					WmLdapApi.WmPrivilege[] privs = _LASS.getPrivileges();
+					foreach (WmLdapApi.WmPrivilege priv in privs)
 						_alAllPrivileges.Add(new CPrivilege(priv));
 				}
 				catch (Exception ex)
@@ -809,7 +809,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				Hashtable htPriv = GetPrivilegesHT();
 
-				EMSS.WmUserData userData = _LASS.getUserDataByServer(user.WMU, server.WMS);
+				WmLdapApi.WmUserData userData = _LASS.getUserDataByServer(user.WMU, server.WMS);
 
 				foreach (string privilege in userData.privileges)
 				{
@@ -839,7 +839,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmRoleHierarchy rh = GetRole(role);
+				WmLdapApi.WmRoleHierarchy rh = GetRole(role);
 				al = GetRolePrivileges(rh);
 			}
 			catch (Exception ex)
@@ -854,12 +854,12 @@ namespace IxveMex.syvoVex.Editors_v4
 			return al;
 		}
 
-		public ArrayList GetRolePrivileges(EMSS.WmRoleHierarchy wmrh)
+		public ArrayList GetRolePrivileges(WmLdapApi.WmRoleHierarchy wmrh)
 		{
 			ArrayList al = new ArrayList();
 			if (wmrh != null && wmrh.privileges != null)
 			{
-				foreach (EMSS.WmPrivilege privilege in wmrh.privileges)
+				foreach (WmLdapApi.WmPrivilege privilege in wmrh.privileges)
 				{
 					if (privilege != null)
 						al.Add(new CPrivilege(privilege));
@@ -908,7 +908,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmRoleHierarchy rh = GetRole(role);
+				WmLdapApi.WmRoleHierarchy rh = GetRole(role);
 				ArrayList alPrivileges = GetRolePrivileges(rh);
 
 				ArrayList alNewPrivileges = new ArrayList();
@@ -921,7 +921,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
 				// The service needs a typed WmPrivilege array. An ArrayList cannot be assigned to
 				// it directly.
-				rh.privileges = (EMSS.WmPrivilege[])alNewPrivileges.ToArray(typeof(EMSS.WmPrivilege));
+				rh.privileges = (WmLdapApi.WmPrivilege[])alNewPrivileges.ToArray(typeof(WmLdapApi.WmPrivilege));
 
 				_LASS.modifyRole(rh);
 			}
@@ -952,7 +952,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				foreach (CPrivilege priv in privileges)
 					htRemove.Add(priv.Name, priv);
 
-				EMSS.WmRoleHierarchy rh = GetRole(role);
+				WmLdapApi.WmRoleHierarchy rh = GetRole(role);
 				ArrayList alPrivileges = GetRolePrivileges(rh);
 
 				ArrayList alNewPrivileges = new ArrayList();
@@ -964,7 +964,7 @@ namespace IxveMex.syvoVex.Editors_v4
 						alNewPrivileges.Add(priv.WMP);
 				}
 
-				rh.privileges = (EMSS.WmPrivilege[])alNewPrivileges.ToArray(typeof(EMSS.WmPrivilege));
+				rh.privileges = (WmLdapApi.WmPrivilege[])alNewPrivileges.ToArray(typeof(WmLdapApi.WmPrivilege));
 
 				_LASS.modifyRole(rh);
 			}
@@ -1000,9 +1000,9 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmGroup[] groups = _LASS.getGroups();
+				WmLdapApi.WmGroup[] groups = _LASS.getGroups();
 
-				foreach (EMSS.WmGroup group in groups)
+				foreach (WmLdapApi.WmGroup group in groups)
 					al.Add(new CGroup(group));
 
 			}
@@ -1022,11 +1022,11 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmGroup[] groups = _LASS.getGroupsByServerAndUser(server.WMS, user.WMU);
+				WmLdapApi.WmGroup[] groups = _LASS.getGroupsByServerAndUser(server.WMS, user.WMU);
 
 				if (groups != null)
 				{
-					foreach (EMSS.WmGroup group in groups)
+					foreach (WmLdapApi.WmGroup group in groups)
 						al.Add(new CGroup(group));
 				}
 			}
@@ -1126,9 +1126,9 @@ namespace IxveMex.syvoVex.Editors_v4
 
 		#region Role Related Methods
 
-		public EMSS.WmRoleHierarchy GetRole(CRole role)
+		public WmLdapApi.WmRoleHierarchy GetRole(CRole role)
 		{
-			EMSS.WmRoleHierarchy roleH = null;
+			WmLdapApi.WmRoleHierarchy roleH = null;
 			_lastEMSS_Error = null;
 			try
 			{
@@ -1165,9 +1165,9 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmRole[] roles = _LASS.getRoles();
+				WmLdapApi.WmRole[] roles = _LASS.getRoles();
 
-				foreach (EMSS.WmRole role in roles)
+				foreach (WmLdapApi.WmRole role in roles)
 					al.Add(new CRole(role));
 			}
 			catch (Exception ex)
@@ -1186,11 +1186,11 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmRoleHierarchy rh = _LASS.getRoleHierarchy(role.WMR);
+				WmLdapApi.WmRoleHierarchy rh = _LASS.getRoleHierarchy(role.WMR);
 
 				if (rh != null && rh.children != null)
 				{
-					foreach (EMSS.WmRole r in rh.children)
+					foreach (WmLdapApi.WmRole r in rh.children)
 						al.Add(new CRole(r));
 
 				}
@@ -1217,11 +1217,11 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmRole[] roles = _LASS.getRolesByServerAndUser(server.WMS, user.WMU);
+				WmLdapApi.WmRole[] roles = _LASS.getRolesByServerAndUser(server.WMS, user.WMU);
 
 				if (roles != null)
 				{
-					foreach (EMSS.WmRole role in roles)
+					foreach (WmLdapApi.WmRole role in roles)
 					{
 						if (role != null)
 							al.Add(new CRole(role));
@@ -1251,9 +1251,9 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmRole[] roles = _LASS.getPossibleChildRoles(role.WMR);
+				WmLdapApi.WmRole[] roles = _LASS.getPossibleChildRoles(role.WMR);
 
-				foreach (EMSS.WmRole r in roles)
+				foreach (WmLdapApi.WmRole r in roles)
 					al.Add(new CRole(r));
 
 			}
@@ -1299,7 +1299,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmRoleHierarchy rh = GetRole(role);
+				WmLdapApi.WmRoleHierarchy rh = GetRole(role);
 				ArrayList al = new ArrayList();
 				// A role without children has a null array here, so the existing children are
 				// copied only when present.
@@ -1307,7 +1307,7 @@ namespace IxveMex.syvoVex.Editors_v4
 					al.AddRange(rh.children);
 
 				al.Add(addedRole.WMR);
-				rh.children = (EMSS.WmRole[])al.ToArray(typeof(EMSS.WmRole));
+				rh.children = (WmLdapApi.WmRole[])al.ToArray(typeof(WmLdapApi.WmRole));
 
 				_LASS.modifyRole(rh);
 			}
@@ -1327,7 +1327,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmRoleHierarchy rh = GetRole(role);
+				WmLdapApi.WmRoleHierarchy rh = GetRole(role);
 				ArrayList al = new ArrayList();
 
 				for (int i = 0; i < rh.children.Length; i++)
@@ -1337,7 +1337,7 @@ namespace IxveMex.syvoVex.Editors_v4
 						al.Add(rh.children[i]);
 				}
 
-				rh.children = (EMSS.WmRole[])al.ToArray(typeof(EMSS.WmRole));
+				rh.children = (WmLdapApi.WmRole[])al.ToArray(typeof(WmLdapApi.WmRole));
 
 				_LASS.modifyRole(rh);
 			}
@@ -1392,7 +1392,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				EMSS.WmRoleHierarchy rh = new EMSS.WmRoleHierarchy();
+				WmLdapApi.WmRoleHierarchy rh = new WmLdapApi.WmRoleHierarchy();
 				rh.parent = role.WMR;
 				_LASS.addRole(rh);
 			}
@@ -1451,11 +1451,11 @@ namespace IxveMex.syvoVex.Editors_v4
                 // User data is exported without privileges. Roles and groups are written as string
                 // arrays with "role" and "group" item elements, which LoadUsersFromXML reads back
                 // as names.
-                Constants.SetXmlIgnoreOverride(xao, typeof(EMSS.WmUserData), "privileges");
-                Constants.SetXmlStringArrayOverride(xao, typeof(EMSS.WmUserData), "roles", "role");
-				Constants.SetXmlStringArrayOverride(xao, typeof(EMSS.WmUserData), "groups", "group");
+                Constants.SetXmlIgnoreOverride(xao, typeof(WmLdapApi.WmUserData), "privileges");
+                Constants.SetXmlStringArrayOverride(xao, typeof(WmLdapApi.WmUserData), "roles", "role");
+				Constants.SetXmlStringArrayOverride(xao, typeof(WmLdapApi.WmUserData), "groups", "group");
 
-                _wmUserDataSerializer = new XmlSerializer(typeof(EMSS.WmUserData), xao);
+                _wmUserDataSerializer = new XmlSerializer(typeof(WmLdapApi.WmUserData), xao);
 			}
 			return _wmUserDataSerializer;
 		}
@@ -1473,12 +1473,12 @@ namespace IxveMex.syvoVex.Editors_v4
 
                 // These members are left out of the role export. The parent is rebuilt from the
                 // preceding "Role" element on import.
-                Constants.SetXmlIgnoreOverride(xao, typeof(EMSS.WmRoleHierarchy), "parent");
-                Constants.SetXmlIgnoreOverride(xao, typeof(EMSS.WmPrivilege), "applicationContexts");
-                Constants.SetXmlIgnoreOverride(xao, typeof(EMSS.WmPrivilege), "description");
-                Constants.SetXmlIgnoreOverride(xao, typeof(EMSS.WmPrivilege), "privilegeName");
+                Constants.SetXmlIgnoreOverride(xao, typeof(WmLdapApi.WmRoleHierarchy), "parent");
+                Constants.SetXmlIgnoreOverride(xao, typeof(WmLdapApi.WmPrivilege), "applicationContexts");
+                Constants.SetXmlIgnoreOverride(xao, typeof(WmLdapApi.WmPrivilege), "description");
+                Constants.SetXmlIgnoreOverride(xao, typeof(WmLdapApi.WmPrivilege), "privilegeName");
 
-                _wmRoleDataSerializer = new XmlSerializer(typeof(EMSS.WmRoleHierarchy), xao);
+                _wmRoleDataSerializer = new XmlSerializer(typeof(WmLdapApi.WmRoleHierarchy), xao);
 			}
 			return _wmRoleDataSerializer;
 		}
@@ -1502,7 +1502,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
 				role.Serialize(xWriter);
 
-				EMSS.WmRoleHierarchy rh = this.GetRole(role);
+				WmLdapApi.WmRoleHierarchy rh = this.GetRole(role);
 				if (this.LastServerCallError != null)
 				{
 					CTransmitErrorEventArgs err = new CTransmitErrorEventArgs("LoadGroupsFromXML - CreateGroup", LastServerCallError);
@@ -1555,7 +1555,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				// end tag.
 				while (xReader.NodeType != XmlNodeType.EndElement)
 				{
-					EMSS.WmRoleHierarchy roleh = (EMSS.WmRoleHierarchy)WmRoleDataSerializer().Deserialize(xReader);
+					WmLdapApi.WmRoleHierarchy roleh = (WmLdapApi.WmRoleHierarchy)WmRoleDataSerializer().Deserialize(xReader);
 					// The parent is not written by the role serializer. It is taken from the role
 					// element read just before.
 					roleh.parent = role.WMR;
@@ -1693,7 +1693,7 @@ namespace IxveMex.syvoVex.Editors_v4
 						{
                             // A failed lookup for one server is reported, and that server's data
                             // is left out for this user.
-                            EMSS.WmUserData wmud = this.GetUserDataByServer(user, server.WMS);
+                            WmLdapApi.WmUserData wmud = this.GetUserDataByServer(user, server.WMS);
 							if (this.LastServerCallError != null)
 							{
 								CTransmitErrorEventArgs err = new CTransmitErrorEventArgs("SaveUsersAsXML - GetUserDataByServer", LastServerCallError);
@@ -1712,7 +1712,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
 							xWriter.WriteStartElement("UserServerData");
 
-                            foreach (EMSS.WmUserData uData in alWmUserData)
+                            foreach (WmLdapApi.WmUserData uData in alWmUserData)
 							{
 								WmUserDataSerializer().Serialize(xWriter, uData);
 							}
@@ -1794,7 +1794,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
 					while (xReader.NodeType != XmlNodeType.EndElement)
 					{
-                        EMSS.WmUserData wmud = (EMSS.WmUserData)WmUserDataSerializer().Deserialize(xReader);
+                        WmLdapApi.WmUserData wmud = (WmLdapApi.WmUserData)WmUserDataSerializer().Deserialize(xReader);
 						// ServersImported is keyed by server name, which matches the server field
 						// written into each WmUserData on export.
 						CWmServer wmServer = (CWmServer)tStruct.ServersImported[wmud.server];
