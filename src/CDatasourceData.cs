@@ -67,7 +67,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		/// Loads from the server only while the cache is empty. After that it returns the cache,
 		/// which the refresh thread, GetDatasources and the calls below keep current.
 		/// </summary>
-		public CDatasources Datasouces
+		public CDatasources Datasources
 		{
 			get
 			{
@@ -210,7 +210,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
 		/// <summary>
 		/// Creates the data source record for the whole system (createDataSourceGlobal) and caches
-		/// what the server made of it, so Datasouces[name] finds it at once.
+		/// what the server made of it, so Datasources[name] finds it at once.
 		/// </summary>
 		public void CreateDatasourceGlobal(WmDataSourceValue wmDSV)
 		{

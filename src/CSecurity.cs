@@ -1638,9 +1638,9 @@ namespace IxveMex.syvoVex.Editors_v4
 			xWriter.WriteStartElement("Servers");
 
 			int i = 1;
-			int iCount = _server.DatasourceData.Datasouces.Count;
+			int iCount = _server.DatasourceData.Datasources.Count;
 
-			foreach (CDatasource ds in _server.DatasourceData.Datasouces.Values)
+			foreach (CDatasource ds in _server.DatasourceData.Datasources.Values)
 			{
 				// Only datasources configured on the enterprise server and not deleted are
 				// exported as servers.
@@ -1747,7 +1747,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			// deleted is used. It stays null if none matches.
 			CWmServer localServer = null;
 			//Datasources
-			foreach (CDatasource ds in _server.DatasourceData.Datasouces.Values)
+			foreach (CDatasource ds in _server.DatasourceData.Datasources.Values)
 			{
 				if (ds.WmDSV.local & ds.WmDSV.configuredOnEnterpriseServer & !ds.WmDSV.deleted)
 				{

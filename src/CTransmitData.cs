@@ -614,7 +614,7 @@ namespace IxveMex.syvoVex.Editors_v4
                                     ds.WmDSV.maxFetchHours = 24;
                                 }
 
-                                if (!_eServer.DatasourceData.Datasouces.Contains(ds.Name))
+                                if (!_eServer.DatasourceData.Datasources.Contains(ds.Name))
                                 {
                                     _eServer.DatasourceData.CreateDatasourceGlobal(ds.WmDSV);
                                     if (_eServer.DatasourceData.LastServerCallError != null)
@@ -629,13 +629,13 @@ namespace IxveMex.syvoVex.Editors_v4
                                         continue;
                                     }
                                     else
-                                        newDS = _eServer.DatasourceData.Datasouces[ds.Name];
+                                        newDS = _eServer.DatasourceData.Datasources[ds.Name];
                                 }
                                 else
                                 {
                                     _lStruct.Description = "DataSource: (" + ds.Name + ") * Already Exists in LDAP.";
                                     WriteLog(_lStruct, CDiagnostics.DiagnosticLevel.Warning);
-                                    newDS = _eServer.DatasourceData.Datasouces[ds.Name];
+                                    newDS = _eServer.DatasourceData.Datasources[ds.Name];
                                 }
 
                                 // newDS can be null here when the lookup after creation misses;
@@ -2508,7 +2508,7 @@ namespace IxveMex.syvoVex.Editors_v4
             {
                 xWriter.WriteStartElement("Datasources");
                 int iCounter = 1;
-                foreach (CDatasource dataSource in _eServer.DatasourceData.Datasouces.Values)
+                foreach (CDatasource dataSource in _eServer.DatasourceData.Datasources.Values)
                 {
                     // Only sources configured on the enterprise and not deleted are exported,
                     // which matches what import can recreate.

@@ -729,7 +729,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			else
 			{
 				string name = cboAvailable.SelectedItem as string;
-				CDatasource ds = name == null ? null : _server.DatasourceData.Datasouces[name];
+				CDatasource ds = name == null ? null : _server.DatasourceData.Datasources[name];
 				if (ds == null)
 					return;
 				v = ds.WmDSV;

@@ -225,7 +225,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			_filling = true;
 			cboDatasource.Items.Clear();
 			ArrayList dsNames = new ArrayList();
-			foreach (CDatasource ds in _server.DatasourceData.Datasouces.Values)
+			foreach (CDatasource ds in _server.DatasourceData.Datasources.Values)
 			{
 				if (!ds.WmDSV.deleted)
 					dsNames.Add(ds.Name);

@@ -168,8 +168,8 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 			{
 				// a cache of its own, started as CEServer starts the one it holds
 				CDatasourceData data = new CDatasourceData( s.CEServer );
-				CDatasource branch1 = data.Datasouces["Branch1"];
-				CDatasource central = data.Datasouces["Central"];
+				CDatasource branch1 = data.Datasources["Branch1"];
+				CDatasource central = data.Datasources["Central"];
 
 				CEServer other = s.LogOnAgain();
 				CDatasourceData otherData = other.DatasourceData;
@@ -180,11 +180,11 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				var added = otherData.GetDatasourceGlobal( "Branch2" ).WmDSV;
 				added.name = "Branch3";
 				otherData.CreateDatasourceGlobal( added );
-				otherData.DeleteDatasourceGlobal( otherData.Datasouces["Branch2"] );
+				otherData.DeleteDatasourceGlobal( otherData.Datasources["Branch2"] );
 				Assert.Null( otherData.LastServerCallError );
 
 				// the cache is read from the server only while it is empty
-				Assert.Equal( "First branch office", data.Datasouces["Branch1"].WmDSV.description );
+				Assert.Equal( "First branch office", data.Datasources["Branch1"].WmDSV.description );
 
 				// the refresh merges the server's list into the cache, keeping the entries' objects
 				data.RefreshPeriod = TimeSpan.FromMilliseconds( 50 );
@@ -192,10 +192,10 @@ namespace IxveMex.syvoVex.Editors_v4.Tests
 				for( int i = 0; i < 100 && data.AutoRefresh; i++ )
 					Thread.Sleep( 100 );
 				Assert.False( data.AutoRefresh );
-				Assert.Same( branch1, data.Datasouces["Branch1"] );
+				Assert.Same( branch1, data.Datasources["Branch1"] );
 				Assert.Equal( "Changed elsewhere", branch1.WmDSV.description );
-				Assert.NotNull( data.Datasouces["branch3"] );
-				Assert.Null( data.Datasouces["Branch2"] );
+				Assert.NotNull( data.Datasources["branch3"] );
+				Assert.Null( data.Datasources["Branch2"] );
 
 				// an entry under EditLock keeps the values being edited until it is released
 				central.EditLock = true;
