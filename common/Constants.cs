@@ -347,7 +347,7 @@ namespace IxveMex.syvoVex.Common
 			return key == "SystemDefined";
 		}
 
-		public static bool MessageNoReporDefinitions( string key )
+		public static bool MessageNoReportDefinitions( string key )
 		{
 			return key == "NoReportDefinitions";
 		}

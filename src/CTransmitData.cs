@@ -4148,7 +4148,7 @@ namespace IxveMex.syvoVex.Editors_v4
             String eKey         = Constants.GetMessageErrorKey(objException.Message.Trim());
 
             if (Constants.MessageIsSystemDefined(eKey)
-                || Constants.MessageNoReporDefinitions(eKey)
+                || Constants.MessageNoReportDefinitions(eKey)
                 || Constants.MessageIsDuplicateObject(eKey)
                 || Constants.MessageLDAPValidations(eKey))
             {
@@ -4191,7 +4191,7 @@ namespace IxveMex.syvoVex.Editors_v4
             String eKey             = Constants.GetMessageErrorKey(e.ErrorException.Message);
 
             if (Constants.MessageIsSystemDefined(eKey)
-                    || Constants.MessageNoReporDefinitions(eKey)
+                    || Constants.MessageNoReportDefinitions(eKey)
                     || Constants.MessageIsDuplicateObject(eKey)
                     || Constants.MessageLDAPValidations(eKey))
             {
