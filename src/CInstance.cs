@@ -192,7 +192,6 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				// Unimplemented columns come last and are left out of the row array, so their
 				// cells stay empty.
-				int nUnimps = _wmInstanceData.instanceSchema.unimplementedFields.Length;
 				foreach(WmCommonField fld in _wmInstanceData.instanceSchema.unimplementedFields)
 				{
 					try
@@ -334,10 +333,10 @@ namespace IxveMex.syvoVex.Editors_v4
 					}
 					catch(Exception ex)
 					{
-						CDataChangeErrorEventArgs gee = new CDataChangeErrorEventArgs("Instance:SaveChanges", ex);
+						CDataChangeErrorEventArgs errorArgs = new CDataChangeErrorEventArgs("Instance:SaveChanges", ex);
 						// A listener failure is reported and the row stays Modified. The item
 						// already holds the new values.
-						OnDataChangeError(this, gee);
+						OnDataChangeError(this, errorArgs);
 					}
 				}
 			}
@@ -360,8 +359,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				// A linear search finds the row's position, which is also its index into
 				// instanceItems. This costs O(rows) on every edit.
 				int row = 0;
-				DataTable lookUpTable = null;
-				lookUpTable = e.Row.Table;
+				DataTable lookUpTable = e.Row.Table;
 				for(row = 0; row < lookUpTable.Rows.Count; row++)
 				{
 					if(lookUpTable.Rows[row].Equals(e.Row))
@@ -382,8 +380,8 @@ namespace IxveMex.syvoVex.Editors_v4
 				}
 				catch(Exception ex)
 				{
-					CDataChangeErrorEventArgs gee = new CDataChangeErrorEventArgs("dt_ColumnChanged", ex);
-					OnDataChangeError(this, gee);
+					CDataChangeErrorEventArgs errorArgs = new CDataChangeErrorEventArgs("dt_ColumnChanged", ex);
+					OnDataChangeError(this, errorArgs);
 					// Setting ProposedValue after the change does not restore the cell, but the
 					// item is set back to oldValue.
 					e.ProposedValue = oldValue;
