@@ -24,7 +24,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			_className=GetType().Name;
 		}
 
-		public CWMEnterpriseEntity(WebServices.WmEnterpriseMapping.WmEnterpriseEntity WMEE) : base((WebServices.WmEnterpriseMapping.WmCommonEntity)WMEE)
+		public CWMEnterpriseEntity(WebServices.WmEnterpriseMapping.WmEnterpriseEntity WMEE) : base(WMEE)
 		{
 			_className=GetType().Name;
 		}
@@ -84,9 +84,7 @@ namespace IxveMex.syvoVex.Editors_v4
 					int b = e.B + n.B;
 					b = b>255?255:b;
 					// FromArgb(r,g,b) is fully opaque, so any alpha in EntityColor is dropped.
-					Color o = Color.FromArgb(r,g,b);
-					
-					return o;
+					return Color.FromArgb(r,g,b);
 				}
 				else if (this.IsDefined == false)
 				{
@@ -100,9 +98,7 @@ namespace IxveMex.syvoVex.Editors_v4
 					g = g>255?255:g;
 					int b = e.B + n.B;
 					b = b>255?255:b;
-					Color o = Color.FromArgb(r,g,b);
-					
-					return o;
+					return Color.FromArgb(r,g,b);
 				}
 				else return Constants.EntityColor; 
 			}

@@ -13,7 +13,7 @@ namespace IxveMex.syvoVex.Editors_v4
 	public class CWMMVEntity : CWMEntity
 	{
 		CModuleVersion _mv = null; 
-		public CWMMVEntity(WebServices.WmEnterpriseMapping.WmModuleVersionEntity WMMVE, CModuleVersion MV) : base((WebServices.WmEnterpriseMapping.WmCommonEntity)WMMVE)
+		public CWMMVEntity(WebServices.WmEnterpriseMapping.WmModuleVersionEntity WMMVE, CModuleVersion MV) : base(WMMVE)
 		{
 			_className=GetType().Name;
 			this._mv = MV; 
