@@ -253,7 +253,6 @@ namespace IxveMex.syvoVex.Editors_v4
 		{
 			get
 			{
-				int		iconIndex = -1;
 				string	iconKey = "Field";
 
 				// Checks run in priority order: a parent key beats a plain key, which beats the
@@ -300,10 +299,7 @@ namespace IxveMex.syvoVex.Editors_v4
 					iconKey = "Field_D";
 				}
 
-				// The result is -1 only in the sense that the lookup decides it; the starting -1
-				// is always overwritten here.
-				iconIndex = CEntityIcons.GetImageListIconIndex(iconKey);
-				return iconIndex;
+				return CEntityIcons.GetImageListIconIndex(iconKey);
 			}
 		}
 		/// <summary>

@@ -16,7 +16,7 @@ namespace IxveMex.syvoVex.Editors_v4
         public CWMEnterpriseFieldCollection(CWMEnterpriseFieldCollection original) {
             // Copies the entries into a new table, but the field objects are shared with the
             // original.
-            this.innerHash = new Hashtable((IDictionary)original.innerHash);
+            this.innerHash = new Hashtable(original.innerHash);
         }
         
         public CWMEnterpriseFieldCollection(IDictionary dictionary) {
