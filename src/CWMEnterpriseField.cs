@@ -79,7 +79,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			this._wmf = ( WmEnterpriseField ) ser.Deserialize( reader );
 		}
 		#endregion
-		#region Entity properties
+		#region Field properties
 		/// <summary>
 		/// Gets or sets the the state of the Isparentkey flag.
 		/// </summary>

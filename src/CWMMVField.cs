@@ -53,7 +53,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		}
 
 		#endregion
-		#region Entity properties
+		#region Field properties
 		/// <summary>
 		/// Gets the IsVirtual flag.
 		/// </summary>
@@ -148,7 +148,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			this._wmf = ( WmModuleVersionUdcField ) ser.Deserialize( reader );
 		}
 		#endregion
-		#region Entity properties
+		#region Field properties
 		/// <summary>
 		/// Gets or sets the the first heading line 
 		/// </summary>
