@@ -794,7 +794,6 @@ namespace IxveMex.syvoVex.Editors_v4
 					fc.Add(f.Name, f);
 					f.FieldChange += new CWMField.FieldChangeHandler(OnEnterpriseFieldChange);
 					CWMEnterpriseEntity ent = GetEntityByName(f.ParentEntity);
-					CWMEnterpriseField eF = fc[f.Name];
 					foreach(CModuleVersion mv in _moduleVersions.Values)
 					{
 						// Null placeholders are added only to mappings that are already loaded and
@@ -1921,8 +1920,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				{
 					this._ModuleFieldsCallback = true;
 					AsyncCallback asyncCallback = new AsyncCallback(this.Callback_ModuleFields);
-					ModuleFieldsCallbackAsyncState ss;
-					ss = new ModuleFieldsCallbackAsyncState();
+					ModuleFieldsCallbackAsyncState ss = new ModuleFieldsCallbackAsyncState();
 					ss.mv = mv;
 					ss.mve = mve;
 					_EMSS.BegingetModuleVersionFields(mv.WMMV, mve.WMMVE, asyncCallback, ss);
@@ -1969,7 +1967,7 @@ namespace IxveMex.syvoVex.Editors_v4
 					try
 					{
 						_lastEMSS_Error = null;
-						WmModuleVersionField[] wmmvfa = (WmModuleVersionField[])_EMSS.EndgetModuleVersionFields(ar);
+						WmModuleVersionField[] wmmvfa = _EMSS.EndgetModuleVersionFields(ar);
 						foreach(WmModuleVersionField wmmvf in wmmvfa)
 						{
 							CWMMVField cwmmvf = new CWMMVField(wmmvf, mv);
@@ -2355,7 +2353,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				WmEntityMapping[] wmem = (WmEntityMapping[])_EMSS.EndgetEntityMapping(ar);
+				WmEntityMapping[] wmem = _EMSS.EndgetEntityMapping(ar);
 				foreach(WmEntityMapping wemm in wmem)
 				{
 					CWmEntityMapping cemm = cecm[wemm.enterpriseEntityName];
@@ -2429,7 +2427,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			_lastEMSS_Error = null;
 			try
 			{
-				WmFieldMapping[] wefmcmm = (WmFieldMapping[])_EMSS.EndgetFieldMapping(ar);
+				WmFieldMapping[] wefmcmm = _EMSS.EndgetFieldMapping(ar);
 				foreach(WmFieldMapping wefm in wefmcmm)
 				{
 					CWmFieldMappingCollection ccfmCollection
