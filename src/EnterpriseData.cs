@@ -261,7 +261,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		/// </summary>
 		/// <param name="mv"></param>
 		/// <param name="mve"></param>
-		public void ClearMVEnityFieldCache(CModuleVersion mv, CWMMVEntity mve)
+		public void ClearMVEntityFieldCache(CModuleVersion mv, CWMMVEntity mve)
 		{
 			// Each step has its own catch, so a missing key at one step does not stop the later
 			// ones.
@@ -835,8 +835,8 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				return ret;	
 			}
-			CWMEnterpriseFieldCollection cwmef = GetFields(Field.ParentEntity);
-			if(cwmef.Contains(Field.Name))
+			CWMEnterpriseFieldCollection cwmfc = GetFields(Field.ParentEntity);
+			if(cwmfc.Contains(Field.Name))
 			{
 				throw new Exception(Messages.GetString(_className,"FieldExists"));
 			}
@@ -860,10 +860,10 @@ namespace IxveMex.syvoVex.Editors_v4
 			}
 
 			//If we make it here its good
-			cwmef.Add(Field.Name, Field);
+			cwmfc.Add(Field.Name, Field);
 			Field.FieldChange += new CWMField.FieldChangeHandler(OnEnterpriseFieldChange);
 			CWMEnterpriseEntity ent = GetEntityByName(Field.ParentEntity);
-			ret = cwmef[Field.Name];
+			ret = cwmfc[Field.Name];
 			foreach(CModuleVersion mv in _moduleVersions.Values)
 			{
 				if(mv.FieldMapping != null && mv.FieldMapping.Count > 0)
@@ -891,12 +891,12 @@ namespace IxveMex.syvoVex.Editors_v4
 		public bool Field_Delete(String EntityName, String FieldName)
 		{
 			bool ret = true;
-			CWMEnterpriseFieldCollection cwmef = GetFields(EntityName);
-			if(cwmef == null)
+			CWMEnterpriseFieldCollection cwmfc = GetFields(EntityName);
+			if(cwmfc == null)
 			{
 				return false;
 			}
-			CWMEnterpriseField Field = cwmef[FieldName];
+			CWMEnterpriseField Field = cwmfc[FieldName];
 			if(Field == null)
 			{
 				return false;
@@ -935,7 +935,7 @@ namespace IxveMex.syvoVex.Editors_v4
 						_instances.Clear();
 					}
 
-					cwmef.Remove(FieldName);
+					cwmfc.Remove(FieldName);
 					ClearFieldsCache();
 				}
 				foreach(CModuleVersion mv in _moduleVersions.Values)
@@ -2268,8 +2268,8 @@ namespace IxveMex.syvoVex.Editors_v4
 				try
 				{
 					_lastEMSS_Error = null;
-					WmFieldMapping[] wmef = _EMSS.getFieldMapping(cmv.WMMV, cmv.WMMVG);
-					foreach(WmFieldMapping wefm in wmef)
+					WmFieldMapping[] wefma = _EMSS.getFieldMapping(cmv.WMMV, cmv.WMMVG);
+					foreach(WmFieldMapping wefm in wefma)
 					{
 						CWmFieldMapping cefm = new CWmFieldMapping(wefm, cmv);
 						CWmFieldMappingCollection ccfmCollection = ccfmGrandCollection[wefm.enterpriseEntityName];
@@ -2419,16 +2419,16 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				// A null collection is a placeholder left by Entity_Add.
 				if(col == null) continue;
-				foreach(CWmFieldMapping cmv in col.Values)
+				foreach(CWmFieldMapping cwfm in col.Values)
 				{
-					if(cmv != null)cmv.Purge = true;
+					if(cwfm != null)cwfm.Purge = true;
 				}
 			}
 			_lastEMSS_Error = null;
 			try
 			{
-				WmFieldMapping[] wefmcmm = _EMSS.EndgetFieldMapping(ar);
-				foreach(WmFieldMapping wefm in wefmcmm)
+				WmFieldMapping[] wefma = _EMSS.EndgetFieldMapping(ar);
+				foreach(WmFieldMapping wefm in wefma)
 				{
 					CWmFieldMappingCollection ccfmCollection
 						= ccfmGrandCollection[wefm.enterpriseEntityName];
