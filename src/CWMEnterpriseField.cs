@@ -74,7 +74,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		public void Deserialize( XmlTextReader reader )
 		{
 			XmlSerializer ser = Serializer();			
-			// Unlike Serialize, errors here reach the caller, and on failure the old wrapped
+			// As in Serialize, errors here reach the caller, and on failure the old wrapped
 			// object is kept.
 			this._wmf = ( WmEnterpriseField ) ser.Deserialize( reader );
 		}
