@@ -233,7 +233,7 @@ namespace IxveMex.syvoVex.Editors_v4
             return logs;
         }
 
-        private bool _PastAgentStatisticsCallback = false;
+        private bool _PastAgentActivitiesCallback = false;
         /// <summary>
         /// Works like CurrentAgentActivities: it returns the cached list and starts a background
         /// fetch if none is pending.
@@ -242,9 +242,9 @@ namespace IxveMex.syvoVex.Editors_v4
         {
             get
             {
-                if (!_PastAgentStatisticsCallback)
+                if (!_PastAgentActivitiesCallback)
                 {
-                    _PastAgentStatisticsCallback = true;
+                    _PastAgentActivitiesCallback = true;
                     AsyncCallback cb = new AsyncCallback(Callback_GetPastAgentActivities);
                     _AASS.BegingetPastAgentActivities(cb, _AASS);
                 }
@@ -273,7 +273,7 @@ namespace IxveMex.syvoVex.Editors_v4
         }
         public void Callback_GetPastAgentActivities(IAsyncResult ar)
         {
-            _PastAgentStatisticsCallback = false;
+            _PastAgentActivitiesCallback = false;
             WmAgentActivitySessionService p = (WmAgentActivitySessionService)ar.AsyncState;
 
             _lastEMSS_Error = null;
@@ -447,7 +447,7 @@ namespace IxveMex.syvoVex.Editors_v4
             try
             {
                 _lastEMSS_Error = null;
-                WebServices.WmDataSource.WmAgentType[] wmADD = _DSSS.getAllAgentTypes();
+                WebServices.WmDataSource.WmAgentType[] wmATS = _DSSS.getAllAgentTypes();
 
                 lock (_agentTypes.SyncRoot)
                 {
@@ -458,9 +458,9 @@ namespace IxveMex.syvoVex.Editors_v4
                     }
 
                     //add any new types, or update the existing ones
-                    for (int i = 0; i < wmADD.Length; i++)
+                    for (int i = 0; i < wmATS.Length; i++)
                     {
-                        string aName = wmADD[i].name;
+                        string aName = wmATS[i].name;
 
                         if (_agentTypes.ContainsKey(aName))
                         {
@@ -468,13 +468,13 @@ namespace IxveMex.syvoVex.Editors_v4
 
                             if (!a.EditLock)        // not being edited
                             {
-                                a.WmAT = wmADD[i];
+                                a.WmAT = wmATS[i];
                             }
                             a.Purge = false;
                         }
                         else
                         {
-                            CEntityAgentType a = new CEntityAgentType(wmADD[i]);
+                            CEntityAgentType a = new CEntityAgentType(wmATS[i]);
                             a.Purge = false;
                             _agentTypes.Add(aName, a);
                         }
