@@ -121,10 +121,10 @@ namespace IxveMex.syvoVex.Editors_v4
 				{
 					_lass = new WmLdapApiSessionService();
 
-					((System.Web.Services.Protocols.WebClientProtocol)_lass).Url = this.SecurityServiceURL;
-					((System.Web.Services.Protocols.WebClientProtocol)_lass).Credentials = this.NetworkCredentials;
-					((System.Web.Services.Protocols.WebClientProtocol)_lass).Timeout = 900000;
-					((System.Web.Services.Protocols.WebClientProtocol)_lass).PreAuthenticate = true;
+					_lass.Url = this.SecurityServiceURL;
+					_lass.Credentials = this.NetworkCredentials;
+					_lass.Timeout = 900000;
+					_lass.PreAuthenticate = true;
 				}
 				return _lass;
 			}
@@ -138,10 +138,10 @@ namespace IxveMex.syvoVex.Editors_v4
 				{
 					_dsss = new WmDataSourceSessionService();
 
-					((System.Web.Services.Protocols.WebClientProtocol)_dsss).Url = this.DatasourceServiceURL;
-					((System.Web.Services.Protocols.WebClientProtocol)_dsss).Credentials = this.NetworkCredentials;
-					((System.Web.Services.Protocols.WebClientProtocol)_dsss).Timeout = 900000;
-					((System.Web.Services.Protocols.WebClientProtocol)_dsss).PreAuthenticate = true;
+					_dsss.Url = this.DatasourceServiceURL;
+					_dsss.Credentials = this.NetworkCredentials;
+					_dsss.Timeout = 900000;
+					_dsss.PreAuthenticate = true;
 				}
 				return _dsss;
 			}
