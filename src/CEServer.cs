@@ -18,7 +18,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
 		private WmLdapApiSessionService _lass = null;
 		private WmDataSourceSessionService _dsss = null;
-		private readonly string className_frmLogon = "frmLogin";
+		private readonly string className_frmLogin = "frmLogin";
 
 		#endregion
 
@@ -231,7 +231,7 @@ namespace IxveMex.syvoVex.Editors_v4
 						// throws.
 						if( RoleExists( "AllPrivileges", out rightName ) || RoleExists( "SystemAdministrator", out rightName ) )
 						{
-                            CDiagnostics.WriteLine("IsServerConfigured", Messages.GetString(this.className_frmLogon, "ServerNotConfigured"), CDiagnostics.DiagnosticLevel.limited);
+                            CDiagnostics.WriteLine("IsServerConfigured", Messages.GetString(this.className_frmLogin, "ServerNotConfigured"), CDiagnostics.DiagnosticLevel.limited);
 							WmSystemDataSource sysDS = new WmSystemDataSource();
 							sysDS.inetUserId = WMUser.UserID;
 							sysDS.defaultGroup = "Admin";
@@ -276,7 +276,7 @@ namespace IxveMex.syvoVex.Editors_v4
 								if( wiz.ShowDialog() == System.Windows.Forms.DialogResult.Cancel )
 								{
 									retVal = false;
-									message = Messages.GetString( className_frmLogon, "LogonCanceled" );
+									message = Messages.GetString( className_frmLogin, "LogonCanceled" );
 									// A cancel returns before initializeSystem is called, so
 									// nothing is written to the server.
 									Cursor.Current = Cursors.Default;
@@ -296,26 +296,26 @@ namespace IxveMex.syvoVex.Editors_v4
 										break;
 									}
 									// Need to make sure there is at least a Server Name entered. This is the only required property right now.
-									MessageBox.Show( Messages.GetString( className_frmLogon, "ServerName" ) );
+									MessageBox.Show( Messages.GetString( className_frmLogin, "ServerName" ) );
 								}
 							}
 
 							// This runs only after the wizard produced a name. If it throws, the
 							// outer catch sets message and retVal stays false.
 							this.DSSS.initializeSystem( sysDS ); 
-							CDiagnostics.WriteLine("IsServerConfigured", String.Format( Messages.GetString( this.className_frmLogon, "ServerConfigured" ), sysDS.name ), CDiagnostics.DiagnosticLevel.limited );
+							CDiagnostics.WriteLine("IsServerConfigured", String.Format( Messages.GetString( this.className_frmLogin, "ServerConfigured" ), sysDS.name ), CDiagnostics.DiagnosticLevel.limited );
 							retVal = true;
 						}
 						else // shouldn't be getting here, because if they are an LDAP admin, they
 							// should have the SysAdmin role, or at a minimum the global set of privileges
 						{
-							message =  String.Format( Messages.GetString( this.className_frmLogon, "ReqRoleNotFound" ), "AllPrivileges", rightName );
+							message =  String.Format( Messages.GetString( this.className_frmLogin, "ReqRoleNotFound" ), "AllPrivileges", rightName );
                             CDiagnostics.WriteLine("IsServerConfigured", message, CDiagnostics.DiagnosticLevel.minimal);
 						}
 					}
 					else
 					{
-						message = String.Format( Messages.GetString( this.className_frmLogon, "NotAuthorized" ), rightName );
+						message = String.Format( Messages.GetString( this.className_frmLogin, "NotAuthorized" ), rightName );
                         CDiagnostics.WriteLine("IsServerConfigured", message, CDiagnostics.DiagnosticLevel.minimal);
 					}
 				}
@@ -423,7 +423,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				}
 				else
 				{
-                    message = Messages.GetString(this.className_frmLogon, "NoWMUserInfo");
+                    message = Messages.GetString(this.className_frmLogin, "NoWMUserInfo");
                     CDiagnostics.WriteLine("IsUserAuthenticated", message, CDiagnostics.DiagnosticLevel.limited);
 				}
 			}
@@ -464,7 +464,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				}
 				if( dsValue == null )
 				{
-					message = Messages.GetString( this.className_frmLogon, "NoServerFound" ); 
+					message = Messages.GetString( this.className_frmLogin, "NoServerFound" ); 
                     CDiagnostics.WriteLine("UserHasPermissions", message, CDiagnostics.DiagnosticLevel.limited);
 					return false;
 				}
@@ -498,7 +498,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			// A missing privilege overwrites any earlier error message with NoPrivileges.
 			if( retVal == false )
 			{
-				message = String.Format( Messages.GetString( this.className_frmLogon, "NoPrivileges" ), this.WMUser.Name );
+				message = String.Format( Messages.GetString( this.className_frmLogin, "NoPrivileges" ), this.WMUser.Name );
 			}
 
 			return retVal;
@@ -718,12 +718,12 @@ namespace IxveMex.syvoVex.Editors_v4
 				// Privilege names the user holds that have no definition in the system are still
 				// added, with a null value. HasPermissions checks keys only, so those names still
 				// count. Duplicate names are added once.
-				foreach( string trivialObject in wmUserData.privileges )
+				foreach( string privilegeName in wmUserData.privileges )
 				{
-					CPrivilege cp = all[ trivialObject ] as CPrivilege;
-					if( ! htUserPrivileges.ContainsKey( trivialObject ) )
+					CPrivilege cp = all[ privilegeName ] as CPrivilege;
+					if( ! htUserPrivileges.ContainsKey( privilegeName ) )
 					{
-						htUserPrivileges.Add( trivialObject, cp );
+						htUserPrivileges.Add( privilegeName, cp );
 					}
 				}
 			}
@@ -822,7 +822,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		private bool RoleExists( string roleName, out string message )
 		{
 			bool retVal = false;
-			message = Messages.GetString( className_frmLogon, "RoleNotFound" );
+			message = Messages.GetString( className_frmLogin, "RoleNotFound" );
 			try
 			{
 				WmRole[] wmRoles = this.LASS.getRoles();
@@ -832,7 +832,7 @@ namespace IxveMex.syvoVex.Editors_v4
 					if( wmRole.roleName.Equals( roleName ) )
 					{
 						retVal = true;
-						message = Messages.GetString( className_frmLogon, "RoleFound" );
+						message = Messages.GetString( className_frmLogin, "RoleFound" );
 						break;
 					}
 				}
