@@ -68,9 +68,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				try
 				{
-					string[] holidayStrings = null;
-					holidayStrings = _HSS.getHolidays();
-					return holidayStrings;
+					return _HSS.getHolidays();
 				}
 				catch( System.Exception e )
 				{
