@@ -606,8 +606,8 @@ namespace IxveMex.syvoVex.Editors_v4
 				_lastEMSS_Error = ex;
 			}
 		}
-		#endregion EntityAgent
+		#endregion Agents
 
-		#endregion Public Methods
+		#endregion Methods
 	}
 }

@@ -121,7 +121,7 @@ namespace IxveMex.syvoVex.Editors_v4
 			set { _refreshSleep = value;}
 		}
 
-		#endregion RefreshOptions
+		#endregion Properties
 
         #region Methods
 

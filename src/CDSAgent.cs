@@ -161,6 +161,6 @@ namespace IxveMex.syvoVex.Editors_v4
             set { _wmADS = value; }
         }
 
-        #endregion Entity Properties
+        #endregion Agent Properties
     }
 }

@@ -132,7 +132,7 @@ namespace IxveMex.syvoVex.Editors_v4
             get;
         }
 
-        #endregion Entity Properties
+        #endregion Agent Properties
 
     }
 }

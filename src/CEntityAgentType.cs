@@ -177,7 +177,7 @@ namespace IxveMex.syvoVex.Editors_v4
             set { _wmAT = value; }
         }
 
-        #endregion Entity Properties
+        #endregion Agent Properties
 
 
     }

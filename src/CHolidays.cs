@@ -50,7 +50,7 @@ namespace IxveMex.syvoVex.Editors_v4
 		{
 		}
 
-		#region EMSS Servers
+		#region Holiday Definitions
 
 		/// <summary>
 		/// Gets a list of Holidays defined in the system.
