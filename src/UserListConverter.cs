@@ -47,7 +47,7 @@ namespace IxveMex.syvoVex.Editors_v4
 				{
 					GlobalizedObjectAttribute[] goa = (GlobalizedObjectAttribute[])p.ComponentType.GetCustomAttributes(typeof(GlobalizedObjectAttribute),false);
 					if (goa.Length > 0)
-						resources = ((GlobalizedObjectAttribute)goa[0]).Table;
+						resources = goa[0].Table;
 				}
 				if (resources.Length == 0)
 					resources = typeof(Constants).Namespace + ".Resources." + p.ComponentType.Name;
