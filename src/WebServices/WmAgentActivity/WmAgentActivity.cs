@@ -22,8 +22,7 @@ namespace IxveMex.syvoVex.Editors_v4.WebServices.WmAgentActivity
         /// </summary>
         public WmAgentActivitySessionService() {
             // The path must name the WmAgentActivity service.
-            string url = "http://soapserver.example:11330/axis/services/WmAgentActivity";
-            this.Url = url;
+            this.Url = "http://soapserver.example:11330/axis/services/WmAgentActivity";
         }
         
         /// <remarks/>
