@@ -341,7 +341,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
                         if (_colDSAgents.Contains(DsName))
                         {
-                            at = (CDSAgents)_colDSAgents[DsName];
+                            at = _colDSAgents[DsName];
                         }
                         else
                         {
@@ -353,7 +353,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
                         if (at.ContainsKey(aName))
                         {
-                            CDSAgent a = (CDSAgent)at[aName];
+                            CDSAgent a = at[aName];
 
                             // Entries under edit keep their local values so a refresh does not
                             // overwrite unsaved changes. They are still marked as present.
@@ -376,7 +376,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
                     foreach (string dsName in _colDSAgents.Keys)
                     {
-                        CDSAgents at = (CDSAgents)_colDSAgents[dsName];
+                        CDSAgents at = _colDSAgents[dsName];
                         ArrayList ar = new ArrayList();
 
                         foreach (CAgentType a in at.Values)
