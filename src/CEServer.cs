@@ -449,13 +449,11 @@ namespace IxveMex.syvoVex.Editors_v4
 			{
 				WmDataSourceValue[] allDSV = DSSS.getAllDataSourcesLocal();
 
-				string tmpServerType;
 				// dsValue stays null when no enterprise data source exists, which the check below
 				// reports.
 				WmDataSourceValue dsValue = null;
 				for( int dsInx = 0; dsInx < allDSV.Length; dsInx++ )
 				{
-					tmpServerType = allDSV[ dsInx ].name;
 					if( allDSV[ dsInx ].enterpriseServer == true )
 					{
 						dsValue = allDSV[ dsInx ];
