@@ -337,8 +337,6 @@ namespace IxveMex.syvoVex.Editors_v4
                 CDiagnostics.WriteLine("IsServerConfigured", message, CDiagnostics.DiagnosticLevel.minimal);
 			}
  
-			// The cursor is reset only on this path. The early return on cancel leaves it as
-			// AppStarting.
 			Cursor.Current = Cursors.Default;
 			return retVal;
 		}
