@@ -79,9 +79,7 @@ namespace IxveMex.syvoVex.Editors_v4
         /// </summary>
         protected TimeSpan TSFromMinutes(int minutes)
         {
-            TimeSpan ts = new TimeSpan(0, minutes, 0);
-
-            return ts;
+            return new TimeSpan(0, minutes, 0);
         }
 
         /// <summary>
@@ -101,9 +99,7 @@ namespace IxveMex.syvoVex.Editors_v4
         /// </summary>
         protected int DTToSeconds(DateTime dt)
         {
-            int seconds = dt.Hour * 60 * 60 + dt.Minute * 60 + dt.Second;
-
-            return seconds;
+            return dt.Hour * 60 * 60 + dt.Minute * 60 + dt.Second;
         }
 
 
