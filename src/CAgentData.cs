@@ -233,7 +233,7 @@ namespace IxveMex.syvoVex.Editors_v4
             return logs;
         }
 
-        private bool _PastAgentStatisticsCallback = false;
+        private bool _PastAgentActivitiesCallback = false;
         /// <summary>
         /// Works like CurrentAgentActivities: it returns the cached list and starts a background
         /// fetch if none is pending.
@@ -242,9 +242,9 @@ namespace IxveMex.syvoVex.Editors_v4
         {
             get
             {
-                if (!_PastAgentStatisticsCallback)
+                if (!_PastAgentActivitiesCallback)
                 {
-                    _PastAgentStatisticsCallback = true;
+                    _PastAgentActivitiesCallback = true;
                     AsyncCallback cb = new AsyncCallback(Callback_GetPastAgentActivities);
                     _AASS.BegingetPastAgentActivities(cb, _AASS);
                 }
@@ -273,7 +273,7 @@ namespace IxveMex.syvoVex.Editors_v4
         }
         public void Callback_GetPastAgentActivities(IAsyncResult ar)
         {
-            _PastAgentStatisticsCallback = false;
+            _PastAgentActivitiesCallback = false;
             WmAgentActivitySessionService p = (WmAgentActivitySessionService)ar.AsyncState;
 
             _lastEMSS_Error = null;
@@ -341,7 +341,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
                         if (_colDSAgents.Contains(DsName))
                         {
-                            at = (CDSAgents)_colDSAgents[DsName];
+                            at = _colDSAgents[DsName];
                         }
                         else
                         {
@@ -353,7 +353,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
                         if (at.ContainsKey(aName))
                         {
-                            CDSAgent a = (CDSAgent)at[aName];
+                            CDSAgent a = at[aName];
 
                             // Entries under edit keep their local values so a refresh does not
                             // overwrite unsaved changes. They are still marked as present.
@@ -376,7 +376,7 @@ namespace IxveMex.syvoVex.Editors_v4
 
                     foreach (string dsName in _colDSAgents.Keys)
                     {
-                        CDSAgents at = (CDSAgents)_colDSAgents[dsName];
+                        CDSAgents at = _colDSAgents[dsName];
                         ArrayList ar = new ArrayList();
 
                         foreach (CAgentType a in at.Values)
@@ -447,7 +447,7 @@ namespace IxveMex.syvoVex.Editors_v4
             try
             {
                 _lastEMSS_Error = null;
-                WebServices.WmDataSource.WmAgentType[] wmADD = _DSSS.getAllAgentTypes();
+                WebServices.WmDataSource.WmAgentType[] wmATS = _DSSS.getAllAgentTypes();
 
                 lock (_agentTypes.SyncRoot)
                 {
@@ -458,9 +458,9 @@ namespace IxveMex.syvoVex.Editors_v4
                     }
 
                     //add any new types, or update the existing ones
-                    for (int i = 0; i < wmADD.Length; i++)
+                    for (int i = 0; i < wmATS.Length; i++)
                     {
-                        string aName = wmADD[i].name;
+                        string aName = wmATS[i].name;
 
                         if (_agentTypes.ContainsKey(aName))
                         {
@@ -468,13 +468,13 @@ namespace IxveMex.syvoVex.Editors_v4
 
                             if (!a.EditLock)        // not being edited
                             {
-                                a.WmAT = wmADD[i];
+                                a.WmAT = wmATS[i];
                             }
                             a.Purge = false;
                         }
                         else
                         {
-                            CEntityAgentType a = new CEntityAgentType(wmADD[i]);
+                            CEntityAgentType a = new CEntityAgentType(wmATS[i]);
                             a.Purge = false;
                             _agentTypes.Add(aName, a);
                         }
@@ -606,8 +606,8 @@ namespace IxveMex.syvoVex.Editors_v4
 				_lastEMSS_Error = ex;
 			}
 		}
-		#endregion EntityAgent
+		#endregion Agents
 
-		#endregion Public Methods
+		#endregion Methods
 	}
 }
