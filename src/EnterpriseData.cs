@@ -1916,21 +1916,18 @@ namespace IxveMex.syvoVex.Editors_v4
 		{
 			lock(_moduleFieldsPending)
 			{
+				ModuleFieldsCallbackAsyncState ss = new ModuleFieldsCallbackAsyncState();
+				ss.mv = mv;
+				ss.mve = mve;
 				if(mv != null && mve != null && !this._ModuleFieldsCallback)
 				{
 					this._ModuleFieldsCallback = true;
 					AsyncCallback asyncCallback = new AsyncCallback(this.Callback_ModuleFields);
-					ModuleFieldsCallbackAsyncState ss = new ModuleFieldsCallbackAsyncState();
-					ss.mv = mv;
-					ss.mve = mve;
 					_EMSS.BegingetModuleVersionFields(mv.WMMV, mve.WMMVE, asyncCallback, ss);
 				}
 				else if(mv != null && mve != null)
 				{
-					ModuleFieldsCallbackAsyncState waiting = new ModuleFieldsCallbackAsyncState();
-					waiting.mv = mv;
-					waiting.mve = mve;
-					_moduleFieldsPending.Enqueue(waiting);
+					_moduleFieldsPending.Enqueue(ss);
 				}
 			}
 		}
